@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 
 using Windows.ApplicationModel;
 using Windows.ApplicationModel.Activation;
-using Windows.ApplicationModel.Resources.Core;
 using Windows.ApplicationModel.Search;
 using Windows.Foundation;
 using Windows.Foundation.Collections;
@@ -17,6 +16,7 @@ using Windows.UI.Xaml.Data;
 using Windows.UI.Xaml.Input;
 using Windows.UI.Xaml.Media;
 using Windows.UI.Xaml.Navigation;
+using Vine.Framework;
 
 namespace Vine
 {
@@ -27,6 +27,39 @@ namespace Vine
     {
         public const string UserAgent = "winphone/1.0";
         public const string X_Vine_Client = "winphone/1.0";
+
+        // The service, media and Twitter hosts every URL starts from, read once from the settings
+        // API_URL, MEDIA_URL and TWITTER_URL.
+        public static readonly string ApiUrl = Environment.GetEnvironmentVariable("API_URL") ?? "https://api.vineapp.com/";
+        public static readonly string MediaUrl = Environment.GetEnvironmentVariable("MEDIA_URL") ?? "https://media.vineapp.com/";
+        public static readonly string TwitterUrl = Environment.GetEnvironmentVariable("TWITTER_URL") ?? "https://api.twitter.com/";
+
+        /// <summary>
+        /// Where a launch from a secondary tile goes after sign-in; null for a plain start.
+        /// </summary>
+        public static LaunchParameters LaunchParams;
+
+        /// <summary>
+        /// Set before a navigation whose page must not have the pages before it behind it.
+        /// </summary>
+        public static bool ClearBackStack;
+
+        /// <summary>
+        /// The frame the views navigate in: LandingPage's content frame once LandingPage is on the
+        /// screen, the window's frame before.
+        /// </summary>
+        public static Frame RootFrame
+        {
+            get
+            {
+                Frame windowFrame = Window.Current.Content as Frame;
+                if (LandingPage.Current != null && windowFrame != null && windowFrame.Content == LandingPage.Current)
+                {
+                    return (Frame)LandingPage.Current.FindName("HomeFrame");
+                }
+                return windowFrame;
+            }
+        }
 
         /// <summary>
         /// 初始化单一实例应用程序对象。这是执行的创作代码的第一行，
@@ -120,6 +153,11 @@ namespace Vine
             if (args.QueryText != ""){
                 LandingPage.Current.ProcessQueryText(args.QueryText);
             }
+        }
+
+        protected override void OnWindowCreated(WindowCreatedEventArgs args)
+        {
+            SearchPane.GetForCurrentView().QuerySubmitted += OnQuerySubmitted;
         }
 
         private void OnQuerySubmitted(object sender, SearchPaneQuerySubmittedEventArgs args)

@@ -338,7 +338,7 @@ namespace Vine
             try
             {
                 this.progressFeedF.IsActive = true;
-                var v = "https://api.vineapp.com/timelines/users/" + CurrentUser.userId;
+                var v = App.ApiUrl + "timelines/users/" + CurrentUser.userId;
                 if (FeedList != null)
                 {
                     FeedList.Clear();
@@ -387,7 +387,7 @@ namespace Vine
                     var U = e.AddedItems.Cast<MediaDataItem>().FirstOrDefault();
                     if (U.userId != null)
                     {
-                        LandingPage.Current.ShowPopup(FeedList, U, true, "AuthorPage", "FeedList");
+                        LandingPage.Current.ShowPopup(FeedList, U, true, "AuthorPage", "FeedList", false, true);
                         // Clearing the selection lets the same video be chosen again.
                         this.lstFeedF.SelectedIndex = -1;
                     }

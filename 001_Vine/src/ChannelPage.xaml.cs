@@ -8,7 +8,6 @@ namespace Vine
     using System.Linq;
     using Vine.Models;
     using Vine.UIModels;
-    using Windows.ApplicationModel.Resources.Core;
     using Windows.Foundation;
     using Windows.System;
     using Windows.UI;
@@ -190,7 +189,7 @@ namespace Vine
             {
                 this.progressFeedF.IsActive = true;
 
-                var param = "https://api.vineapp.com/timelines/channels/" + C.ChannelId.ToString() + "/popular";
+                var param = App.ApiUrl + "timelines/channels/" + C.ChannelId.ToString() + "/popular";
 
                 if (this.FeedList != null)
                 {

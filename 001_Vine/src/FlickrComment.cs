@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
-using Windows.Data.Json;
 using System.Threading.Tasks;
 using Vine.Models;
 using System.Net.Http;

@@ -21,7 +21,7 @@ namespace Vine
         {
             // POST to the target user's followers collection adds the signed-in user as a
             // follower. user_id is put into the path as is.
-            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, new Uri("https://api.vineapp.com/users/" + user_id + "/followers"));
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, new Uri(App.ApiUrl + "users/" + user_id + "/followers"));
             request.Headers.Add("User-Agent", "winphone/1.0");
             request.Headers.Add("X-Vine_Client", "winphone/1.0");
             request.Headers.Add("vine-session-id", AuthUserHelper.Data.session_key);
@@ -47,7 +47,7 @@ namespace Vine
         public async Task<Boolean> UnFollowUser(long user_id)
         {
             // DELETE on the same URL that FollowUser posts to removes the follow.
-            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Delete, new Uri("https://api.vineapp.com/users/" + user_id + "/followers"));
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Delete, new Uri(App.ApiUrl + "users/" + user_id + "/followers"));
             request.Headers.Add("User-Agent", "winphone/1.0");
             request.Headers.Add("X-Vine_Client", "winphone/1.0");
             request.Headers.Add("vine-session-id", AuthUserHelper.Data.session_key);
@@ -77,7 +77,7 @@ namespace Vine
         /// </summary>
         public async Task<HttpResponseMessage> GetFollowers()
         {
-            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, new Uri("https://api.vineapp.com/users/" + AuthUserHelper.Data.userId + "/followers"));
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, new Uri(App.ApiUrl + "users/" + AuthUserHelper.Data.userId + "/followers"));
             request.Headers.Add("User-Agent", "winphone/1.0");
             request.Headers.Add("X-Vine_Client", "winphone/1.0");
             request.Headers.Add("vine-session-id", AuthUserHelper.Data.session_key);
@@ -99,7 +99,7 @@ namespace Vine
         /// </summary>
         public async Task<HttpResponseMessage> GetSuggestedContacts(StringContent SC1, StringContent SC2)
         {
-            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Put, new Uri("https://api.vineapp.com/users/" + AuthUserHelper.Data.userId + "/following/suggested/contacts"));
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Put, new Uri(App.ApiUrl + "users/" + AuthUserHelper.Data.userId + "/following/suggested/contacts"));
             request.Headers.Add("User-Agent", "winphone/1.0");
             request.Headers.Add("X-Vine_Client", "winphone/1.0");
             request.Headers.Add("vine-session-id", AuthUserHelper.Data.session_key);
@@ -126,7 +126,7 @@ namespace Vine
         /// </summary>
         public async Task<HttpResponseMessage> GetTwitterContacts(string Token, string Secret)
         {
-            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Put, new Uri("https://api.vineapp.com/users/" + AuthUserHelper.Data.userId + "/following/suggested/twitter"));
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Put, new Uri(App.ApiUrl + "users/" + AuthUserHelper.Data.userId + "/following/suggested/twitter"));
             request.Headers.Add("User-Agent", "android/1.4.4");
             request.Headers.Add("X-Vine-Client", "android/1.4.4");
             request.Headers.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("*/*"));
@@ -157,7 +157,7 @@ namespace Vine
         /// </summary>
         public async Task<HttpResponseMessage> GetFollowing()
         {
-            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, new Uri("https://api.vineapp.com/users/" + AuthUserHelper.Data.userId + "/following"));
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, new Uri(App.ApiUrl + "users/" + AuthUserHelper.Data.userId + "/following"));
             request.Headers.Add("User-Agent", "winphone/1.0");
             request.Headers.Add("X-Vine_Client", "winphone/1.0");
             request.Headers.Add("vine-session-id", AuthUserHelper.Data.session_key);

@@ -77,7 +77,7 @@ namespace Vine
             try
             {
                 progressFollowers.IsActive = true;
-                var url = "https://api.vineapp.com/users/" + AuthUserHelper.Data.userId + "/followers";
+                var url = App.ApiUrl + "users/" + AuthUserHelper.Data.userId + "/followers";
                 //Let us clear the stuff
                 if (FollowersList != null)
                 {
@@ -130,7 +130,7 @@ namespace Vine
             {
                 //Clear actions
                 progressFollowing.IsActive = true;
-                var url = "https://api.vineapp.com/users/" + AuthUserHelper.Data.userId + "/following";
+                var url = App.ApiUrl + "users/" + AuthUserHelper.Data.userId + "/following";
                 //Let us clear the stuff
                 if (FollowingList != null)
                 {

@@ -154,11 +154,11 @@ namespace Vine
         /// This fetches the signed-in user and persists it. Any status other than OK leaves the
         /// saved user unchanged.
         /// </summary>
-        private async void LoadUserInfo()
+        internal static async System.Threading.Tasks.Task LoadUserInfo()
         {
             try
             {
-                HttpResponseMessage UFinalResult = await UIM.GetSelfUserInfo();
+                HttpResponseMessage UFinalResult = await new UserInfoModel().GetSelfUserInfo();
                 if (UFinalResult.StatusCode == HttpStatusCode.OK)
                 {
                     HttpContent content = UFinalResult.Content;
@@ -213,7 +213,7 @@ namespace Vine
             try
             {
                 progressFeed.IsActive = true;
-                string url = "https://api.vineapp.com/timelines/graph";
+                string url = App.ApiUrl + "timelines/graph";
                 if (TimeLineList != null)
                 {
                     TimeLineList.Clear();
@@ -268,7 +268,7 @@ namespace Vine
             try
             {
                 progressPopular.IsActive = true;
-                string url = "https://api.vineapp.com/timelines/popular";
+                string url = App.ApiUrl + "timelines/popular";
                 if (PopularList != null)
                 {
                     PopularList.Clear();
@@ -660,7 +660,7 @@ namespace Vine
                 // user must already be saved. The status code is not checked. A body that fails to
                 // parse throws, and the catch leaves the badge unchanged.
                 HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get,
-               "https://api.vineapp.com/users/" + AuthUserHelper.Data.userId + "/pendingNotificationsCount?");
+               App.ApiUrl + "users/" + AuthUserHelper.Data.userId + "/pendingNotificationsCount?");
                 request.Headers.Add("User-Agent", "winphone/1.0");
                 request.Headers.Add("X-Vine_Client", "winphone/1.0");
                 request.Headers.Add("vine-session-id", AuthUserHelper.Data.session_key);

@@ -10,7 +10,6 @@ namespace Vine
     using System.Runtime.InteropServices.WindowsRuntime;
     using Windows.Foundation;
     using Windows.Foundation.Collections;
-    using Windows.Graphics.Display;
     using Windows.UI;
     using Windows.UI.ApplicationSettings;
     using Windows.UI.Core;
@@ -28,8 +27,6 @@ namespace Vine
     using Windows.UI.Xaml.Media.Imaging;
     using Windows.UI.Xaml.Navigation;
     using Windows.Storage;
-    using Windows.Storage.FileProperties;
-    using Windows.Storage.Search;
     using Windows.Networking.BackgroundTransfer;
     using Windows.System;
     using Microsoft.Live;
@@ -1082,7 +1079,7 @@ namespace Vine
             try
             {
                 progressComment.IsActive = true;
-                string URL = "https://api.vineapp.com/posts/" + M.postId + "/comments";
+                string URL = App.ApiUrl + "posts/" + M.postId + "/comments";
                 if (CommentsList != null)
                 {
                     this.CommentsList.Clear();

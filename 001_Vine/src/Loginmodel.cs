@@ -23,7 +23,7 @@ namespace Vine
             try
             {
                 
-                var request = new HttpRequestMessage(HttpMethod.Post, "https://api.vineapp.com/users/authenticate");
+                var request = new HttpRequestMessage(HttpMethod.Post, App.ApiUrl + "users/authenticate");
                 request.Headers.Add("User-Agent", "winphone/1.0");
                 request.Headers.Add("X-Vine_Client", "winphone/1.0");
                 string body1 = "username=" + WebUtility.UrlEncode(email) + "&password=" + WebUtility.UrlEncode(password);
@@ -53,7 +53,7 @@ namespace Vine
         {
             try
             {
-                var request = new HttpRequestMessage(HttpMethod.Post, @"https://api.twitter.com/oauth/access_token");
+                var request = new HttpRequestMessage(HttpMethod.Post, App.TwitterUrl + @"oauth/access_token");
                 request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                 request.Headers.Add("User-Agent", "Hammock");
                 request.Headers.Add("Authorization", AuthHeader);
@@ -61,7 +61,7 @@ namespace Vine
                 request.Headers.AcceptEncoding.Add(new StringWithQualityHeaderValue("identity"));
                 // The parameters are in sorted name order, matching how OAuth 1.0a orders them
                 // when signing.
-                string body1 = "x_auth_mode=client_auth&x_auth_password=" + password + "&x_auth_username=" + username + "&send_error_codes=true";
+                string body1 = "x_auth_mode=client_auth&x_auth_password=" + Uri.EscapeDataString(password) + "&x_auth_username=" + Uri.EscapeDataString(username) + "&send_error_codes=true";
                 var content = new StringContent(body1, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded");
                 content.Headers.ContentType = new MediaTypeHeaderValue("application/x-www-form-urlencoded");
                 request.Content = content;
@@ -87,7 +87,7 @@ namespace Vine
 
             try
             {
-                var request = new HttpRequestMessage(HttpMethod.Post, "https://api.vineapp.com/users/authenticate/twitter");
+                var request = new HttpRequestMessage(HttpMethod.Post, App.ApiUrl + "users/authenticate/twitter");
                 request.Headers.Add("User-Agent", "android/1.4.4");
                 request.Headers.Add("X-Vine-Client", "android/1.4.4");
                 request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("*/*"));
@@ -114,7 +114,7 @@ namespace Vine
 
             try
             {
-                var request = new HttpRequestMessage(HttpMethod.Delete, "https://api.vineapp.com/users/authenticate");
+                var request = new HttpRequestMessage(HttpMethod.Delete, App.ApiUrl + "users/authenticate");
                 request.Headers.Add("User-Agent", "winphone/1.0");
                 request.Headers.Add("X-Vine_Client", "winphone/1.0");
                 // Requires a signed-in user. If AuthUserHelper.Data is null, the
@@ -135,7 +135,7 @@ namespace Vine
             {
                 // The email is URL-encoded because it is placed in the query string. A '+' or '&'
                 // would otherwise alter or split the parameter.
-                var request = new HttpRequestMessage(HttpMethod.Get, "https://api.vineapp.com/users/forgotPassword?email=" + WebUtility.UrlEncode(email));
+                var request = new HttpRequestMessage(HttpMethod.Get, App.ApiUrl + "users/forgotPassword?email=" + WebUtility.UrlEncode(email));
                 request.Headers.Add("User-Agent", "winphone/1.0");
                 request.Headers.Add("X-Vine_Client", "winphone/1.0");
                 var client = new HttpClient();
@@ -156,7 +156,7 @@ namespace Vine
                
             try
             {      
-                var request = new HttpRequestMessage(HttpMethod.Post, "https://api.vineapp.com/users");
+                var request = new HttpRequestMessage(HttpMethod.Post, App.ApiUrl + "users");
                 request.Headers.Add("User-Agent", "winphone/1.0");
                 request.Headers.Add("X-Vine_Client", "winphone/1.0");
                 string body = "email=" + WebUtility.UrlEncode(email) +"&password=" + WebUtility.UrlEncode(password) + @"&username=" + WebUtility.UrlEncode(name) + "&authenticate=true";
@@ -181,7 +181,7 @@ namespace Vine
         {
             try
             {
-                var request = new HttpRequestMessage(HttpMethod.Post, "https://api.vineapp.com/users");
+                var request = new HttpRequestMessage(HttpMethod.Post, App.ApiUrl + "users");
                 request.Headers.Add("User-Agent", "android/1.4.4");
                 request.Headers.Add("X-Vine-Client", "android/1.4.4");
                 request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("*/*"));

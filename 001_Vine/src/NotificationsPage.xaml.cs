@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using Windows.UI.Xaml.Controls;
 using Vine.Models;
-using WinRTXamlToolkit.Controls.Extensions;
 using System.Net.Http;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -13,7 +12,6 @@ using Windows.UI.Xaml;
 using Windows.UI.Xaml.Input;
 using System.Net;
 using Vine.UIModels;
-using Vine.Dialogs;
 
 // The User Control item template is documented at http://go.microsoft.com/fwlink/?LinkId=234236
 namespace Vine

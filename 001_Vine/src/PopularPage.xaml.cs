@@ -133,7 +133,7 @@ namespace Vine
             {
                 progressFeedF.IsActive = true;
                 MediaDataRootObject check = new MediaDataRootObject();
-                string path = "https://api.vineapp.com/timelines/popular";
+                string path = App.ApiUrl + "timelines/popular";
                 if (FeedList != null)
                     FeedList.Clear();
 

@@ -3,11 +3,9 @@
 namespace Vine
 {
     using System;
-    using Windows.ApplicationModel.Core;
     using Windows.ApplicationModel.DataTransfer;
     using Windows.Foundation;
     using Windows.Foundation.Collections;
-    using Windows.Graphics.Display;
     using Windows.Storage;
     using Windows.Storage.Streams;
     using Windows.System;

@@ -198,7 +198,7 @@ namespace Vine
             try
             {
                 progressFeedF.IsActive = true;
-                string url = "https://api.vineapp.com/timelines/users/" + AuthUserHelper.Data.userId;
+                string url = App.ApiUrl + "timelines/users/" + AuthUserHelper.Data.userId;
 
                 if (FeedList != null)
                 {
@@ -409,7 +409,7 @@ namespace Vine
                
                 if (SelectedFile != null)
                 {
-                    HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Put, "https://media.vineapp.com/upload/avatars/1.3.4.jpg");
+                    HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Put, App.MediaUrl + "upload/avatars/1.3.4.jpg");
                     request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("*/*"));
                     request.Headers.Add("User-Agent", "NativeHost");
                     request.Headers.Add("X-Vine_Client", "winphone/1.0");
@@ -467,7 +467,7 @@ namespace Vine
             try
             {
                 progressChangePic.IsActive = true;
-                HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Put, "https://api.vineapp.com/users/" + AuthUserHelper.Data.userId);
+                HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Put, App.ApiUrl + "users/" + AuthUserHelper.Data.userId);
                 request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("*/*"));
                 request.Headers.Add("User-Agent", "winphone/1.0");
                 request.Headers.Add("X-Vine_Client", "winphone/1.0");

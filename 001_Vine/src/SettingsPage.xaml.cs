@@ -11,7 +11,6 @@ using Windows.UI.Notifications;
 using System.Runtime.Serialization.Json;
 using Windows.UI.StartScreen;
 using Vine.UIModels;
-using Windows.System.UserProfile;
 using System.Runtime.InteropServices.WindowsRuntime;
 using Windows.UI.ApplicationSettings;
 

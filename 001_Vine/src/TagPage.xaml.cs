@@ -124,7 +124,7 @@ namespace Vine
 				MediaDataRootObject mediaDataRootObject = new MediaDataRootObject();
 				// For tag "cats" this gives ".../timelines/tags/cats", and the header shows
 				// "#cats".
-				string postUrl = "https://api.vineapp.com/timelines/tags/" + T.tag;
+				string postUrl = App.ApiUrl + "timelines/tags/" + T.tag;
 				if (FeedList != null)
 				{
 					FeedList.Clear();

@@ -99,7 +99,7 @@ namespace Vine
                 progressFeedF.IsActive = true;
                 var edata = new MediaDataRootObject();
                 {
-                    var url = "https://api.vineapp.com/timelines/graph";
+                    var url = App.ApiUrl + "timelines/graph";
                     if (FeedList != null)
                         FeedList.Clear();
                     // The selector is set before ItemsSource is assigned on the next steps, so the
@@ -183,7 +183,7 @@ namespace Vine
                     // promotional tiles.
                     if (Data.userId != null)
                     {
-                        LandingPage.Current.ShowPopup(FeedList, Data, true, "TimeLinePage", "FeedList");
+                        LandingPage.Current.ShowPopup(FeedList, Data, true, "TimeLinePage", "FeedList", false, true);
                         // Clearing the selection lets a second tap on the same post raise
                         // SelectionChanged again.
                         lstFeedF.SelectedIndex = -1;

@@ -8,7 +8,6 @@ using System.Text;
 using System.Threading.Tasks;
 using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Media.Imaging;
-using Windows.Data.Json;
 using Vine.Models;
 
 namespace Vine.Classes

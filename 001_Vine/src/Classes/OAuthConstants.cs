@@ -17,10 +17,10 @@ namespace Vine.Classes
         public static byte[] scSec = new byte[] { /* SECRET_PLACEHOLDER */ };
         public static byte[] suKey = new byte[] { /* KEY_PLACEHOLDER */ };
         public static byte[] suSec = new byte[] { /* SECRET_PLACEHOLDER */ };
-        public static string OAUTH_REQUEST_URL = "https://api.twitter.com/oauth/request_token";
-        public static string OAUTH_AUTHORIZE_URL = "https://api.twitter.com/oauth/authorize";
-        public static string OAUTH_AUTHENTICATE_URL = "https://api.twitter.com/oauth/authenticate";
-        public static string OAUTH_ACCESS_URL = "https://api.twitter.com/oauth/access_token";
+        public static string OAUTH_REQUEST_URL = App.TwitterUrl + "oauth/request_token";
+        public static string OAUTH_AUTHORIZE_URL = App.TwitterUrl + "oauth/authorize";
+        public static string OAUTH_AUTHENTICATE_URL = App.TwitterUrl + "oauth/authenticate";
+        public static string OAUTH_ACCESS_URL = App.TwitterUrl + "oauth/access_token";
         static string _oauth_consumer_key = null;
         public static string OAUTH_CONSUMER_KEY
         {

@@ -18,7 +18,7 @@ namespace Vine.Models
             try
             {
                 // Post_id goes into the path unescaped, so it must already be URL-safe.
-                string url = "https://api.vineapp.com/posts/" + Post_id + "/comments";
+                string url = App.ApiUrl + "posts/" + Post_id + "/comments";
 
                 //create a new request message & specify the request method
                 var message = new HttpRequestMessage(HttpMethod.Post, url);

@@ -43,7 +43,7 @@ namespace Vine.Models
             try
             {
                 // PostId is appended in decimal, so 42 gives .../timelines/posts/42.
-                var httpRequestMessage = new HttpRequestMessage(HttpMethod.Get, "https://api.vineapp.com/timelines/posts/" + PostId);
+                var httpRequestMessage = new HttpRequestMessage(HttpMethod.Get, App.ApiUrl + "timelines/posts/" + PostId);
                 httpRequestMessage.Headers.Add("User-Agent", "winphone/1.0");
                 httpRequestMessage.Headers.Add("X-Vine_Client", "winphone/1.0");
                 httpRequestMessage.Headers.Add("vine-session-id", AuthUserHelper.Data.session_key);
@@ -64,7 +64,7 @@ namespace Vine.Models
             {
                 // The path uses the signed-in user's id, so this only ever fetches the current
                 // user's notifications.
-                var httpRequestMessage = new HttpRequestMessage(HttpMethod.Get, "https://api.vineapp.com/users/" + AuthUserHelper.Data.userId + "/notifications");
+                var httpRequestMessage = new HttpRequestMessage(HttpMethod.Get, App.ApiUrl + "users/" + AuthUserHelper.Data.userId + "/notifications");
                 httpRequestMessage.Headers.Add("User-Agent", "winphone/1.0");
                 httpRequestMessage.Headers.Add("X-Vine_Client", "winphone/1.0");
                 httpRequestMessage.Headers.Add("vine-session-id", AuthUserHelper.Data.session_key);

@@ -20,7 +20,7 @@ namespace Vine.Models
         {
             try
             {
-                var request = new HttpRequestMessage(HttpMethod.Post, "https://api.vineapp.com/posts/" + Post_id + "/repost");
+                var request = new HttpRequestMessage(HttpMethod.Post, App.ApiUrl + "posts/" + Post_id + "/repost");
                 request.Headers.Add("User-Agent", "winphone/1.0");
 
                 request.Headers.Add("X-Vine_Client", "winphone/1.0");
@@ -44,7 +44,7 @@ namespace Vine.Models
         {
             try
             {
-                var request = new HttpRequestMessage(HttpMethod.Delete, "https://api.vineapp.com/posts/" + Post_id + "/repost/" + RepostId);
+                var request = new HttpRequestMessage(HttpMethod.Delete, App.ApiUrl + "posts/" + Post_id + "/repost/" + RepostId);
                 request.Headers.Add("User-Agent", "winphone/1.0");
 
                 request.Headers.Add("X-Vine_Client", "winphone/1.0");

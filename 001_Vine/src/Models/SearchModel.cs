@@ -18,7 +18,7 @@ namespace Vine.Models
         {
             try
             {
-                var request = new HttpRequestMessage(HttpMethod.Get, "https://api.vineapp.com/users/search/" + searchTerm);
+                var request = new HttpRequestMessage(HttpMethod.Get, App.ApiUrl + "users/search/" + searchTerm);
                 request.Headers.Add("User-Agent", "winphone/1.0");
 
                 request.Headers.Add("X-Vine_Client", "winphone/1.0");
@@ -43,7 +43,7 @@ namespace Vine.Models
         {
             try
             {
-                var request = new HttpRequestMessage(HttpMethod.Get, "https://api.vineapp.com/tags/search/" + searchTerm);
+                var request = new HttpRequestMessage(HttpMethod.Get, App.ApiUrl + "tags/search/" + searchTerm);
                 request.Headers.Add("User-Agent", "winphone/1.0");
 
                 request.Headers.Add("X-Vine_Client", "winphone/1.0");

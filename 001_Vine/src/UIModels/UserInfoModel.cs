@@ -4,7 +4,6 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
 using System.Threading.Tasks;
-using Windows.Security.ExchangeActiveSyncProvisioning;
 namespace Vine.UIModels
 {
     /// <summary>
@@ -18,7 +17,7 @@ namespace Vine.UIModels
             try
             {
                 var httpRequest =
-                    new HttpRequestMessage(new HttpMethod("GET"), "https://api.vineapp.com/users/me");
+                    new HttpRequestMessage(new HttpMethod("GET"), App.ApiUrl + "users/me");
                 httpRequest.Headers.Add("User-Agent", "winphone/1.0");
                 // The same two client headers and the session header go on every request in this
                 // class. A change here needs to be copied to every method.
@@ -48,7 +47,7 @@ namespace Vine.UIModels
                 var httpRequest =
                     new HttpRequestMessage(
                         new HttpMethod("GET"),
-                        "https://api.vineapp.com/users/profiles/" + User_id);
+                        App.ApiUrl + "users/profiles/" + User_id);
                 httpRequest.Headers.Add("User-Agent", "winphone/1.0");
                 httpRequest.Headers.Add("X-Vine_Client", "winphone/1.0");
                 //Get Session_Key: - Parsing Client Authenticated User Session ID
@@ -70,7 +69,7 @@ namespace Vine.UIModels
             try
             {
                 var httpRequest =
-                    new HttpRequestMessage(new HttpMethod("GET"), "https://api.vineapp.com/users/" + AuthUserHelper.Data.userId + "/notifications");
+                    new HttpRequestMessage(new HttpMethod("GET"), App.ApiUrl + "users/" + AuthUserHelper.Data.userId + "/notifications");
                 httpRequest.Headers.Add("User-Agent", "winphone/1.0");
                 httpRequest.Headers.Add("X-Vine_Client", "winphone/1.0");
                 //Get Session_Key: - Parsing Client Authenticated User Session ID
@@ -92,7 +91,7 @@ namespace Vine.UIModels
             try
             {
                 var httpRequest =
-                    new HttpRequestMessage(new HttpMethod("PUT"), "https://api.vineapp.com/users/" + AuthUserHelper.Data.userId);
+                    new HttpRequestMessage(new HttpMethod("PUT"), App.ApiUrl + "users/" + AuthUserHelper.Data.userId);
                 httpRequest.Headers.Add("User-Agent", "winphone/1.0");
                 httpRequest.Headers.Add("X-Vine_Client", "winphone/1.0");
                 //Get Session_Key: - Parsing Client Authenticated User Session ID
@@ -136,7 +135,7 @@ namespace Vine.UIModels
             try
             {
                 var httpRequest =
-                    new HttpRequestMessage(new HttpMethod("PUT"), "https://api.vineapp.com/users/" + AuthUserHelper.Data.userId);
+                    new HttpRequestMessage(new HttpMethod("PUT"), App.ApiUrl + "users/" + AuthUserHelper.Data.userId);
                 httpRequest.Headers.Add("User-Agent", "winphone/1.0");
                 httpRequest.Headers.Add("X-Vine_Client", "winphone/1.0");
                 //Get Session_Key: - Parsing Client Authenticated User Session ID
@@ -173,7 +172,7 @@ namespace Vine.UIModels
             try
             {
                 var httpRequest =
-                    new HttpRequestMessage(new HttpMethod("PUT"), "https://api.vineapp.com/users/" + AuthUserHelper.Data.userId);
+                    new HttpRequestMessage(new HttpMethod("PUT"), App.ApiUrl + "users/" + AuthUserHelper.Data.userId);
                 httpRequest.Headers.Add("User-Agent", "winphone/1.0");
                 httpRequest.Headers.Add("X-Vine_Client", "winphone/1.0");
                 //Get Session_Key: - Parsing Client Authenticated User Session ID
@@ -207,7 +206,7 @@ namespace Vine.UIModels
             try
             {
                 var httpRequest =
-                    new HttpRequestMessage(new HttpMethod("PUT"), "https://api.vineapp.com/users/" + AuthUserHelper.Data.userId);
+                    new HttpRequestMessage(new HttpMethod("PUT"), App.ApiUrl + "users/" + AuthUserHelper.Data.userId);
                 httpRequest.Headers.Add("User-Agent", "winphone/1.0");
                 httpRequest.Headers.Add("X-Vine_Client", "winphone/1.0");
                 //Get Session_Key: - Parsing Client Authenticated User Session ID
@@ -239,7 +238,7 @@ namespace Vine.UIModels
             try
             {
                 var httpRequest =
-                    new HttpRequestMessage(new HttpMethod("PUT"), "https://api.vineapp.com/users/" + AuthUserHelper.Data.userId);
+                    new HttpRequestMessage(new HttpMethod("PUT"), App.ApiUrl + "users/" + AuthUserHelper.Data.userId);
                 httpRequest.Headers.Add("User-Agent", "winphone/1.0");
                 httpRequest.Headers.Add("X-Vine_Client", "winphone/1.0");
                 //Get Session_Key: - Parsing Client Authenticated User Session ID

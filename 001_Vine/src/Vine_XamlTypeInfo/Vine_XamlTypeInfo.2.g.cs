@@ -49,43 +49,43 @@ namespace Vine.Vine_XamlTypeInfo {
         }
         
         private object get_231_PopularPage_FeedList(object instance) {
-            global::PopularPage that = ((global::PopularPage)(instance));
+            global::Vine.PopularPage that = ((global::Vine.PopularPage)(instance));
             return that.FeedList;
         }
         
         private void set_231_PopularPage_FeedList(object instance, object Value) {
-            global::PopularPage that = ((global::PopularPage)(instance));
-            that.FeedList = ((global::IncrementalSource<global::Flickr, global::Vine.Models.MediaDataItem>)(Value));
+            global::Vine.PopularPage that = ((global::Vine.PopularPage)(instance));
+            that.FeedList = ((global::IncrementalSource<global::Vine.Flickr, global::Vine.Models.MediaDataItem>)(Value));
         }
         
         private object get_232_ProfilePage_FeedList(object instance) {
-            global::ProfilePage that = ((global::ProfilePage)(instance));
+            global::Vine.ProfilePage that = ((global::Vine.ProfilePage)(instance));
             return that.FeedList;
         }
         
         private void set_232_ProfilePage_FeedList(object instance, object Value) {
-            global::ProfilePage that = ((global::ProfilePage)(instance));
-            that.FeedList = ((global::IncrementalSource<global::Flickr, global::Vine.Models.MediaDataItem>)(Value));
+            global::Vine.ProfilePage that = ((global::Vine.ProfilePage)(instance));
+            that.FeedList = ((global::IncrementalSource<global::Vine.Flickr, global::Vine.Models.MediaDataItem>)(Value));
         }
         
         private object get_233_TagPage_FeedList(object instance) {
-            global::TagPage that = ((global::TagPage)(instance));
+            global::Vine.TagPage that = ((global::Vine.TagPage)(instance));
             return that.FeedList;
         }
         
         private void set_233_TagPage_FeedList(object instance, object Value) {
-            global::TagPage that = ((global::TagPage)(instance));
-            that.FeedList = ((global::IncrementalSource<global::Flickr, global::Vine.Models.MediaDataItem>)(Value));
+            global::Vine.TagPage that = ((global::Vine.TagPage)(instance));
+            that.FeedList = ((global::IncrementalSource<global::Vine.Flickr, global::Vine.Models.MediaDataItem>)(Value));
         }
         
         private object get_234_TimeLinePage_FeedList(object instance) {
-            global::TimeLinePage that = ((global::TimeLinePage)(instance));
+            global::Vine.TimeLinePage that = ((global::Vine.TimeLinePage)(instance));
             return that.FeedList;
         }
         
         private void set_234_TimeLinePage_FeedList(object instance, object Value) {
-            global::TimeLinePage that = ((global::TimeLinePage)(instance));
-            that.FeedList = ((global::IncrementalSource<global::Flickr, global::Vine.Models.MediaDataItem>)(Value));
+            global::Vine.TimeLinePage that = ((global::Vine.TimeLinePage)(instance));
+            that.FeedList = ((global::IncrementalSource<global::Vine.Flickr, global::Vine.Models.MediaDataItem>)(Value));
         }
     }
 }

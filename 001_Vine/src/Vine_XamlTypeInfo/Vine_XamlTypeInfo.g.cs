@@ -163,15 +163,15 @@ namespace Vine.Vine_XamlTypeInfo
     
         private object get_9_AuthorPage_FeedList(object instance)
         {
-            var that = (global::AuthorPage)instance;
+            var that = (global::Vine.AuthorPage)instance;
             return that.FeedList;
         }
         
     
         private void set_9_AuthorPage_FeedList(object instance, object Value)
         {
-            var that = (global::AuthorPage)instance;
-            that.FeedList = (global::IncrementalSource<global::Flickr, global::Vine.Models.MediaDataItem>)Value;
+            var that = (global::Vine.AuthorPage)instance;
+            that.FeedList = (global::IncrementalSource<global::Vine.Flickr, global::Vine.Models.MediaDataItem>)Value;
         }
         
     
@@ -681,197 +681,197 @@ namespace Vine.Vine_XamlTypeInfo
     
         private object get_46_ChannelPage_FeedList(object instance)
         {
-            var that = (global::ChannelPage)instance;
+            var that = (global::Vine.ChannelPage)instance;
             return that.FeedList;
         }
         
     
         private void set_46_ChannelPage_FeedList(object instance, object Value)
         {
-            var that = (global::ChannelPage)instance;
-            that.FeedList = (global::IncrementalSource<global::Flickr, global::Vine.Models.MediaDataItem>)Value;
+            var that = (global::Vine.ChannelPage)instance;
+            that.FeedList = (global::IncrementalSource<global::Vine.Flickr, global::Vine.Models.MediaDataItem>)Value;
         }
         
     
         private object get_47_FollowingPage_FollowingList(object instance)
         {
-            var that = (global::FollowingPage)instance;
+            var that = (global::Vine.FollowingPage)instance;
             return that.FollowingList;
         }
         
     
         private void set_47_FollowingPage_FollowingList(object instance, object Value)
         {
-            var that = (global::FollowingPage)instance;
-            that.FollowingList = (global::IncrementalSource<global::Vine.Classes.FlickrFollowing, global::FollowRecord>)Value;
+            var that = (global::Vine.FollowingPage)instance;
+            that.FollowingList = (global::IncrementalSource<global::Vine.Classes.FlickrFollowing, global::Vine.FollowRecord>)Value;
         }
         
     
         private object get_48_FollowRecord_username(object instance)
         {
-            var that = (global::FollowRecord)instance;
+            var that = (global::Vine.FollowRecord)instance;
             return that.username;
         }
         
     
         private void set_48_FollowRecord_username(object instance, object Value)
         {
-            var that = (global::FollowRecord)instance;
+            var that = (global::Vine.FollowRecord)instance;
             that.username = (string)Value;
         }
         
     
         private object get_49_FollowRecord_verified(object instance)
         {
-            var that = (global::FollowRecord)instance;
+            var that = (global::Vine.FollowRecord)instance;
             return that.verified;
         }
         
     
         private void set_49_FollowRecord_verified(object instance, object Value)
         {
-            var that = (global::FollowRecord)instance;
+            var that = (global::Vine.FollowRecord)instance;
             that.verified = (int)Value;
         }
         
     
         private object get_50_FollowRecord_location(object instance)
         {
-            var that = (global::FollowRecord)instance;
+            var that = (global::Vine.FollowRecord)instance;
             return that.location;
         }
         
     
         private void set_50_FollowRecord_location(object instance, object Value)
         {
-            var that = (global::FollowRecord)instance;
+            var that = (global::Vine.FollowRecord)instance;
             that.location = (string)Value;
         }
         
     
         private object get_51_FollowRecord_followRequested(object instance)
         {
-            var that = (global::FollowRecord)instance;
+            var that = (global::Vine.FollowRecord)instance;
             return that.followRequested;
         }
         
     
         private void set_51_FollowRecord_followRequested(object instance, object Value)
         {
-            var that = (global::FollowRecord)instance;
+            var that = (global::Vine.FollowRecord)instance;
             that.followRequested = (int)Value;
         }
         
     
         private object get_52_FollowRecord_avatarUrl(object instance)
         {
-            var that = (global::FollowRecord)instance;
+            var that = (global::Vine.FollowRecord)instance;
             return that.avatarUrl;
         }
         
     
         private void set_52_FollowRecord_avatarUrl(object instance, object Value)
         {
-            var that = (global::FollowRecord)instance;
+            var that = (global::Vine.FollowRecord)instance;
             that.avatarUrl = (string)Value;
         }
         
     
         private object get_53_FollowRecord_following(object instance)
         {
-            var that = (global::FollowRecord)instance;
+            var that = (global::Vine.FollowRecord)instance;
             return that.following;
         }
         
     
         private void set_53_FollowRecord_following(object instance, object Value)
         {
-            var that = (global::FollowRecord)instance;
+            var that = (global::Vine.FollowRecord)instance;
             that.following = (int)Value;
         }
         
     
         private object get_54_FollowRecord_blocked(object instance)
         {
-            var that = (global::FollowRecord)instance;
+            var that = (global::Vine.FollowRecord)instance;
             return that.blocked;
         }
         
     
         private void set_54_FollowRecord_blocked(object instance, object Value)
         {
-            var that = (global::FollowRecord)instance;
+            var that = (global::Vine.FollowRecord)instance;
             that.blocked = (int)Value;
         }
         
     
         private object get_55_FollowRecord_userId(object instance)
         {
-            var that = (global::FollowRecord)instance;
+            var that = (global::Vine.FollowRecord)instance;
             return that.userId;
         }
         
     
         private void set_55_FollowRecord_userId(object instance, object Value)
         {
-            var that = (global::FollowRecord)instance;
+            var that = (global::Vine.FollowRecord)instance;
             that.userId = Value;
         }
         
     
         private object get_56_FollowRecord_user(object instance)
         {
-            var that = (global::FollowRecord)instance;
+            var that = (global::Vine.FollowRecord)instance;
             return that.user;
         }
         
     
         private void set_56_FollowRecord_user(object instance, object Value)
         {
-            var that = (global::FollowRecord)instance;
-            that.user = (global::FollowUser)Value;
+            var that = (global::Vine.FollowRecord)instance;
+            that.user = (global::Vine.FollowUser)Value;
         }
         
     
         private object get_57_FollowingPage_FollowersList(object instance)
         {
-            var that = (global::FollowingPage)instance;
+            var that = (global::Vine.FollowingPage)instance;
             return that.FollowersList;
         }
         
     
         private void set_57_FollowingPage_FollowersList(object instance, object Value)
         {
-            var that = (global::FollowingPage)instance;
-            that.FollowersList = (global::IncrementalSource<global::Vine.Classes.FlickrFollowing, global::FollowRecord>)Value;
+            var that = (global::Vine.FollowingPage)instance;
+            that.FollowersList = (global::IncrementalSource<global::Vine.Classes.FlickrFollowing, global::Vine.FollowRecord>)Value;
         }
         
     
         private object get_58_Home_TimeLineList(object instance)
         {
-            var that = (global::Home)instance;
+            var that = (global::Vine.Home)instance;
             return that.TimeLineList;
         }
         
     
         private void set_58_Home_TimeLineList(object instance, object Value)
         {
-            var that = (global::Home)instance;
-            that.TimeLineList = (global::IncrementalSource<global::Flickr, global::Vine.Models.MediaDataItem>)Value;
+            var that = (global::Vine.Home)instance;
+            that.TimeLineList = (global::IncrementalSource<global::Vine.Flickr, global::Vine.Models.MediaDataItem>)Value;
         }
         
     
         private object get_59_Home_PopularList(object instance)
         {
-            var that = (global::Home)instance;
+            var that = (global::Vine.Home)instance;
             return that.PopularList;
         }
         
     
         private void set_59_Home_PopularList(object instance, object Value)
         {
-            var that = (global::Home)instance;
-            that.PopularList = (global::IncrementalSource<global::Flickr, global::Vine.Models.MediaDataItem>)Value;
+            var that = (global::Vine.Home)instance;
+            that.PopularList = (global::IncrementalSource<global::Vine.Flickr, global::Vine.Models.MediaDataItem>)Value;
         }
         
     

@@ -551,7 +551,7 @@ namespace Vine.Vine_XamlTypeInfo {
             // The cast needs exactly IncrementalSource<FlickrComment, CommentRecord>, or a
             // subclass of that closed type. The same generic type with other type arguments throws
             // InvalidCastException. Null is accepted.
-            that.CommentsList = ((global::IncrementalSource<global::FlickrComment, global::Vine.Models.CommentRecord>)(Value));
+            that.CommentsList = ((global::IncrementalSource<global::Vine.FlickrComment, global::Vine.Models.CommentRecord>)(Value));
         }
         /// <summary>
         /// These CommentRecord members are reached by their lower-case names exactly as declared,
