@@ -21,6 +21,12 @@ namespace Vine
     public sealed partial class FollowingPage : UserControl
     {
         FollowUnFollowModel FUM;
+
+        public FollowingPage()
+        {
+            this.InitializeComponent();
+            this.Loaded += FollowingPage_Loaded;
+        }
         public event PropertyChangedEventHandler PropertyChanged;
 
         protected void OnPropertyChanged(string propertyName)

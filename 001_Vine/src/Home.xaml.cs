@@ -48,6 +48,20 @@ namespace Vine
             Current = this;
         }
 
+        /// <summary>
+        /// The lists and the signed-in user load on the first visit; the cached page keeps them
+        /// after that.
+        /// </summary>
+        protected override void OnNavigatedTo(NavigationEventArgs e)
+        {
+            base.OnNavigatedTo(e);
+            if (TimeLineList == null)
+            {
+                RefreshData();
+                LoadUserInfo();
+            }
+        }
+
         private void PageUnloaded(object sender, RoutedEventArgs e)
         {
             Window.Current.SizeChanged -= Window_SizeChanged;

@@ -107,6 +107,19 @@ namespace Vine
                 this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
 
+        public LandingPage()
+        {
+            this.InitializeComponent();
+            Current = this;
+            settingsPopup = new Popup();
+            PrivacyPopup = new Popup();
+            SettingsPane.GetForCurrentView().CommandsRequested += onCommandsRequested;
+            this.KeyUp += LandingPage_KeyUp;
+            Window.Current.VisibilityChanged += Current_VisibilityChanged;
+            this.Loaded += PageLoaded;
+            this.Unloaded += PageUnloaded;
+        }
+
         private IncrementalSource<FlickrComment, CommentRecord> _CommentsList;
         public IncrementalSource<FlickrComment, CommentRecord> CommentsList
         {

@@ -22,6 +22,15 @@ namespace Vine
         private MediaDataModel MDM;
         private ObservableCollection<NotificationsRecord> NotificationsList;
 
+        public NotificationsPage()
+        {
+            this.InitializeComponent();
+            SH = new StorageHelper();
+            MDM = new MediaDataModel();
+            NotificationsList = new ObservableCollection<NotificationsRecord>();
+            this.Loaded += News_Loaded;
+        }
+
         private async void News_Loaded(object sender, RoutedEventArgs e)
         {
             try

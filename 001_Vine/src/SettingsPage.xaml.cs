@@ -23,6 +23,12 @@ namespace Vine
         /// </summary>
         string isLoop;
         StorageHelper SH = new StorageHelper();
+
+        public SettingsPage()
+        {
+            this.InitializeComponent();
+            this.Loaded += SettingsPage_Loaded;
+        }
         
         private void SettingsPage_Loaded(object sender, RoutedEventArgs e)
         {

@@ -41,9 +41,18 @@ namespace WinRT.Host
                 foreach (var v in Visible(root, 0)) yield return v;
         }
 
+        /// <summary>Closed popups and dialogs are not on the screen at all.</summary>
+        static bool Shown(UIElement el) => el switch
+        {
+            Popup p => p.IsOpen,
+            Callisto.Controls.CustomDialog d => d.IsOpen,
+            AppBar bar when !(bar is CommandBar) => bar.IsOpen,
+            _ => true
+        };
+
         static IEnumerable<(UIElement element, int depth)> Visible(UIElement el, int depth)
         {
-            if (el.Visibility == Visibility.Collapsed) yield break;
+            if (el.Visibility == Visibility.Collapsed || !Shown(el)) yield break;
             yield return (el, depth);
             foreach (var child in el.VisualChildren().ToList())
                 if (Shows(el, child))
@@ -64,7 +73,7 @@ namespace WinRT.Host
 
         static void Render(UIElement el, int indent, StringBuilder sb)
         {
-            if (el.Visibility == Visibility.Collapsed) return;
+            if (el.Visibility == Visibility.Collapsed || !Shown(el)) return;
             var line = Describe(el);
             if (line != null) { sb.Append(' ', indent * 2).AppendLine(line); indent++; }
             if (el is ItemsControl list && !(el is Pivot))
@@ -98,7 +107,8 @@ namespace WinRT.Host
                 if (Shows(el, child)) Render(child, indent, sb);
         }
 
-        static string Quote(string s) => s == null ? null : "\"" + s.Replace("\n", " ") + "\"";
+        static string Quote(string s) => s == null ? null
+            : "\"" + string.Concat(s.Select(c => c == '\n' ? " " : c >= '\uE000' && c <= '\uF8FF' ? $"\\u{(int)c:X4}" : c.ToString())) + "\"";
 
         /// <summary>One line for an element that is named, bears text, can be tapped or shows media; null for the rest.</summary>
         static string Describe(UIElement el)
