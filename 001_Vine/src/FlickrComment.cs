@@ -89,6 +89,7 @@ namespace Vine
 
 					foreach (var rec in Video.data.records)
 					{
+						rec.created_time_display = MDM.GetCommentDate(DateTime.Parse(rec.created));
 						VideoTemp.Add(rec);
 					}
 					// Twenty or more records report a virtual count of 1000 so the list asks for

@@ -747,17 +747,17 @@ namespace Vine
                 this.DisplayPopup.IsOpen = true;
 
                 int mItm = ScrollCollection.IndexOf(M);
-                // The next arrow is always shown when the popup opens, even for the last item.
+                // The next arrow is shown when an item follows, so the last item has none.
                 // Previous is shown only past the first position, and an item not found in the
                 // list (index -1) is treated like the first.
                 if (mItm > 0)
                 {
-                    this.btnNext.Visibility = Visibility.Visible;
+                    this.btnNext.Visibility = mItm + 1 < ScrollCollection.Count ? Visibility.Visible : Visibility.Collapsed;
                     this.btnPrevious.Visibility = Visibility.Visible;
                 }
                 else
                 {
-                    this.btnNext.Visibility = Visibility.Visible;
+                    this.btnNext.Visibility = mItm + 1 < ScrollCollection.Count ? Visibility.Visible : Visibility.Collapsed;
                     this.btnPrevious.Visibility = Visibility.Collapsed;
                 }
             }
@@ -913,7 +913,7 @@ namespace Vine
             {
                 MediaDataItem M = this.DisplayPopup.DataContext as MediaDataItem;
                 int mItm = ScrollCollection.IndexOf(M);
-                if (ScrollCollection.Count > mItm)
+                if (mItm + 1 < ScrollCollection.Count)
                 {
                     MediaDataItem objItem = ScrollCollection.ElementAt(mItm + 1);
 
@@ -1219,6 +1219,13 @@ namespace Vine
             try
             {
                 this.progressFollow.IsActive = true;
+                // The author's profile, as seen by the signed-in user, says whether they follow.
+                var response = await new UserInfoModel().GetUserInfo(Convert.ToInt64(M.userId));
+                var ByteArray = Encoding.UTF8.GetBytes(await response.Content.ReadAsStringAsync());
+                var serializer = new System.Runtime.Serialization.Json.DataContractJsonSerializer(typeof(UserInfoRootObject));
+                var author = (UserInfoRootObject)serializer.ReadObject(new System.IO.MemoryStream(ByteArray));
+                this.btnFollow.Visibility = author.data.following == 1 ? Visibility.Collapsed : Visibility.Visible;
+                this.btnUnfollow.Visibility = author.data.following == 1 ? Visibility.Visible : Visibility.Collapsed;
                 this.progressFollow.IsActive = false;
             }
             catch (Exception ex)
@@ -1458,8 +1465,20 @@ namespace Vine
             }
         }
 
-        private void btnDelete_Tapped(object sender, TappedRoutedEventArgs e)
-        { }
+        private async void btnDelete_Tapped(object sender, TappedRoutedEventArgs e)
+        {
+            try
+            {
+                var M = this.DisplayPopup.DataContext as MediaDataItem;
+                if (await this.MDM.DeletePost(M.postId))
+                {
+                    this.ScrollCollection.Remove(M);
+                    this.DisplayPopup.IsOpen = false;
+                }
+            }
+            catch (Exception ex)
+            { }
+        }
 
         /// <summary>
         /// UnlikeVideo returning true means the unlike took effect; false restores the liked state,
@@ -1739,10 +1758,14 @@ namespace Vine
                 {
                     do
                     {
+                        // A page may cancel going back (CaptureView first asks whether to keep its
+                        // clips); the loop then stops there instead of trying again for ever.
+                        var page = this.HomeFrame.Content;
                         if (this.HomeFrame.CanGoBack)
                         {
                             this.HomeFrame.GoBack();
                         }
+                        if (this.HomeFrame.Content == page) break;
                     }
                     while (this.HomeFrame.Content.ToString() != "Vine.Home");
                 }

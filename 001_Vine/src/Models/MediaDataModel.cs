@@ -38,6 +38,28 @@ namespace Vine.Models
 
         }
 
+        /// <summary>
+        /// Deletes one of the signed-in user's posts; true only when the service answers 200.
+        /// </summary>
+        public async Task<bool> DeletePost(string PostId)
+        {
+            try
+            {
+                var httpRequestMessage = new HttpRequestMessage(HttpMethod.Delete, App.ApiUrl + "posts/" + PostId);
+                httpRequestMessage.Headers.Add("User-Agent", "winphone/1.0");
+                httpRequestMessage.Headers.Add("X-Vine_Client", "winphone/1.0");
+                httpRequestMessage.Headers.Add("vine-session-id", AuthUserHelper.Data.session_key);
+
+                var client = new HttpClient();
+                HttpResponseMessage response = await client.SendAsync(httpRequestMessage);
+                return response.StatusCode == System.Net.HttpStatusCode.OK;
+            }
+            catch (Exception ex)
+            {
+                return false;
+            }
+        }
+
         public async Task<HttpResponseMessage> GetSingleMedia(long PostId)
         {
             try

@@ -132,6 +132,7 @@ namespace WinRT.Host
                 case AppBar bar: always = bar.IsOpen || bar is CommandBar; break;
                 case AppBarButton ab: text = ab.Label ?? ab.Content as string; always = true; break;
                 case ContentControl cc: text = cc.Content is string || cc.Content is ValueType ? cc.Content.ToString() : null; break;
+                case ContentPresenter cp: text = cp.Content is UIElement ? null : cp.Content?.ToString(); break;
                 case Shape shape when shape.Fill is ImageBrush ib: extra = ib.ImageSource != null ? " src=" + ib.ImageSource : ""; break;
                 case Border b when b.Background is ImageBrush ib2: extra = ib2.ImageSource != null ? " src=" + ib2.ImageSource : ""; break;
             }
@@ -143,6 +144,20 @@ namespace WinRT.Host
             var handlers = el.HandlerNames.Count > 0 ? " (" + string.Join(",", el.HandlerNames.Distinct()) + ")" : "";
             if (!named && string.IsNullOrEmpty(text) && handlers.Length == 0 && !always && extra.Length == 0) return null;
             return el.GetType().Name + (named ? " #" + fe.Name : "") + (text != null ? " " + Quote(text) : "") + extra + handlers;
+        }
+
+        /// <summary>Of the matching elements, those in the topmost layer: what is open on top covers what lies below.</summary>
+        static List<UIElement> OnTop(IEnumerable<UIElement> matches)
+        {
+            int Layer(UIElement e)
+            {
+                for (var el = e; el != null; el = el.VisualParent)
+                    if (_overlays.Contains(el)) return _overlays.IndexOf(el);
+                return -1;
+            }
+            var layered = matches.Select(e => (e, layer: Layer(e))).ToList();
+            if (layered.Count == 0) return new List<UIElement>();
+            return layered.Where(m => m.layer == layered.Max(x => x.layer)).Select(m => m.e).ToList();
         }
 
         /// <summary>Finds a command's target: name, list[i], or a path of them joined by '/'; an unnamed element by its handler's name.</summary>
@@ -161,8 +176,8 @@ namespace WinRT.Host
                     name = segment.Substring(0, bracket);
                     if (!int.TryParse(segment.Substring(bracket + 1, segment.Length - bracket - 2), out index)) throw new ShellError("bad index in " + segment);
                 }
-                var matches = scope.Where(e => (e as FrameworkElement)?.Name == name).Distinct().ToList();
-                if (matches.Count == 0) matches = scope.Where(e => string.IsNullOrEmpty((e as FrameworkElement)?.Name) && e.HandlerNames.Contains(name)).Distinct().ToList();
+                var matches = OnTop(scope.Where(e => (e as FrameworkElement)?.Name == name).Distinct());
+                if (matches.Count == 0) matches = OnTop(scope.Where(e => string.IsNullOrEmpty((e as FrameworkElement)?.Name) && e.HandlerNames.Contains(name)).Distinct());
                 if (matches.Count == 0) throw new ShellError($"no {name} on the screen");
                 if (matches.Count > 1) throw new ShellError($"{name} is ambiguous ({matches.Count} on the screen)");
                 found = matches[0];
