@@ -62,6 +62,14 @@ namespace Vine
         }
 
         /// <summary>
+        /// The service calls the views make.
+        /// </summary>
+        public static Services.VineApi Api
+        {
+            get { return new Services.VineApi(); }
+        }
+
+        /// <summary>
         /// 初始化单一实例应用程序对象。这是执行的创作代码的第一行，
         /// 已执行，逻辑上等同于 main() 或 WinMain()。
         /// </summary>

@@ -189,6 +189,7 @@ namespace Vine
                         AuthUserHelper.Data.avatarUrl = (dataList.data.avatarUrl != null) ? dataList.data.avatarUrl : string.Empty;
                         AuthUserHelper.Data.blocked = (dataList.data.blocked != 0) ? dataList.data.blocked : 0;
                         AuthUserHelper.Data.blocking = (dataList.data.blocking != 0) ? dataList.data.blocking : 0;
+                        AuthUserHelper.Data.description = (dataList.data.description != null) ? dataList.data.description : string.Empty;
                         AuthUserHelper.Data.edition = (dataList.data.edition != null) ? dataList.data.edition : string.Empty;
                         AuthUserHelper.Data.email = (dataList.data.email != null) ? dataList.data.email : string.Empty;
                         AuthUserHelper.Data.explicitContent = (dataList.data.explicitContent != 0) ? dataList.data.explicitContent : 0;
@@ -780,6 +781,8 @@ namespace Vine
 
                 MediaEncodingProfile profile = MediaEncodingProfile.CreateMp4(VideoEncodingQuality.Auto);
                 MediaTranscoder transcoder = new MediaTranscoder();
+                // The phone edition's capture page records the vine (in segments, up to six seconds).
+                App.RootFrame.Navigate(typeof(Vine.Views.Capture.CaptureView));
             }
 
             catch (Exception)

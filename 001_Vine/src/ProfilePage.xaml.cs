@@ -155,6 +155,7 @@ namespace Vine
                         AuthUserHelper.Data.avatarUrl = UserInfos.data.avatarUrl == null ? string.Empty : UserInfos.data.avatarUrl;
                         AuthUserHelper.Data.blocked = UserInfos.data.blocked == null ? 0 : UserInfos.data.blocked;
                         AuthUserHelper.Data.blocking = UserInfos.data.blocking == null ? 0 : UserInfos.data.blocking;
+                        AuthUserHelper.Data.description = UserInfos.data.description == null ? string.Empty : UserInfos.data.description;
                         AuthUserHelper.Data.edition = UserInfos.data.edition == null ? string.Empty : UserInfos.data.edition;
                         AuthUserHelper.Data.email = UserInfos.data.email == null ? string.Empty : UserInfos.data.email;
                         AuthUserHelper.Data.explicitContent = UserInfos.data.explicitContent == null ? 0 : UserInfos.data.explicitContent;
@@ -358,7 +359,7 @@ namespace Vine
         {
             try
             {
-                Frame.Navigate(typeof(FindFriends));
+                Frame.Navigate(typeof(Views.FindPeopleView));
             }
             catch (Exception er)
             { 
@@ -633,19 +634,55 @@ namespace Vine
             }
         }
 
-        private void textDescription_LostFocus(object sender, RoutedEventArgs e)
+        private async void textDescription_LostFocus(object sender, RoutedEventArgs e)
         {
+            try
+            {
+                var response = await UIM.SetDescription(textDescription.Text);
+                if (response.StatusCode == HttpStatusCode.OK)
+                {
+                    AuthUserHelper.Data.description = textDescription.Text;
+                    await AuthUserHelper.Save<AuthUser>();
+                }
+            }
+            catch (Exception er)
+            { 
+            }
         }
 
 
         
-        private void textEmail_LostFocus(object sender, RoutedEventArgs e)
+        private async void textEmail_LostFocus(object sender, RoutedEventArgs e)
         {
+            try
+            {
+                var response = await UIM.SetPEmail(textEmail.Text);
+                if (response.StatusCode == HttpStatusCode.OK)
+                {
+                    AuthUserHelper.Data.email = textEmail.Text;
+                    await AuthUserHelper.Save<AuthUser>();
+                }
+            }
+            catch (Exception er)
+            { 
+            }
         }
 
      
-        private void textPhoneNumber_LostFocus(object sender, RoutedEventArgs e)
+        private async void textPhoneNumber_LostFocus(object sender, RoutedEventArgs e)
         {
+            try
+            {
+                var response = await UIM.SetPhoneNumber(textPhoneNumber.Text);
+                if (response.StatusCode == HttpStatusCode.OK)
+                {
+                    AuthUserHelper.Data.phoneNumber = textPhoneNumber.Text;
+                    await AuthUserHelper.Save<AuthUser>();
+                }
+            }
+            catch (Exception er)
+            { 
+            }
         }
 
 

@@ -15,6 +15,19 @@ namespace Vine
     public sealed partial class SearchPage : Page
     {
         /// <summary>
+        /// What the phone views open the search with (as SearchView): the tab to show.
+        /// </summary>
+        public class SearchViewParams
+        {
+            public int Pivot { get; set; }
+        }
+
+        public enum SearchViewPivots
+        {
+            People
+        }
+
+        /// <summary>
         /// Holds the most recently constructed instance so other code can reach this page; with
         /// navigation caching enabled that instance is normally reused.
         /// </summary>

@@ -5,10 +5,9 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Vine.Common;
-using Vine.CustomControls;
 using Vine.Framework;
 using Vine.Models;
-using Vine.Models.Foundation;
+using Vine.UIModels;
 using Vine.Services;
 using Vine.Web;
 using Windows.ApplicationModel.Contacts;
@@ -211,7 +210,7 @@ namespace Vine.Views
             // The template's DataContext is the bound VineUserModel item, whose UserId is passed
             // to the profile page.
             var userProfile = (VineUserModel)((FrameworkElement)sender).DataContext;
-            App.RootFrame.Navigate(typeof(ProfileView), userProfile.UserId);
+            App.RootFrame.Navigate(typeof(AuthorPage), new UserInfoData { userId = userProfile.UserId });
 
         }
     }

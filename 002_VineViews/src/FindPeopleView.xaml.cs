@@ -11,6 +11,7 @@ using Windows.UI.Xaml.Input;
 using Windows.UI.Xaml.Media;
 using Vine.Framework;
 using Vine.Models;
+using SearchView = Vine.SearchPage;
 
 namespace Vine.Views
 {

@@ -18,7 +18,9 @@ using Windows.UI.Xaml.Media;
 using Windows.UI.Xaml.Media.Animation;
 using Windows.UI.Xaml.Navigation;
 using Vine.Framework;
+using Vine.Tiles;
 using Vine.Views;
+using Vine.Views.Capture;
 
 namespace Vine
 {
@@ -78,7 +80,8 @@ namespace Vine
         /// <summary>
         /// A launch from a pinned author tile ("IGA-" and the user id) leaves the id, as a long,
         /// under PINNEDLAUNCH for LandingPage to open after the sign-in check; a LandingPage that
-        /// is already up opens it now.
+        /// is already up opens it now. A launch from the pinned capture page opens CaptureView after
+        /// the sign-in check, through App.LaunchParams.
         /// </summary>
         internal void LoadSecondaryTile(string arguments)
         {
@@ -90,6 +93,10 @@ namespace Vine
                 {
                     LandingPage.Current.LoadSecondaryTile();
                 }
+            }
+            else if (arguments == SecondaryTileType.CapturePage.ToString())
+            {
+                App.LaunchParams = new LaunchParameters { PageType = typeof(CaptureView) };
             }
         }
 

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Vine.Framework;
 using Vine.Models;
+using Vine.UIModels;
 using Windows.UI.Text;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
@@ -129,7 +130,7 @@ namespace Vine.Views
         {
             // The tapped template root's DataContext is the friend's VineUserModel.
             var item = (VineUserModel)((FrameworkElement)sender).DataContext;
-            App.RootFrame.Navigate(typeof(ProfileView), item.UserId);
+            App.RootFrame.Navigate(typeof(AuthorPage), new UserInfoData { userId = item.UserId });
         }
         #endregion
 

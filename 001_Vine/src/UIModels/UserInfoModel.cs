@@ -97,10 +97,10 @@ namespace Vine.UIModels
                 //Get Session_Key: - Parsing Client Authenticated User Session ID
                 httpRequest.Headers.Add("vine-session-id", AuthUserHelper.Data.session_key);
                 //String and Numeric Data Fields Parsing Section:
-                string request = "username=" + AuthUserHelper.Data.username
-                                 + "&description=" + AuthUserHelper.Data.description
-                                 + "&location=" + AuthUserHelper.Data.location
-                                 + "&phoneNumber=" + AuthUserHelper.Data.phoneNumber
+                string request = "username=" + WebUtility.UrlEncode(AuthUserHelper.Data.username)
+                                 + "&description=" + WebUtility.UrlEncode(Convert.ToString(AuthUserHelper.Data.description))
+                                 + "&location=" + WebUtility.UrlEncode(Convert.ToString(AuthUserHelper.Data.location))
+                                 + "&phoneNumber=" + WebUtility.UrlEncode(Convert.ToString(AuthUserHelper.Data.phoneNumber))
                                  + "&private=1";
 
                 httpRequest.Content = new StringContent(request, Encoding.UTF8, "application/x-www-form-urlencoded");
@@ -141,10 +141,10 @@ namespace Vine.UIModels
                 //Get Session_Key: - Parsing Client Authenticated User Session ID
                 httpRequest.Headers.Add("vine-session-id", AuthUserHelper.Data.session_key);
                 //String and Numeric Data Fields Parsing Section:
-                string request = "username=" + AuthUserHelper.Data.username
-                                 + "&description=" + AuthUserHelper.Data.description
-                                 + "&location=" + AuthUserHelper.Data.location
-                                 + "&phoneNumber=" + AuthUserHelper.Data.phoneNumber
+                string request = "username=" + WebUtility.UrlEncode(AuthUserHelper.Data.username)
+                                 + "&description=" + WebUtility.UrlEncode(Convert.ToString(AuthUserHelper.Data.description))
+                                 + "&location=" + WebUtility.UrlEncode(Convert.ToString(AuthUserHelper.Data.location))
+                                 + "&phoneNumber=" + WebUtility.UrlEncode(Convert.ToString(AuthUserHelper.Data.phoneNumber))
                                  + "&private=0";
 
                 httpRequest.Content = new StringContent(request, Encoding.UTF8, "application/x-www-form-urlencoded");
@@ -178,10 +178,10 @@ namespace Vine.UIModels
                 //Get Session_Key: - Parsing Client Authenticated User Session ID
                 httpRequest.Headers.Add("vine-session-id", AuthUserHelper.Data.session_key);
                 //String and Numeric Data Fields Parsing Section:
-                string request = "username=" + AuthUserHelper.Data.username
-                                 + "&description=" + Description
-                                 + "&location=" + AuthUserHelper.Data.location
-                                 + "&phoneNumber=" + AuthUserHelper.Data.phoneNumber
+                string request = "username=" + WebUtility.UrlEncode(AuthUserHelper.Data.username)
+                                 + "&description=" + WebUtility.UrlEncode(Description)
+                                 + "&location=" + WebUtility.UrlEncode(Convert.ToString(AuthUserHelper.Data.location))
+                                 + "&phoneNumber=" + WebUtility.UrlEncode(Convert.ToString(AuthUserHelper.Data.phoneNumber))
                                  + "&private=" + AuthUserHelper.Data.@private;
 
                 httpRequest.Content = new StringContent(request, Encoding.UTF8, "application/x-www-form-urlencoded");
@@ -212,10 +212,10 @@ namespace Vine.UIModels
                 //Get Session_Key: - Parsing Client Authenticated User Session ID
                 httpRequest.Headers.Add("vine-session-id", AuthUserHelper.Data.session_key);
                 //String and Numeric Data Fields Parsing Section:
-                string request = "username=" + AuthUserHelper.Data.username
-                                 + "&description=" + AuthUserHelper.Data.description
-                                 + "&location=" + AuthUserHelper.Data.location
-                                 + "&phoneNumber=" + PhoneNumber
+                string request = "username=" + WebUtility.UrlEncode(AuthUserHelper.Data.username)
+                                 + "&description=" + WebUtility.UrlEncode(Convert.ToString(AuthUserHelper.Data.description))
+                                 + "&location=" + WebUtility.UrlEncode(Convert.ToString(AuthUserHelper.Data.location))
+                                 + "&phoneNumber=" + WebUtility.UrlEncode(PhoneNumber)
                                  + "&private=" + AuthUserHelper.Data.@private;
 
                 httpRequest.Content = new StringContent(request, Encoding.UTF8, "application/x-www-form-urlencoded");
@@ -244,11 +244,12 @@ namespace Vine.UIModels
                 //Get Session_Key: - Parsing Client Authenticated User Session ID
                 httpRequest.Headers.Add("vine-session-id", AuthUserHelper.Data.session_key);
                 //String and Numeric Data Fields Parsing Section:
-                string request = "username=" + AuthUserHelper.Data.username
-                                 + "&description=" + AuthUserHelper.Data.description
-                                 + "&location=" + AuthUserHelper.Data.location
-                                 + "&phoneNumber=" + AuthUserHelper.Data.phoneNumber
-                                 + "&private=" + AuthUserHelper.Data.@private;
+                string request = "username=" + WebUtility.UrlEncode(AuthUserHelper.Data.username)
+                                 + "&description=" + WebUtility.UrlEncode(Convert.ToString(AuthUserHelper.Data.description))
+                                 + "&location=" + WebUtility.UrlEncode(Convert.ToString(AuthUserHelper.Data.location))
+                                 + "&phoneNumber=" + WebUtility.UrlEncode(Convert.ToString(AuthUserHelper.Data.phoneNumber))
+                                 + "&private=" + AuthUserHelper.Data.@private
+                                 + "&email=" + WebUtility.UrlEncode(EmailId);
 
                 httpRequest.Content = new StringContent(request, Encoding.UTF8, "application/x-www-form-urlencoded");
                 httpRequest.Content.Headers.ContentType = new MediaTypeHeaderValue("application/x-www-form-urlencoded");

@@ -260,7 +260,9 @@ namespace WinRT.Host
 
         static void OpenAppBar()
         {
-            var bar = RootPage?.TopAppBar ?? RootPage?.BottomAppBar ?? throw new ShellError("this page has no app bar");
+            // The innermost page on the screen that has an app bar (a page in LandingPage's frame before LandingPage).
+            var page = Visible().Select(v => v.element).OfType<Page>().LastOrDefault(p => p.TopAppBar != null || p.BottomAppBar != null);
+            var bar = page?.TopAppBar ?? page?.BottomAppBar ?? throw new ShellError("this page has no app bar");
             bar.IsOpen = true;
         }
 

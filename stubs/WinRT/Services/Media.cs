@@ -6,6 +6,7 @@
 // A recording file is text:  stand-in recording: camera=<id> size=<w>x<h>|auto rotation=<degrees> effects=<ids>|none
 //                            elapsed-ms=<milliseconds from start to stop>   (this line is written when it stops)
 // A clip lasts the sum of its file's elapsed-ms lines, so a rendered composition lasts as long as its clips together.
+// A capture component in an effect's settings may add lines in between (Vine.Camera.VineCapture: clip-end-ms=...).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -242,6 +243,7 @@ namespace Windows.Media.Capture
     {
         readonly object _gate = new object();
         readonly List<(MediaStreamType Type, string Id)> _effects = new List<(MediaStreamType, string)>();
+        readonly List<(MediaStreamType Type, IPropertySet Settings)> _effectSettings = new List<(MediaStreamType, IPropertySet)>();
         DeviceInformation _camera;
         VideoDeviceController _controller;
         VideoRotation _previewRotation, _recordRotation;
@@ -286,6 +288,7 @@ namespace Windows.Media.Capture
                     + " effects=" + (_effects.Count == 0 ? "none" : string.Join(",", _effects.Select(e => e.Id))) + "\n");
                 _recordPath = file.Path;
                 _recordClock = Stopwatch.StartNew();
+                TellEffects(_recordPath);
             }
         });
 
@@ -313,15 +316,16 @@ namespace Windows.Media.Capture
         public void SetRecordRotation(VideoRotation value) { lock (_gate) { Ready(); _recordRotation = value; } }
         public VideoRotation GetRecordRotation() { lock (_gate) { Ready(); return _recordRotation; } }
 
-        /// <summary>Adds the effect to the stream; its settings go to the effect, which the stand-in does not run.</summary>
+        /// <summary>Adds the effect to the stream; its settings go to the effect, which the stand-in does not run. A
+        /// stand-in component among the settings' values (IRecordingEffect) is told where each recording goes.</summary>
         public IAsyncAction AddEffectAsync(MediaStreamType mediaStreamType, string effectActivationID, IPropertySet effectSettings) => Op.Do(() =>
         {
-            lock (_gate) { Ready(); _effects.Add((mediaStreamType, effectActivationID)); }
+            lock (_gate) { Ready(); _effects.Add((mediaStreamType, effectActivationID)); if (effectSettings != null) _effectSettings.Add((mediaStreamType, effectSettings)); }
         });
 
         public IAsyncAction ClearEffectsAsync(MediaStreamType mediaStreamType) => Op.Do(() =>
         {
-            lock (_gate) { Ready(); _effects.RemoveAll(e => e.Type == mediaStreamType); }
+            lock (_gate) { Ready(); _effects.RemoveAll(e => e.Type == mediaStreamType); _effectSettings.RemoveAll(e => e.Type == mediaStreamType); }
         });
 
         public void Dispose()
@@ -344,9 +348,25 @@ namespace Windows.Media.Capture
         {
             File.AppendAllText(_recordPath, "elapsed-ms=" + (long)_recordClock.Elapsed.TotalMilliseconds + "\n");
             _recordPath = null;
+            TellEffects(null);
+        }
+
+        void TellEffects(string path)
+        {
+            foreach (var effect in _effectSettings.SelectMany(e => e.Settings.Values).OfType<IRecordingEffect>().Distinct()) effect.Recording(path);
         }
 
         static int Degrees(VideoRotation r) => (int)r * 90;
+    }
+}
+
+namespace Windows.Media.Capture
+{
+    /// <summary>A stand-in capture component that goes in an effect's settings: told the path of each recording the
+    /// capture starts (null when it stops).</summary>
+    internal interface IRecordingEffect
+    {
+        void Recording(string path);
     }
 }
 

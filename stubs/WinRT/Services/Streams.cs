@@ -230,6 +230,14 @@ namespace System.Runtime.InteropServices.WindowsRuntime
         /// <summary>A buffer over the array itself (no copy), as the real one.</summary>
         public static IBuffer AsBuffer(this byte[] source) => new StreamBuffer(source);
 
+        /// <summary>Copies the bytes into the buffer and sets its length.</summary>
+        public static void CopyTo(this byte[] source, IBuffer destination)
+        {
+            if (!(destination is StreamBuffer b)) throw new NotSupportedException("Not a stand-in buffer: " + destination?.GetType().FullName);
+            Array.Copy(source, b.Data, source.Length);
+            b.Length = (uint)source.Length;
+        }
+
         public static byte[] ToArray(this IBuffer source)
         {
             if (!(source is StreamBuffer b)) throw new NotSupportedException("Not a stand-in buffer: " + source?.GetType().FullName);

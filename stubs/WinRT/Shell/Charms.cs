@@ -1,7 +1,7 @@
 // Stand-in for the parts of the Windows shell the app talks to: message dialogs (Windows.UI.Popups), the settings,
 // search and share charms (Windows.UI.ApplicationSettings, Windows.ApplicationModel.Search and .DataTransfer),
 // activation and suspension (Windows.ApplicationModel[.Activation]), the core window and dispatcher
-// (Windows.UI.Core), the application view (Windows.UI.ViewManagement) and string resources
+// (Windows.UI.Core, Windows.ApplicationModel.Core), the application view (Windows.UI.ViewManagement) and string resources
 // (Windows.ApplicationModel.Resources). What they show goes on the shell's screen; the shell's commands answer them.
 using System;
 using global::System.Collections.Generic;
@@ -246,7 +246,9 @@ namespace Windows.UI.Core
         public IAsyncAction RunAsync(CoreDispatcherPriority priority, DispatchedHandler agileCallback)
         {
             var done = new TaskCompletionSource<bool>();
-            Host.Post(() => { try { agileCallback(); done.SetResult(true); } catch (Exception ex) { done.SetException(ex); } });
+            Action run = () => { try { agileCallback(); done.SetResult(true); } catch (Exception ex) { done.SetException(ex); } };
+            // Low and idle priority work (a background refresh) runs like a timer tick: it does not keep the shell waiting.
+            if (priority < CoreDispatcherPriority.Normal) WinRT.Host.Shell.PostTimer(run); else Host.Post(run);
             return AsyncInfo.From(done.Task);
         }
     }
@@ -261,6 +263,21 @@ namespace Windows.UI.Core
     public sealed class VisibilityChangedEventArgs { public bool Visible { get; internal set; } public bool Handled { get; set; } }
     public sealed class WindowSizeChangedEventArgs { public Size Size { get; internal set; } public bool Handled { get; set; } }
     public sealed class WindowActivatedEventArgs { public bool Handled { get; set; } }
+}
+
+namespace Windows.ApplicationModel.Core
+{
+    public static class CoreApplication
+    {
+        public static CoreApplicationView MainView { get; } = new CoreApplicationView();
+    }
+
+    /// <summary>The app's main view: the window's core window, from any thread.</summary>
+    public sealed class CoreApplicationView
+    {
+        internal CoreApplicationView() { }
+        public Windows.UI.Core.CoreWindow CoreWindow => Windows.UI.Xaml.Window.Current?.CoreWindow;
+    }
 }
 
 namespace Windows.UI.ViewManagement

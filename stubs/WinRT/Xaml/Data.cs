@@ -112,6 +112,8 @@ namespace Windows.UI.Xaml.Data
             if (_binding.Converter != null)
                 value = _binding.Converter.Convert(value, targetProp.PropertyType, _binding.ConverterParameter, _binding.ConverterLanguage ?? "");
             if (value == null && _binding.TargetNullValue != null) value = _binding.TargetNullValue;
+            // A DataContext bound to what it already is (RelativeSource Self) is not set again: that would refresh this binding without end.
+            if (_property == nameof(FrameworkElement.DataContext) && value != null && Equals(targetProp.GetValue(_target), value)) return;
             if (value == null)
             {
                 var type = targetProp.PropertyType;

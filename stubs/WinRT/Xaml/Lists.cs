@@ -163,6 +163,10 @@ namespace Windows.UI.Xaml.Controls
 
     public class ListViewBase : Selector
     {
+        // The scroll viewer of the list's template, ahead of the items.
+        readonly ScrollViewer _scrollViewer = new ScrollViewer();
+        public ListViewBase() { Adopt(_scrollViewer); }
+        internal override IEnumerable<UIElement> VisualChildren() => base.VisualChildren().Prepend(_scrollViewer);
         public ListViewSelectionMode SelectionMode { get; set; } = ListViewSelectionMode.Single;
         public bool IsItemClickEnabled { get; set; }
         public bool IsSwipeEnabled { get; set; }

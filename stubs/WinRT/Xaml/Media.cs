@@ -143,7 +143,7 @@ namespace Windows.UI.Xaml.Media.Imaging
 
     public sealed class WriteableBitmap : BitmapSource
     {
-        public WriteableBitmap(int pixelWidth, int pixelHeight) { PixelWidth = pixelWidth; PixelHeight = pixelHeight; PixelBuffer = new Windows.Storage.Streams.Buffer((uint)(pixelWidth * pixelHeight * 4)); }
+        public WriteableBitmap(int pixelWidth, int pixelHeight) { PixelWidth = pixelWidth; PixelHeight = pixelHeight; PixelBuffer = new Windows.Storage.Streams.Buffer(new byte[pixelWidth * pixelHeight * 4]); }
         public IBuffer PixelBuffer { get; }
         public void Invalidate() { }
         public override string ToString() => $"(bitmap {PixelWidth}x{PixelHeight})";
@@ -161,7 +161,7 @@ namespace Windows.UI.Xaml.Media.Imaging
             PixelHeight = (int)(fe?.ActualHeight ?? 1);
             return AsyncInfo.Done();
         }
-        public IAsyncOperation<IBuffer> GetPixelsAsync() => AsyncInfo.From<IBuffer>(new Windows.Storage.Streams.Buffer((uint)(PixelWidth * PixelHeight * 4)));
+        public IAsyncOperation<IBuffer> GetPixelsAsync() => AsyncInfo.From<IBuffer>(new Windows.Storage.Streams.Buffer(new byte[PixelWidth * PixelHeight * 4]));
     }
 
     /// <summary>A surface a native renderer draws into; here only its size.</summary>

@@ -63,7 +63,7 @@ namespace Vine.Framework
         {
             base.OnNavigatedFrom(e);
             var pageState = new Dictionary<string, object>();
-            SaveState(this, new SaveStateEventArgs(pageState));
+            SaveState(this, new SaveStateEventArgs(pageState) { NavigationEventArgs = e });
             _frameStates.GetOrCreateValue(Frame)[_depth] = pageState;
         }
 
@@ -105,5 +105,10 @@ namespace Vine.Framework
         }
 
         public Dictionary<string, object> PageState { get; private set; }
+
+        /// <summary>
+        /// The navigation that leaves the page (SourcePageType is the page it goes to).
+        /// </summary>
+        public NavigationEventArgs NavigationEventArgs { get; set; }
     }
 }
