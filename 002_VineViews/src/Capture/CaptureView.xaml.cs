@@ -23,7 +23,6 @@ using Windows.UI.Xaml.Media.Imaging;
 using Windows.UI.Xaml.Navigation;
 using Windows.UI.Xaml.Shapes;
 using CameraSampleCS.Models.Camera;
-using GrayscaleTransform_Windows;
 using Vine.Camera;
 using Vine.Framework;
 using Vine.Models;

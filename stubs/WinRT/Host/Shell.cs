@@ -256,8 +256,6 @@ namespace WinRT.Host
             if (top is MessageDialog md) md.Answer(n - 1); else ((SettingsPane)top).Answer(n - 1);
         }
 
-        static Page RootPage => (Window.Current.Content as Frame)?.Content as Page;
-
         static void OpenAppBar()
         {
             // The innermost page on the screen that has an app bar (a page in LandingPage's frame before LandingPage).

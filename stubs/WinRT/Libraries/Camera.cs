@@ -1,6 +1,6 @@
 // Stand-in for the app's native capture component, Vine.Camera.VineCapture (C++/CX), and the native Media Foundation
 // effects it drives: "GrayscaleTransform.GrayscaleEffect" on the video record stream and "AudioTransform.AudioEffect"
-// on the audio stream (namespace GrayscaleTransform_Windows). The real component draws the camera frames into the
+// on the audio stream. The real component draws the camera frames into the
 // preview and paused surfaces and lets frames through to the recording only while it is not paused, so the file holds
 // the clips one after another. Here it only pauses: once it is in the settings of an effect on a MediaCapture that
 // records, each pause after frames went through marks the end of a clip in the recording file with the line
@@ -70,10 +70,4 @@ namespace Vine.Camera
             }
         }
     }
-}
-
-namespace GrayscaleTransform_Windows
-{
-    /// <summary>The video effect; the app adds it to the capture by its activation id only.</summary>
-    public sealed class GrayscaleEffect { }
 }
