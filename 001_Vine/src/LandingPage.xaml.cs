@@ -556,6 +556,10 @@ namespace Vine
                 AuthUserHelper.Data.twit_token = string.Empty;
                 await AuthUserHelper.Save<AuthUser>();
 
+                // The charms stop asking this page, which the next sign-in replaces with a new one.
+                SettingsPane.GetForCurrentView().CommandsRequested -= onCommandsRequested;
+                DataTransferManager.GetForCurrentView().DataRequested -= ShareLinkHandler;
+
                 // this.Frame is the frame hosting this page, not HomeFrame, so going back leaves
                 // the landing page entirely once the account data has been saved cleared.
                 this.Frame.GoBack();

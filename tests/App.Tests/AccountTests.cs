@@ -72,6 +72,10 @@ public class AccountTests
             Assert.Contains("(3) Sign out", second.Show());
             second.Do("answer 3");
             Assert.StartsWith("Splash", second.Show());
+            second.SignIn();
+            second.Do("settings");
+            Assert.DoesNotContain("(5)", second.Show());
+            second.Do("answer 3");
             second.Quit();
         }
         Assert.DoesNotContain("Vine-alice@example.com", File.ReadAllText(Path.Combine(appData, "passwordvault.json")));
