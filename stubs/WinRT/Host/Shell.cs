@@ -159,6 +159,7 @@ namespace WinRT.Host
             {
                 try { Command(verb, rest); }
                 catch (ShellError ex) { error = ex; }
+                catch (Exception ex) { Report(ex); }
             }, null);
             if (error != null) Host.Print("error: " + error.Message);
             return 0;
