@@ -18,14 +18,6 @@ namespace WinRT.Host
 {
     public static partial class Shell
     {
-        /// <summary>Whether an element's child is on the screen when the element is.</summary>
-        static bool Shows(UIElement parent, UIElement child) => parent switch
-        {
-            AppBar bar when !(bar is CommandBar) => bar.IsOpen,
-            Callisto.Controls.CustomDialog dialog => dialog.IsOpen,
-            _ => parent.ChildIsLive(child)
-        };
-
         /// <summary>The roots of the screen: the window's content, then what is open on top of it without a place in the tree.</summary>
         static IEnumerable<UIElement> Roots()
         {
@@ -55,7 +47,7 @@ namespace WinRT.Host
             if (el.Visibility == Visibility.Collapsed || !Shown(el)) yield break;
             yield return (el, depth);
             foreach (var child in el.VisualChildren().ToList())
-                if (Shows(el, child))
+                if (el.ChildIsLive(child))
                     foreach (var v in Visible(child, depth + 1)) yield return v;
         }
 
@@ -104,7 +96,7 @@ namespace WinRT.Host
                 return;
             }
             foreach (var child in el.VisualChildren().ToList())
-                if (Shows(el, child)) Render(child, indent, sb);
+                if (el.ChildIsLive(child)) Render(child, indent, sb);
         }
 
         static string Quote(string s) => s == null ? null
