@@ -769,18 +769,6 @@ namespace Vine
         {
             try
             {
-                CameraCaptureUI ui = new CameraCaptureUI();
-                ui.VideoSettings.Format = CameraCaptureUIVideoFormat.Mp4;
-                ui.VideoSettings.AllowTrimming = true;
-                // Capture is capped at six seconds. Trimming lets the user cut a longer take
-                // inside the camera UI, and cancelling the camera UI yields a null file.
-                ui.VideoSettings.MaxDurationInSeconds = 6;
-                // HighDefinition is an upper bound. The camera may record at a lower resolution.
-                ui.VideoSettings.MaxResolution = CameraCaptureUIMaxVideoResolution.HighDefinition;
-                var file = await ui.CaptureFileAsync(CameraCaptureUIMode.Video);
-
-                MediaEncodingProfile profile = MediaEncodingProfile.CreateMp4(VideoEncodingQuality.Auto);
-                MediaTranscoder transcoder = new MediaTranscoder();
                 // The phone edition's capture page records the vine (in segments, up to six seconds).
                 App.RootFrame.Navigate(typeof(Vine.Views.Capture.CaptureView));
             }
