@@ -40,11 +40,6 @@ namespace Vine
         public static LaunchParameters LaunchParams;
 
         /// <summary>
-        /// Set before a navigation whose page must not have the pages before it behind it.
-        /// </summary>
-        public static bool ClearBackStack;
-
-        /// <summary>
         /// The frame the views navigate in: LandingPage's content frame once LandingPage is on the
         /// screen, the window's frame before.
         /// </summary>

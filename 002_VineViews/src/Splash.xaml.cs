@@ -41,12 +41,14 @@ namespace Vine
 
         /// <summary>
         /// With a saved session the page goes on as LoadState says; without one, or when the user
-        /// comes back here by signing out, the sign-in form stays.
+        /// comes back here (by signing out, or from the Twitter sign-in, which goes on here), the
+        /// sign-in form stays, and the user in memory is not replaced by the saved one.
         /// </summary>
         protected override async void OnNavigatedTo(NavigationEventArgs e)
         {
+            if (e.NavigationMode == NavigationMode.Back) { return; }
             await AuthUserHelper.Restore<AuthUser>();
-            if (e.NavigationMode != NavigationMode.Back && !string.IsNullOrEmpty(AuthUserHelper.Data.session_key))
+            if (!string.IsNullOrEmpty(AuthUserHelper.Data.session_key))
             {
                 base.OnNavigatedTo(e);
             }
@@ -60,15 +62,13 @@ namespace Vine
             // async void, nothing awaits it, so a navigation away during the delay still leads to
             // this navigation afterwards.
             await Task.Delay(1000);
-            if (App.LaunchParams == null)
+            App.RootFrame.Navigate(typeof(LandingPage));
+            if (App.LaunchParams != null)
             {
-                App.RootFrame.Navigate(typeof(LandingPage));
-            }
-            else
-            {
-                // Set before navigating so the launch target opens without the splash behind it.
-                App.ClearBackStack = true;
-                App.LaunchParams.Navigate();
+                // The launch target opens over Home, so going back from it returns to Home.
+                var launch = App.LaunchParams;
+                App.LaunchParams = null;
+                launch.Navigate();
             }
         }
 

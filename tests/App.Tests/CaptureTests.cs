@@ -16,9 +16,9 @@ public class CaptureTests
 
     static string Hold(AppRun app, int ms)
     {
-        app.Do("press Viewport");
+        app.Do("press Viewport_PointerPressed");
         app.Do("wait " + ms);
-        app.Do("release Viewport");
+        app.Do("release Viewport_PointerReleased");
         return app.Show();
     }
 
@@ -28,13 +28,37 @@ public class CaptureTests
     static string[] RecordingFiles(AppRun app) =>
         Directory.GetFiles(Path.Combine(app.AppData, "LocalState", "Recording"));
 
+    /// <summary>The file the preview plays, as the stand-in camera wrote it: one recording a clip.</summary>
+    static string[] Preview(AppRun app)
+    {
+        var screen = app.Show();
+        Assert.Contains("PreviewCaptureView", screen);
+        var source = Regex.Match(screen, @"MediaElement #Player src=(\S+) Playing").Groups[1].Value;
+        return File.ReadAllLines(new Uri(source).LocalPath);
+    }
+
+    static int Clips(string[] preview) => preview.Count(l => l.StartsWith("stand-in recording: camera=camera-back"));
+
     [Fact]
-    public async Task HoldReleaseHoldPastTwoSeconds_NextPreviewsTheFileWithBothSegments()
+    public async Task GuidedTutorialRecordsThreeClips_HoldReleaseHoldPastTwoSeconds_NextPreviewsTheWholeVine()
     {
         await using var service = new Service();
         using var app = new AppRun(service);
-        var screen = OpenCapture(app);
+        app.SignIn();
+        app.Do("tap btnCapture");
+        app.Do("tap Tap_TutorialOK");
+        Assert.Contains("\"Hold your finger on the screen to record your first clip.\"", app.Show());
+        Hold(app, 2400);
+        Hold(app, 2400);
+        Hold(app, 2600);
+        Assert.Equal(3, Clips(Preview(app)));
+        app.Do("tap btnBack");
+        app.Do("tap Cancel_Click");
+        app.Do("answer 2");
+        app.Do("tap btnCapture");
+        var screen = app.Show();
         Assert.Contains("CaptureView", screen);
+        Assert.DoesNotContain("Tap_SkipTutorial", screen);
         Assert.Equal(0, Progress(screen));
 
         screen = Hold(app, 600);
@@ -47,15 +71,33 @@ public class CaptureTests
         Assert.Contains("AppBarButton \"Next\" (Next_Click)", screen);
 
         app.Do("tap Next_Click");
-        screen = app.Show();
-        Assert.Contains("PreviewCaptureView", screen);
-        var source = Regex.Match(screen, @"MediaElement #Player src=(\S+) Playing").Groups[1].Value;
-        var lines = File.ReadAllLines(new Uri(source).LocalPath);
-        Assert.StartsWith("stand-in recording: camera=camera-back", lines[0]);
-        Assert.Equal(2, lines.Count(l => l.StartsWith("clip-end-ms=")));
+        Assert.Equal(2, Clips(Preview(app)));
 
         app.Do("tap btnBack");
         Assert.Contains("AppBarButton \"Next\"", app.Show());
+        Hold(app, 600);
+        app.Do("tap Next_Click");
+        Assert.Equal(3, Clips(Preview(app)));
+    }
+
+    [Fact]
+    public async Task StartFromTheCaptureTileOpensCaptureOverHomeAfterSignIn()
+    {
+        await using var service = new Service();
+        using var app = new AppRun(service, argument: "CapturePage");
+        app.Do("wait 1200");
+        Assert.Contains("TextBox #txtEmail", app.Show());
+        var screen = app.SignIn();
+        Assert.Contains("LandingPage", screen);
+        Assert.Contains("CaptureView", screen);
+        app.Do("tap Tap_SkipTutorial");
+        Hold(app, 500);
+        app.Do("tap Cancel_Click");
+        Assert.Contains("Dialog \"Vine\" \"Save this vine for later?\"", app.Show());
+        app.Do("answer 2");
+        screen = app.Show();
+        Assert.Contains("Home", screen);
+        Assert.DoesNotContain("CaptureView", screen);
     }
 
     [Fact]
@@ -110,7 +152,7 @@ public class CaptureTests
         Assert.Contains("Border #UndoTimeRectangle", screen);
         Assert.Contains("MediaElement #MediaElement src= Playing", screen);
 
-        app.Do("tap Viewport/btnUndo_Click");
+        app.Do("tap Viewport_Tapped/btnUndo_Click");
         screen = app.Show();
         Assert.DoesNotContain("UndoTimeRectangle", screen);
         Assert.True(Progress(screen) < both);

@@ -631,6 +631,7 @@ namespace Vine.Views.Capture
                     CurrentTutorialState = CurrentTutorialState + 1;
                     if (CurrentTutorialState == TutorialState.Encoding)
                     {
+                        ApplicationSettings.Current.HasSeenCaptureTutorial = _hasTutorialBeenSeen = true;
                         Next_Click(this, null);
                     }
                 }

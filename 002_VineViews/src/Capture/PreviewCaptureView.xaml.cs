@@ -1,12 +1,13 @@
 using System;
+using Windows.Media.Editing;
+using Windows.Storage;
 using Windows.UI.Xaml;
 using Vine.Framework;
-using Vine.Models;
 
 namespace Vine.Views.Capture
 {
     /// <summary>
-    /// Plays the recorded vine over and over; Back returns to the capture.
+    /// Plays the whole recorded vine over and over; Back returns to the capture.
     /// </summary>
     public sealed partial class PreviewCaptureView : BasePage
     {
@@ -15,14 +16,26 @@ namespace Vine.Views.Capture
             InitializeComponent();
         }
 
-        protected override void LoadState(object sender, LoadStateEventArgs e)
+        /// <summary>
+        /// Once the capture has saved its clips, joins them, each trimmed to its kept part, into one file in
+        /// the recording folder and plays it.
+        /// </summary>
+        protected override async void LoadState(object sender, LoadStateEventArgs e)
         {
             base.LoadState(sender, e);
-            var parameters = NavigationObject as PreviewCaptureParams;
-            if (parameters != null && parameters.FullCaptureVideoFile != null)
+            await TaskManager.CleanUpTasks.WaitForEmptyQueue();
+            var vine = await ApplicationSettings.Current.GetRecordingActiveVine();
+            if (vine == null) { return; }
+            var composition = new MediaComposition();
+            foreach (var clip in vine.Clips)
             {
-                Player.Source = new Uri(parameters.FullCaptureVideoFile);
+                var file = await StorageFile.GetFileFromPathAsync(clip.VideoFilePath);
+                composition.Clips.Add(clip.ToMediaClip(await MediaClip.CreateFromFileAsync(file)));
             }
+            var folder = await ApplicationData.Current.LocalFolder.CreateFolderAsync("Recording", CreationCollisionOption.OpenIfExists);
+            var preview = await folder.CreateFileAsync("preview.mp4", CreationCollisionOption.ReplaceExisting);
+            await composition.RenderToFileAsync(preview);
+            Player.Source = new Uri(preview.Path);
         }
 
         private void btnBack_Click(object sender, RoutedEventArgs e)

@@ -38,11 +38,6 @@ namespace Vine.Framework
         protected override void OnNavigatedTo(NavigationEventArgs e)
         {
             base.OnNavigatedTo(e);
-            if (App.ClearBackStack)
-            {
-                App.ClearBackStack = false;
-                Frame.BackStack.Clear();
-            }
             NavigationParam = e.Parameter;
             _depth = Frame.BackStackDepth;
             var states = _frameStates.GetOrCreateValue(Frame);
