@@ -1477,6 +1477,8 @@ namespace Vine
                 if (await this.MDM.DeletePost(M.postId))
                 {
                     this.ScrollCollection.Remove(M);
+                    // Home's lists are not the viewer's copy, so Home loads them again.
+                    if (FromPage == "Home") { Home.Current.RefreshData(); }
                     this.DisplayPopup.IsOpen = false;
                 }
             }

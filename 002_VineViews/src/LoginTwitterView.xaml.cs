@@ -54,21 +54,27 @@ namespace Vine.Views
 
             var values = body.Split('&').Select(p => p.Split('=')).Where(p => p.Length == 2)
                 .ToDictionary(p => p[0], p => WebUtility.UrlDecode(p[1]));
-            AuthUserHelper.Data.twit_token = values["oauth_token"];
-            AuthUserHelper.Data.twit_secret = values["oauth_token_secret"];
-            AuthUserHelper.Data.twit_id = values["user_id"];
-            AuthUserHelper.Data.twit_name = values["screen_name"];
-
             if (Parameters.UpdatingTwitterCredentials)
             {
+                KeepTokens(values);
                 await AuthUserHelper.Save<AuthUser>();
                 Frame.GoBack();
                 return;
             }
-            var vineResponse = await LM.VineTwitterLogin(AuthUserHelper.Data.twit_id, AuthUserHelper.Data.twit_token, AuthUserHelper.Data.twit_secret);
+            var vineResponse = await LM.VineTwitterLogin(values["user_id"], values["oauth_token"], values["oauth_token_secret"]);
+            // The tokens belong to the user only once the Vine sign-in took them; a failed one leaves none behind.
+            if (vineResponse.StatusCode == HttpStatusCode.OK) { KeepTokens(values); }
             // The sign-in goes on from the splash page, which stays the page behind LandingPage.
             Frame.GoBack();
             await Splash.Current.SignIn(vineResponse, "TWITTER", null);
+        }
+
+        private static void KeepTokens(Dictionary<string, string> values)
+        {
+            AuthUserHelper.Data.twit_token = values["oauth_token"];
+            AuthUserHelper.Data.twit_secret = values["oauth_token_secret"];
+            AuthUserHelper.Data.twit_id = values["user_id"];
+            AuthUserHelper.Data.twit_name = values["screen_name"];
         }
 
         private void btnTwitterCancel_Click(object sender, RoutedEventArgs e)

@@ -105,10 +105,22 @@ public class AccountTests
     }
 
     [Fact]
-    public async Task TwitterSignInSignsInAndKeepsTheTwitterTokens()
+    public async Task TwitterSignInSignsInAndKeepsTheTwitterTokens_AFailedOneKeepsNone()
     {
         await using var service = new Service();
         using var app = new AppRun(service);
+        var user = Path.Combine(app.AppData, "LocalState", "AuthUserFinal2.xml");
+        app.Do("tap btnTwitter");
+        app.Do("type txtTwitterUser newbird");
+        app.Do("type txtTwitterPassword tweet123");
+        app.Do("tap btnTwitterSignIn");
+        Assert.Contains("No account is linked to that Twitter account.", app.Show());
+        app.Do("answer 1");
+        app.SignIn("bob@example.com", "bob123");
+        Assert.DoesNotContain("<twit_id>5009</twit_id>", File.ReadAllText(user));
+        app.Do("settings");
+        app.Do("answer 3");
+
         app.Do("tap btnTwitter");
         app.Do("type txtTwitterUser alice_tw");
         app.Do("type txtTwitterPassword wrong");
@@ -119,10 +131,10 @@ public class AccountTests
         app.Do("tap btnTwitterSignIn");
         app.Do("wait 1200");
         Assert.Contains("Home", app.Show());
-        var user = File.ReadAllText(Path.Combine(app.AppData, "LocalState", "AuthUserFinal2.xml"));
-        Assert.Contains("<twit_id>5001</twit_id>", user);
-        Assert.Contains("<twit_token>5001-", user);
-        Assert.Contains("<userId>1001</userId>", user);
+        var saved = File.ReadAllText(user);
+        Assert.Contains("<twit_id>5001</twit_id>", saved);
+        Assert.Contains("<twit_token>5001-", saved);
+        Assert.Contains("<userId>1001</userId>", saved);
     }
 
     [Fact]

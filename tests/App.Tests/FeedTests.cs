@@ -63,7 +63,7 @@ public class FeedTests
         using var frank = Home(service, "frank@example.com", "frank123");
         frank.Do("tap btnTimeLine");
         var screen = frank.Show();
-        Assert.Contains("#NoPostsGridF", screen);
+        Assert.Contains("TextBlock \"No posts\"", Section(screen, "#NoPostsGridF"));
         Assert.DoesNotContain("[0]", Section(screen, "GridView #lstFeedF"));
     }
 
@@ -190,14 +190,18 @@ public class FeedTests
         int Posts() => Service.Get(alice, "timelines/users/1001?page=1&size=20").GetProperty("records").GetArrayLength();
         var before = Posts();
         using var app = Home(service);
+        app.Do("select lstTimeLine 12");
+        app.Do("tap btnDelete");
+        Assert.DoesNotContain("Alice Archer", Section(app.Show(), "GridView #lstTimeLine"));
+        Assert.Equal(before - 1, Posts());
         app.Do("appbar");
         app.Do("tap btnProfile");
-        Assert.Contains("TextBlock \"2020\"", Section(app.Show(), "GridView #lstFeedF"));
+        Assert.Contains("TextBlock \"2009\"", Section(app.Show(), "GridView #lstFeedF"));
         app.Do("select lstFeedF 1");
         app.Do("tap btnDelete");
         Assert.DoesNotContain("SMFPlay", app.Show());
-        Assert.Equal(before - 1, Posts());
-        Assert.DoesNotContain("TextBlock \"2020\"", Section(app.Show(), "GridView #lstFeedF"));
+        Assert.Equal(before - 2, Posts());
+        Assert.DoesNotContain("TextBlock \"2009\"", Section(app.Show(), "GridView #lstFeedF"));
     }
 
     [Fact]
