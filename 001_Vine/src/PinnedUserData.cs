@@ -22,6 +22,7 @@ using Windows.UI.Notifications;
 using Windows.Data.Xml.Dom;
 using System.Xml;
 using System.Xml.Serialization;
+using Windows.ApplicationModel.Core;
 using Windows.UI.Xaml.Controls.Primitives;
 using Windows.ApplicationModel.DataTransfer;
 using Windows.Networking.Connectivity;

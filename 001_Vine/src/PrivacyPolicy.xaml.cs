@@ -3,6 +3,7 @@
 namespace Vine
 {
     using System;
+    using Windows.ApplicationModel.Core;
     using Windows.ApplicationModel.DataTransfer;
     using Windows.Foundation;
     using Windows.Foundation.Collections;

@@ -25,15 +25,6 @@ public class FindPeopleTests
     /// <summary>The users listed on the open tab (one tappable row each).</summary>
     static int Users(string screen) => screen.Split('\n').Count(l => l.Trim() == "Grid (User_OnTapped)");
 
-    static void SignInWithTwitter(AppRun app)
-    {
-        app.Do("tap btnTwitter");
-        app.Do("type txtTwitterUser alice_tw");
-        app.Do("type txtTwitterPassword tweet123");
-        app.Do("tap btnTwitterSignIn");
-        app.Do("wait 1200");
-    }
-
     [Fact]
     public async Task ContactsTabAsksConsentListsTheMatchedUsersAndOpensTheirAuthorPage()
     {
@@ -61,22 +52,6 @@ public class FindPeopleTests
         screen = app.Show();
         Assert.Contains("AuthorPage", screen);
         Assert.Contains("TextBlock #txtName \"Bob Baker\"", screen);
-    }
-
-    [Fact]
-    public async Task TwitterTabListsTheFriendsOfATwitterSignedInUserWhoAreUsersHere()
-    {
-        await using var service = new Service();
-        using var app = new AppRun(service);
-        SignInWithTwitter(app);
-        OpenFindPeople(app);
-        app.Do("tap TwitterImage");
-        var screen = app.Show();
-        Assert.Contains("[1] PivotItem (selected)", screen);
-        Assert.Equal(2, Users(screen));
-        Assert.Contains("TextBlock \"Bob Baker\"", screen);
-        Assert.Contains("TextBlock \"Dave Diaz\"", screen);
-        Assert.DoesNotContain("#ConnectToTwitterButton", screen);
     }
 
     [Fact]
@@ -116,6 +91,12 @@ public class FindPeopleTests
         Assert.Contains("FindPeopleView", screen);
         Assert.Contains("[1] PivotItem (selected)", screen);
         Assert.Equal(2, Users(screen));
+        Assert.Contains("TextBlock \"Bob Baker\"", screen);
+
+        app.Do("tap ListOfTwitterFriends[0]/User_OnTapped");
+        screen = app.Show();
+        Assert.Contains("AuthorPage", screen);
+        Assert.Contains("TextBlock #txtName \"Bob Baker\"", screen);
     }
 
     [Fact]

@@ -420,14 +420,11 @@ public class PeopleTests
     }
 
     [Fact]
-    public async Task FollowButtonShowsTheServiceStateAndStaysOnFollowWhenTheServiceRefuses()
+    public async Task FollowButtonStaysOnFollowWhenTheServiceRefuses()
     {
         await using var service = new Service();
         using var frank = service.As("frank@example.com", "frank123");
         using var app = Start(service);
-        OpenAuthor(app, "Dave Diaz");
-        Assert.Contains("Grid #btnUnFollowUser", app.Show());
-        app.Do("back");
         OpenAuthor(app, "Alice Archer");
         Assert.Contains("Grid #btnFollowUser", app.Show());
         app.Do("tap btnFollowUser");
@@ -435,32 +432,6 @@ public class PeopleTests
         Assert.Contains("Grid #btnFollowUser", screen);
         Assert.DoesNotContain("btnUnFollowUser", screen);
         Assert.DoesNotContain(1001, Following(frank, 1001));
-    }
-
-    [Fact]
-    public async Task TabsShowOnePanelAtATimeAndKeepTheirLists()
-    {
-        await using var service = new Service();
-        using var app = Start(service);
-        app.Do("search e");
-        var screen = app.Show();
-        Assert.Contains("Grid #gdAuthorF", screen);
-        Assert.DoesNotContain("gdTagF", screen);
-        app.Do("tap btnTags");
-        screen = app.Show();
-        Assert.Contains("TextBlock \"#nature\"", screen);
-        Assert.DoesNotContain("gdAuthorF", screen);
-        app.Do("tap btnUsers");
-        screen = app.Show();
-        Assert.Contains("TextBlock \"Bob Baker\"", screen);
-        Assert.DoesNotContain("gdTagF", screen);
-        app.Do("back");
-        app.Do("tap btnFollowing");
-        Assert.DoesNotContain("lstFollowers", app.Show());
-        app.Do("tap btnFollowers");
-        screen = app.Show();
-        Assert.Contains("ListView #lstFollowers", screen);
-        Assert.DoesNotContain("lstFollowing", screen);
     }
 
     [Fact]

@@ -50,7 +50,7 @@ namespace Vine.Framework
             }
             Dictionary<string, object> pageState;
             states.TryGetValue(_depth, out pageState);
-            _loadArgs = new LoadStateEventArgs(e.Parameter, pageState);
+            _loadArgs = new LoadStateEventArgs(pageState);
             LoadState(this, _loadArgs);
         }
 
@@ -75,19 +75,16 @@ namespace Vine.Framework
         /// </summary>
         protected void LoadState()
         {
-            LoadState(this, _loadArgs ?? new LoadStateEventArgs(NavigationParam, null));
+            LoadState(this, _loadArgs ?? new LoadStateEventArgs(null));
         }
     }
 
     public class LoadStateEventArgs
     {
-        public LoadStateEventArgs(object navigationParameter, Dictionary<string, object> pageState)
+        public LoadStateEventArgs(Dictionary<string, object> pageState)
         {
-            NavigationParameter = navigationParameter;
             PageState = pageState;
         }
-
-        public object NavigationParameter { get; private set; }
 
         public Dictionary<string, object> PageState { get; private set; }
     }
