@@ -55,23 +55,13 @@ namespace VineService
             {
                 var f = await Form(r);
                 string name = f.GetValueOrDefault("username")?.Trim(), email = f.GetValueOrDefault("email")?.Trim();
-                string password = f.GetValueOrDefault("password"), twitterId = f.GetValueOrDefault("twitterId");
+                string password = f.GetValueOrDefault("password");
                 if (string.IsNullOrEmpty(name)) return Fail(400, "Please choose a user name.");
                 var u = new User { Username = name, Avatar = "/avatars/default.jpg" };
-                if (twitterId != null)
-                {
-                    var t = Twitter(f.GetValueOrDefault("twitterOauthToken"), f.GetValueOrDefault("twitterOauthSecret"));
-                    if (t == null || t.Id.ToString() != twitterId) return Fail(401, "Those Twitter credentials are not valid.");
-                    if (st.Users.Any(x => x.TwitterId == t.Id)) return Fail(400, "That Twitter account is already linked to an account.");
-                    u.TwitterId = t.Id;
-                }
-                else
-                {
-                    if (string.IsNullOrEmpty(email) || !email.Contains('@')) return Fail(400, "Please enter a valid e-mail address.");
-                    if (string.IsNullOrEmpty(password)) return Fail(400, "Please choose a password.");
-                    if (st.Users.Any(x => Same(x.Email, email))) return Fail(400, "That e-mail address is already in use.");
-                    (u.Email, u.Password) = (email, password);
-                }
+                if (string.IsNullOrEmpty(email) || !email.Contains('@')) return Fail(400, "Please enter a valid e-mail address.");
+                if (string.IsNullOrEmpty(password)) return Fail(400, "Please choose a password.");
+                if (st.Users.Any(x => Same(x.Email, email))) return Fail(400, "That e-mail address is already in use.");
+                (u.Email, u.Password) = (email, password);
                 u.Id = st.NextId();
                 st.Users.Add(u);
                 return Ok(f.GetValueOrDefault("authenticate") == "true" ? ViewFor(r, u).Login(u) : new { userId = u.Id });
