@@ -5,60 +5,36 @@ using System.Threading.Tasks;
 
 namespace Windows.Foundation
 {
-    public enum AsyncStatus { Started = 0, Completed = 1, Canceled = 2, Error = 3 }
-
-    public interface IAsyncInfo
+    public interface IAsyncAction
     {
-        AsyncStatus Status { get; }
-        void Cancel();
-    }
-
-    public interface IAsyncAction : IAsyncInfo
-    {
-        void GetResults();
         Task AsTask();
     }
 
-    public interface IAsyncOperation<TResult> : IAsyncInfo
+    public interface IAsyncOperation<TResult>
     {
-        TResult GetResults();
         Task<TResult> AsTask();
     }
 
-    public interface IAsyncActionWithProgress<TProgress> : IAsyncInfo
+    public interface IAsyncOperationWithProgress<TResult, TProgress>
     {
-        void GetResults();
-        Task AsTask();
-    }
-
-    public interface IAsyncOperationWithProgress<TResult, TProgress> : IAsyncInfo
-    {
-        TResult GetResults();
         Task<TResult> AsTask();
     }
 
     public delegate void TypedEventHandler<TSender, TResult>(TSender sender, TResult args);
 
     /// <summary>An async operation over a .NET task; what every stand-in API returns.</summary>
-    public class AsyncOperation<TResult> : IAsyncOperation<TResult>, IAsyncOperationWithProgress<TResult, TResult>, IAsyncAction, IAsyncActionWithProgress<TResult>
+    public class AsyncOperation<TResult> : IAsyncOperation<TResult>, IAsyncOperationWithProgress<TResult, TResult>, IAsyncAction
     {
         readonly Task<TResult> _task;
         public AsyncOperation(Task<TResult> task) { _task = task; }
-        public AsyncStatus Status => _task.IsCanceled ? AsyncStatus.Canceled : _task.IsFaulted ? AsyncStatus.Error : _task.IsCompleted ? AsyncStatus.Completed : AsyncStatus.Started;
-        public void Cancel() { }
-        public TResult GetResults() => _task.GetAwaiter().GetResult();
-        void IAsyncAction.GetResults() => _task.GetAwaiter().GetResult();
-        void IAsyncActionWithProgress<TResult>.GetResults() => _task.GetAwaiter().GetResult();
         public Task<TResult> AsTask() => _task;
         Task IAsyncAction.AsTask() => _task;
-        Task IAsyncActionWithProgress<TResult>.AsTask() => _task;
     }
 
     public static class AsyncInfo
     {
         public static AsyncOperation<T> From<T>(Task<T> task) => new AsyncOperation<T>(task);
         public static AsyncOperation<T> From<T>(T value) => new AsyncOperation<T>(Task.FromResult(value));
-        public static AsyncOperation<bool> From(Task task) => new AsyncOperation<bool>(task.ContinueWith(t => { t.GetAwaiter().GetResult(); return true; }, TaskScheduler.Default));
         public static AsyncOperation<bool> Done() => new AsyncOperation<bool>(Task.FromResult(true));
     }
 
@@ -108,10 +84,6 @@ namespace System
         public static TaskAwaiter GetAwaiter(this IAsyncAction source) => source.AsTask().GetAwaiter();
         public static TaskAwaiter<TResult> GetAwaiter<TResult>(this IAsyncOperation<TResult> source) => source.AsTask().GetAwaiter();
         public static TaskAwaiter<TResult> GetAwaiter<TResult, TProgress>(this IAsyncOperationWithProgress<TResult, TProgress> source) => source.AsTask().GetAwaiter();
-        public static TaskAwaiter GetAwaiter<TProgress>(this IAsyncActionWithProgress<TProgress> source) => source.AsTask().GetAwaiter();
-        public static Task AsTask(this IAsyncAction source) => source.AsTask();
-        public static Task<TResult> AsTask<TResult>(this IAsyncOperation<TResult> source) => source.AsTask();
-        public static IAsyncAction AsAsyncAction(this Task source) => AsyncInfo.From(source);
         public static IAsyncOperation<TResult> AsAsyncOperation<TResult>(this Task<TResult> source) => AsyncInfo.From(source);
     }
 }

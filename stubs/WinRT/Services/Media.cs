@@ -41,18 +41,15 @@ namespace Windows.Devices.Enumeration
 
     public sealed class DeviceInformation
     {
-        internal static readonly DeviceInformation BackCamera = new DeviceInformation("camera-back", "Back camera", Panel.Back, true);
-        internal static readonly DeviceInformation FrontCamera = new DeviceInformation("camera-front", "Front camera", Panel.Front, false);
+        internal static readonly DeviceInformation BackCamera = new DeviceInformation("camera-back", Panel.Back);
+        internal static readonly DeviceInformation FrontCamera = new DeviceInformation("camera-front", Panel.Front);
 
-        DeviceInformation(string id, string name, Panel panel, bool isDefault)
+        DeviceInformation(string id, Panel panel)
         {
-            Id = id; Name = name; EnclosureLocation = new EnclosureLocation(panel); IsDefault = isDefault;
+            Id = id; EnclosureLocation = new EnclosureLocation(panel);
         }
 
         public string Id { get; }
-        public string Name { get; }
-        public bool IsEnabled => true;
-        public bool IsDefault { get; }
         public EnclosureLocation EnclosureLocation { get; }
 
         /// <summary>The two cameras for VideoCapture (and All); no other devices.</summary>
@@ -74,18 +71,12 @@ namespace Windows.Devices.Enumeration
 
 namespace Windows.Media
 {
-    public sealed class MediaExtensionManager
-    {
-        public MediaExtensionManager() { }
-    }
+    public sealed class MediaExtensionManager { }
 }
 
 namespace Windows.Media.Protection
 {
-    public sealed class MediaProtectionManager
-    {
-        public MediaProtectionManager() { }
-    }
+    public sealed class MediaProtectionManager { }
 }
 
 namespace Windows.Media.MediaProperties
@@ -97,14 +88,6 @@ namespace Windows.Media.MediaProperties
         public VideoEncodingProperties() { }
         public uint Width { get; set; }
         public uint Height { get; set; }
-    }
-
-    public sealed class ImageEncodingProperties
-    {
-        public ImageEncodingProperties() { }
-        public uint Width { get; set; }
-        public uint Height { get; set; }
-        public static ImageEncodingProperties CreateJpeg() => new ImageEncodingProperties();
     }
 
     public sealed class MediaEncodingProfile
@@ -177,56 +160,21 @@ namespace Windows.Media.Devices
     {
         internal RegionsOfInterestControl(uint maxRegions) { MaxRegions = maxRegions; }
         public uint MaxRegions { get; }
-        internal IReadOnlyList<RegionOfInterest> Regions { get; private set; } = new RegionOfInterest[0];
 
         public IAsyncAction SetRegionsAsync(IEnumerable<RegionOfInterest> regions) => Op.Do(() =>
         {
             var list = regions.ToList();
             if (list.Count > MaxRegions) throw new ArgumentException("This camera takes at most " + MaxRegions + " regions.", nameof(regions));
-            Regions = list;
         });
-
-        public IAsyncAction ClearRegionsAsync() => Op.Do(() => Regions = new RegionOfInterest[0]);
     }
 }
 
 namespace Windows.Media.Capture
 {
-    public enum CameraCaptureUIMode { PhotoOrVideo = 0, Photo = 1, Video = 2 }
-    public enum CameraCaptureUIVideoFormat { Mp4 = 0, Wmv = 1 }
-    public enum CameraCaptureUIMaxVideoResolution { HighestAvailable = 0, LowDefinition = 1, StandardDefinition = 2, HighDefinition = 3 }
     public enum MediaStreamType { VideoPreview = 0, VideoRecord = 1, Audio = 2, Photo = 3 }
     public enum StreamingCaptureMode { AudioAndVideo = 0, Audio = 1, Video = 2 }
     public enum PhotoCaptureSource { Auto = 0, VideoPreview = 1, Photo = 2 }
     public enum VideoRotation { None = 0, Clockwise90Degrees = 1, Clockwise180Degrees = 2, Clockwise270Degrees = 3 }
-
-    public sealed class CameraCaptureUIVideoCaptureSettings
-    {
-        internal CameraCaptureUIVideoCaptureSettings() { }
-        public CameraCaptureUIVideoFormat Format { get; set; }
-        public bool AllowTrimming { get; set; }
-        public float MaxDurationInSeconds { get; set; }
-        public CameraCaptureUIMaxVideoResolution MaxResolution { get; set; }
-    }
-
-    /// <summary>The system camera window: "records" at once, writing a small file (CCapture.mp4/.wmv, or CCapture.jpg
-    /// for a photo) into the temporary folder, and returns it.</summary>
-    public sealed class CameraCaptureUI
-    {
-        public CameraCaptureUI() { }
-        public CameraCaptureUIVideoCaptureSettings VideoSettings { get; } = new CameraCaptureUIVideoCaptureSettings();
-
-        public IAsyncOperation<StorageFile> CaptureFileAsync(CameraCaptureUIMode mode) => Op.Value(() =>
-        {
-            var photo = mode == CameraCaptureUIMode.Photo;
-            var name = "CCapture" + (photo ? ".jpg" : VideoSettings.Format == CameraCaptureUIVideoFormat.Wmv ? ".wmv" : ".mp4");
-            var file = ApplicationData.Current.TemporaryFolder.CreateFileAsync(name, CreationCollisionOption.GenerateUniqueName).GetResults();
-            File.WriteAllText(file.Path, photo
-                ? "stand-in photo: camera=" + DeviceInformation.BackCamera.Id + "\n"
-                : "stand-in recording: camera=" + DeviceInformation.BackCamera.Id + " size=auto rotation=0 effects=none\nelapsed-ms=0\n");
-            return file;
-        });
-    }
 
     public sealed class MediaCaptureInitializationSettings
     {
@@ -246,7 +194,7 @@ namespace Windows.Media.Capture
         readonly List<(MediaStreamType Type, IPropertySet Settings)> _effectSettings = new List<(MediaStreamType, IPropertySet)>();
         DeviceInformation _camera;
         VideoDeviceController _controller;
-        VideoRotation _previewRotation, _recordRotation;
+        VideoRotation _recordRotation;
         string _recordPath;
         Stopwatch _recordClock;
         bool _disposed;
@@ -254,8 +202,6 @@ namespace Windows.Media.Capture
         public MediaCapture() { }
 
         public VideoDeviceController VideoDeviceController { get { lock (_gate) { Ready(); return _controller; } } }
-
-        public IAsyncAction InitializeAsync() => InitializeAsync(new MediaCaptureInitializationSettings());
 
         /// <summary>Opens the camera VideoDeviceId names (the back camera when empty); an unknown id throws.</summary>
         public IAsyncAction InitializeAsync(MediaCaptureInitializationSettings mediaCaptureInitializationSettings) => Op.Do(() =>
@@ -270,9 +216,6 @@ namespace Windows.Media.Capture
                 _controller = new VideoDeviceController(_camera == DeviceInformation.BackCamera);
             }
         });
-
-        public IAsyncAction StartPreviewAsync() => Op.Do(() => { lock (_gate) Ready(); });
-        public IAsyncAction StopPreviewAsync() => Op.Do(() => { lock (_gate) Ready(); });
 
         public IAsyncAction StartRecordToStorageFileAsync(MediaEncodingProfile encodingProfile, IStorageFile file) => Op.Do(() =>
         {
@@ -302,30 +245,13 @@ namespace Windows.Media.Capture
             }
         });
 
-        public IAsyncAction CapturePhotoToStorageFileAsync(ImageEncodingProperties type, IStorageFile file) => Op.Do(() =>
-        {
-            lock (_gate)
-            {
-                Ready();
-                File.WriteAllText(file.Path, "stand-in photo: camera=" + _camera.Id + " rotation=" + Degrees(_previewRotation) + "\n");
-            }
-        });
-
-        public void SetPreviewRotation(VideoRotation value) { lock (_gate) { Ready(); _previewRotation = value; } }
-        public VideoRotation GetPreviewRotation() { lock (_gate) { Ready(); return _previewRotation; } }
         public void SetRecordRotation(VideoRotation value) { lock (_gate) { Ready(); _recordRotation = value; } }
-        public VideoRotation GetRecordRotation() { lock (_gate) { Ready(); return _recordRotation; } }
 
         /// <summary>Adds the effect to the stream; its settings go to the effect, which the stand-in does not run. A
         /// stand-in component among the settings' values (IRecordingEffect) is told where each recording goes.</summary>
         public IAsyncAction AddEffectAsync(MediaStreamType mediaStreamType, string effectActivationID, IPropertySet effectSettings) => Op.Do(() =>
         {
             lock (_gate) { Ready(); _effects.Add((mediaStreamType, effectActivationID)); if (effectSettings != null) _effectSettings.Add((mediaStreamType, effectSettings)); }
-        });
-
-        public IAsyncAction ClearEffectsAsync(MediaStreamType mediaStreamType) => Op.Do(() =>
-        {
-            lock (_gate) { Ready(); _effects.RemoveAll(e => e.Type == mediaStreamType); _effectSettings.RemoveAll(e => e.Type == mediaStreamType); }
         });
 
         public void Dispose()
@@ -374,23 +300,16 @@ namespace Windows.Media.Core
 {
     public interface IMediaSource { }
 
-    /// <summary>What a composition plays: its clips' files, one after another.</summary>
+    /// <summary>What a composition plays.</summary>
     public sealed class MediaStreamSource : IMediaSource
     {
-        internal MediaStreamSource(IEnumerable<string> files) { Files = files.ToList(); }
-        internal IReadOnlyList<string> Files { get; }
-        public override string ToString() => string.Join(" + ", Files.Select(IOPath.GetFileName));
+        internal MediaStreamSource() { }
     }
 }
 
 namespace Windows.Media.Transcoding
 {
     public enum TranscodeFailureReason { None = 0, Unknown = 1, InvalidProfile = 2, CodecNotFound = 3 }
-
-    public sealed class MediaTranscoder
-    {
-        public MediaTranscoder() { }
-    }
 }
 
 namespace Windows.Media.Editing
@@ -403,7 +322,6 @@ namespace Windows.Media.Editing
         public TimeSpan OriginalDuration { get; }
         public TimeSpan TrimTimeFromStart { get; set; }
         public TimeSpan TrimTimeFromEnd { get; set; }
-        public TimeSpan TrimmedDuration => OriginalDuration - TrimTimeFromStart - TrimTimeFromEnd is var d && d > TimeSpan.Zero ? d : TimeSpan.Zero;
 
         /// <summary>A clip of the whole file; its duration is the sum of the file's elapsed-ms lines.</summary>
         public static IAsyncOperation<MediaClip> CreateFromFileAsync(IStorageFile file) => Op.Value(() =>
@@ -436,6 +354,6 @@ namespace Windows.Media.Editing
             }
         }
 
-        public MediaStreamSource GenerateMediaStreamSource() => new MediaStreamSource(Clips.Select(c => c.Path));
+        public MediaStreamSource GenerateMediaStreamSource() => new MediaStreamSource();
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the Windows Runtime's Windows.Storage and Windows.Storage.Pickers (settings, folders, files, file picker).
 // Real files under APP_DATA; also System.IO.WindowsRuntimeStorageExtensions.
 //
-// Layout under APP_DATA:  LocalState/ (LocalFolder)  TempState/ (TemporaryFolder)  Videos/ Pictures/ (KnownFolders)
+// Layout under APP_DATA:  LocalState/ (LocalFolder)  Videos/ (KnownFolders)
 //                         Settings/local.json, Settings/roaming.json (LocalSettings/RoamingSettings values with their types)
 using System;
 using System.Collections;
@@ -25,23 +25,15 @@ using IOPath = System.IO.Path;
 namespace Windows.Storage
 {
     public enum CreationCollisionOption { GenerateUniqueName = 0, ReplaceExisting = 1, FailIfExists = 2, OpenIfExists = 3 }
-    public enum NameCollisionOption { GenerateUniqueName = 0, ReplaceExisting = 1, FailIfExists = 2 }
     public enum FileAccessMode { Read = 0, ReadWrite = 1 }
     public enum StorageDeleteOption { Default = 0, PermanentDelete = 1 }
 
     public interface IStorageItem
     {
-        string Name { get; }
         string Path { get; }
     }
 
-    public interface IStorageFile : IStorageItem
-    {
-        string FileType { get; }
-        string ContentType { get; }
-    }
-
-    public interface IStorageFolder : IStorageItem { }
+    public interface IStorageFile : IStorageItem { }
 
     public sealed class ApplicationData
     {
@@ -57,7 +49,6 @@ namespace Windows.Storage
         public ApplicationDataContainer LocalSettings { get; }
         public ApplicationDataContainer RoamingSettings { get; }
         public StorageFolder LocalFolder => new StorageFolder(Host.DataPath("LocalState", true));
-        public StorageFolder TemporaryFolder => new StorageFolder(Host.DataPath("TempState", true));
     }
 
     public sealed class ApplicationDataContainer
@@ -188,16 +179,13 @@ namespace Windows.Storage
     public static class KnownFolders
     {
         public static StorageFolder VideosLibrary => new StorageFolder(Host.DataPath("Videos", true));
-        public static StorageFolder PicturesLibrary => new StorageFolder(Host.DataPath("Pictures", true));
     }
 
-    public sealed class StorageFolder : IStorageFolder
+    public sealed class StorageFolder
     {
         internal StorageFolder(string path) { Path = IOPath.GetFullPath(path); }
 
         public string Path { get; }
-        public string Name => IOPath.GetFileName(IOPath.TrimEndingDirectorySeparator(Path));
-        public string DisplayName => Name;
 
         public IAsyncOperation<StorageFile> CreateFileAsync(string desiredName) => CreateFileAsync(desiredName, CreationCollisionOption.FailIfExists);
 
@@ -225,9 +213,6 @@ namespace Windows.Storage
             throw new FileNotFoundException("The system cannot find the file specified.", path);
         });
 
-        public IAsyncOperation<IReadOnlyList<StorageFile>> GetFilesAsync() => Op.Value<IReadOnlyList<StorageFile>>(() =>
-            Directory.GetFiles(Path).OrderBy(p => p, StringComparer.Ordinal).Select(p => new StorageFile(p)).ToList());
-
         public IAsyncOperation<StorageFolder> CreateFolderAsync(string desiredName) => CreateFolderAsync(desiredName, CreationCollisionOption.FailIfExists);
 
         public IAsyncOperation<StorageFolder> CreateFolderAsync(string desiredName, CreationCollisionOption options) => Op.Value(() =>
@@ -251,14 +236,6 @@ namespace Windows.Storage
             if (Directory.Exists(path)) return new StorageFolder(path);
             if (File.Exists(path)) throw new ArgumentException("The item is a file, not a folder: " + path, nameof(name));
             throw new FileNotFoundException("The system cannot find the file specified.", path);
-        });
-
-        public IAsyncAction DeleteAsync() => DeleteAsync(StorageDeleteOption.Default);
-
-        public IAsyncAction DeleteAsync(StorageDeleteOption option) => Op.Do(() =>
-        {
-            if (!Directory.Exists(Path)) throw new FileNotFoundException("The system cannot find the file specified.", Path);
-            Directory.Delete(Path, true);
         });
 
         /// <summary>A name (or relative path, with / or \) under this folder.</summary>
@@ -289,21 +266,6 @@ namespace Windows.Storage
         internal StorageFile(string path) { Path = IOPath.GetFullPath(path); }
 
         public string Path { get; }
-        public string Name => IOPath.GetFileName(Path);
-        public string DisplayName => IOPath.GetFileNameWithoutExtension(Path);
-        public string FileType => IOPath.GetExtension(Path);
-
-        public string ContentType => FileType.ToLowerInvariant() switch
-        {
-            ".mp4" => "video/mp4",
-            ".jpg" or ".jpeg" => "image/jpeg",
-            ".png" => "image/png",
-            ".gif" => "image/gif",
-            ".xml" => "text/xml",
-            ".txt" => "text/plain",
-            ".json" => "application/json",
-            _ => "application/octet-stream",
-        };
 
         public IAsyncOperation<IRandomAccessStream> OpenAsync(FileAccessMode accessMode) =>
             Op.Value<IRandomAccessStream>(() => Open(accessMode));
@@ -312,7 +274,7 @@ namespace Windows.Storage
             Op.Value<IRandomAccessStreamWithContentType>(() => Open(FileAccessMode.Read));
 
         StreamAdapter Open(FileAccessMode mode) => new StreamAdapter(new FileStream(Path, FileMode.Open,
-            mode == FileAccessMode.Read ? FileAccess.Read : FileAccess.ReadWrite, FileShare.ReadWrite | FileShare.Delete), ContentType);
+            mode == FileAccessMode.Read ? FileAccess.Read : FileAccess.ReadWrite, FileShare.ReadWrite | FileShare.Delete));
 
         public IAsyncAction DeleteAsync() => DeleteAsync(StorageDeleteOption.Default);
 
@@ -322,35 +284,11 @@ namespace Windows.Storage
             File.Delete(Path);
         });
 
-        public IAsyncOperation<StorageFile> CopyAsync(IStorageFolder destinationFolder) => CopyAsync(destinationFolder, Name, NameCollisionOption.FailIfExists);
-
-        public IAsyncOperation<StorageFile> CopyAsync(IStorageFolder destinationFolder, string desiredNewName) => CopyAsync(destinationFolder, desiredNewName, NameCollisionOption.FailIfExists);
-
-        public IAsyncOperation<StorageFile> CopyAsync(IStorageFolder destinationFolder, string desiredNewName, NameCollisionOption option) => Op.Value(() =>
-        {
-            var target = new StorageFolder(destinationFolder.Path).Child(desiredNewName);
-            if (File.Exists(target))
-            {
-                if (option == NameCollisionOption.FailIfExists) throw Op.AlreadyExists(target);
-                if (option == NameCollisionOption.GenerateUniqueName) target = StorageFolder.Unique(target);
-            }
-            File.Copy(Path, target, true);
-            return new StorageFile(target);
-        });
-
         /// <summary>The path must be absolute; a missing file throws FileNotFoundException.</summary>
         public static IAsyncOperation<StorageFile> GetFileFromPathAsync(string path) => Op.Value(() =>
         {
             if (string.IsNullOrEmpty(path) || !IOPath.IsPathRooted(path)) throw new ArgumentException("The specified path is not absolute: " + path, nameof(path));
             if (Directory.Exists(path)) throw new ArgumentException("The item is a folder, not a file: " + path, nameof(path));
-            if (!File.Exists(path)) throw new FileNotFoundException("The system cannot find the file specified.", path);
-            return new StorageFile(path);
-        });
-
-        /// <summary>ms-appdata:///local/..., ms-appdata:///temp/... (app data folders) and ms-appx:///... (the app's folder).</summary>
-        public static IAsyncOperation<StorageFile> GetFileFromApplicationUriAsync(Uri uri) => Op.Value(() =>
-        {
-            var path = AppPaths.FromAppUri(uri);
             if (!File.Exists(path)) throw new FileNotFoundException("The system cannot find the file specified.", path);
             return new StorageFile(path);
         });
@@ -388,31 +326,6 @@ namespace Windows.Storage.Pickers
             if (!FileTypeFilter.Any(f => f == "*" || string.Equals(f, ext, StringComparison.OrdinalIgnoreCase))) return null;
             return new StorageFile(path);
         });
-    }
-}
-
-namespace WinRT.Services
-{
-    /// <summary>Where the app's URIs point on this machine (also for the UI stand-in's images).</summary>
-    internal static class AppPaths
-    {
-        public static string FromAppUri(Uri uri)
-        {
-            var rest = Uri.UnescapeDataString(uri.AbsolutePath).TrimStart('/');
-            if (uri.Scheme == "ms-appx") return IOPath.Combine(AppContext.BaseDirectory, rest);
-            if (uri.Scheme != "ms-appdata") throw new ArgumentException("Not an application URI: " + uri, nameof(uri));
-            var slash = rest.IndexOf('/');
-            var root = slash < 0 ? rest : rest.Substring(0, slash);
-            var file = slash < 0 ? "" : rest.Substring(slash + 1);
-            var folder = root.ToLowerInvariant() switch
-            {
-                "local" => "LocalState",
-                "temp" => "TempState",
-                "roaming" => "RoamingState",
-                _ => throw new ArgumentException("Unknown ms-appdata folder: " + uri, nameof(uri)),
-            };
-            return IOPath.Combine(global::WinRT.Host.Host.DataPath(folder, true), file);
-        }
     }
 }
 

@@ -10,15 +10,10 @@ using StreamBuffer = Windows.Storage.Streams.Buffer;
 
 namespace Windows.Storage.Streams
 {
-    public interface IBuffer
-    {
-        uint Capacity { get; }
-        uint Length { get; set; }
-    }
+    public interface IBuffer { }
 
     public sealed class Buffer : IBuffer
     {
-        public Buffer(uint capacity) { Data = new byte[capacity]; }
         internal Buffer(byte[] data) { Data = data; _length = (uint)data.Length; }
 
         internal byte[] Data { get; }
@@ -46,10 +41,7 @@ namespace Windows.Storage.Streams
         IOutputStream GetOutputStreamAt(ulong position);
     }
 
-    public interface IRandomAccessStreamWithContentType : IRandomAccessStream
-    {
-        string ContentType { get; }
-    }
+    public interface IRandomAccessStreamWithContentType : IRandomAccessStream { }
 
     /// <summary>Reads an input stream: LoadAsync fills its buffer, ReadBytes takes from it. Dispose closes the stream.</summary>
     public sealed class DataReader : IDisposable
@@ -101,9 +93,6 @@ namespace Windows.Storage.Streams
     {
         readonly Task<uint> _task;
         internal DataReaderLoadOperation(Task<uint> task) { _task = task; }
-        public AsyncStatus Status => _task.IsFaulted ? AsyncStatus.Error : _task.IsCompleted ? AsyncStatus.Completed : AsyncStatus.Started;
-        public void Cancel() { }
-        public uint GetResults() => _task.GetAwaiter().GetResult();
         public Task<uint> AsTask() => _task;
     }
 }
@@ -124,14 +113,11 @@ namespace WinRT.Services
         readonly object _gate = new object();
         readonly CursorStream _main;
 
-        public StreamAdapter(Stream stream, string contentType)
+        public StreamAdapter(Stream stream)
         {
             _base = stream;
-            ContentType = contentType;
             _main = new CursorStream(stream, _gate, 0, true);
         }
-
-        public string ContentType { get; }
 
         public ulong Size
         {
@@ -227,9 +213,6 @@ namespace System.Runtime.InteropServices.WindowsRuntime
 {
     public static class WindowsRuntimeBufferExtensions
     {
-        /// <summary>A buffer over the array itself (no copy), as the real one.</summary>
-        public static IBuffer AsBuffer(this byte[] source) => new StreamBuffer(source);
-
         /// <summary>Copies the bytes into the buffer and sets its length.</summary>
         public static void CopyTo(this byte[] source, IBuffer destination)
         {

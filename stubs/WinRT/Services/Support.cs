@@ -47,9 +47,6 @@ namespace WinRT.Services
     {
         readonly Task<TResult> _task;
         public ProgressOperation(Task<TResult> task) { _task = task; }
-        public AsyncStatus Status => _task.IsCanceled ? AsyncStatus.Canceled : _task.IsFaulted ? AsyncStatus.Error : _task.IsCompleted ? AsyncStatus.Completed : AsyncStatus.Started;
-        public void Cancel() { }
-        public TResult GetResults() => _task.GetAwaiter().GetResult();
         public Task<TResult> AsTask() => _task;
     }
 }
