@@ -27,11 +27,7 @@ namespace Windows.ApplicationModel.Email
 {
     public sealed class EmailRecipient
     {
-        public EmailRecipient() { }
-        public EmailRecipient(string address) { Address = address; }
-        public EmailRecipient(string address, string name) { Address = address; Name = name; }
         public string Address { get; set; }
-        public string Name { get; set; }
     }
 
     public sealed class EmailMessage

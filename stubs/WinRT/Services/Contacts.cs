@@ -2,7 +2,7 @@
 // A missing file means no contacts. The same file feeds Microsoft.Live's "me/contacts" (Live.cs).
 //
 // contacts.json:  [ {"name": "Ann Lee", "email": "ann@example.com", "phone": "+1 555 0100"}, ... ]
-//                 every field is optional; a contact gets one phone and one e-mail address at most.
+//                 every field is optional; a contact gets one phone at most (the e-mail address is for Live's "me/contacts").
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -17,17 +17,11 @@ namespace Windows.ApplicationModel.Contacts
     {
         public string DisplayName { get; internal set; }
         public IList<ContactPhone> Phones { get; } = new List<ContactPhone>();
-        public IList<ContactEmail> Emails { get; } = new List<ContactEmail>();
     }
 
     public sealed class ContactPhone
     {
         public string Number { get; set; }
-    }
-
-    public sealed class ContactEmail
-    {
-        public string Address { get; set; }
     }
 
     public static class ContactManager
@@ -44,7 +38,6 @@ namespace Windows.ApplicationModel.Contacts
         {
             var contact = new Contact { DisplayName = e.Name };
             if (e.Phone != null) contact.Phones.Add(new ContactPhone { Number = e.Phone });
-            if (e.Email != null) contact.Emails.Add(new ContactEmail { Address = e.Email });
             return contact;
         }).ToList());
     }

@@ -15,8 +15,6 @@ namespace Windows.Security.Credentials
     {
         string _password = "";
 
-        public PasswordCredential() { }
-
         public PasswordCredential(string resource, string userName, string password)
         {
             Resource = resource; UserName = userName; Password = password;
@@ -25,19 +23,15 @@ namespace Windows.Security.Credentials
         public string Resource { get; set; }
         public string UserName { get; set; }
 
-        /// <summary>Empty on credentials the vault's Find*/RetrieveAll return, until RetrievePassword is called.</summary>
+        /// <summary>Empty on credentials the vault's FindAllByResource returns.</summary>
         public string Password { get => _password; set => _password = value ?? ""; }
-
-        /// <summary>Fills Password from the vault.</summary>
-        public void RetrievePassword() =>
-            Password = (PasswordVault.Load().FirstOrDefault(c => Same(c, this)) ?? throw Op.NotFound("credential " + Resource + "/" + UserName)).Password;
 
         internal static bool Same(PasswordCredential a, PasswordCredential b) =>
             string.Equals(a.Resource, b.Resource, StringComparison.OrdinalIgnoreCase) && string.Equals(a.UserName, b.UserName, StringComparison.OrdinalIgnoreCase);
     }
 
     /// <summary>The credential locker: one credential per resource and user name; lookups that find nothing throw,
-    /// as the real one does; credentials that list several come without their password (RetrievePassword).</summary>
+    /// as the real one does; credentials that list several come without their password.</summary>
     public sealed class PasswordVault
     {
         static readonly object Gate = new object();
@@ -68,18 +62,8 @@ namespace Windows.Security.Credentials
             }
         }
 
-        /// <summary>The credential with its password.</summary>
-        public PasswordCredential Retrieve(string resource, string userName) =>
-            Load().FirstOrDefault(c => PasswordCredential.Same(c, new PasswordCredential(resource, userName, ""))) ?? throw Op.NotFound("credential " + resource + "/" + userName);
-
         public IReadOnlyList<PasswordCredential> FindAllByResource(string resource) =>
             Found(Load().Where(c => string.Equals(c.Resource, resource, StringComparison.OrdinalIgnoreCase)), "resource " + resource);
-
-        public IReadOnlyList<PasswordCredential> FindAllByUserName(string userName) =>
-            Found(Load().Where(c => string.Equals(c.UserName, userName, StringComparison.OrdinalIgnoreCase)), "user " + userName);
-
-        /// <summary>Every credential (without passwords); empty when there are none.</summary>
-        public IReadOnlyList<PasswordCredential> RetrieveAll() => Load().Select(c => new PasswordCredential(c.Resource, c.UserName, "")).ToList();
 
         static IReadOnlyList<PasswordCredential> Found(IEnumerable<PasswordCredential> found, string what)
         {

@@ -40,9 +40,7 @@ namespace Microsoft.Live
 
     public class LiveConnectClient
     {
-        public LiveConnectClient(LiveConnectSession session) { Session = session ?? throw new ArgumentNullException(nameof(session)); }
-
-        public LiveConnectSession Session { get; }
+        public LiveConnectClient(LiveConnectSession session) { if (session == null) throw new ArgumentNullException(nameof(session)); }
 
         public Task<LiveOperationResult> GetAsync(string path)
         {

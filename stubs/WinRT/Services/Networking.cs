@@ -1,5 +1,5 @@
 // Stand-in for the Windows Runtime's Windows.Networking.BackgroundTransfer and Windows.Networking.Connectivity.
-// Downloads are real HTTP downloads into the target file, which the shell waits for; this machine is always connected.
+// Downloads are real HTTP downloads into the target file, which the shell waits for.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -45,16 +45,6 @@ namespace Windows.Networking.BackgroundTransfer
 
 namespace Windows.Networking.Connectivity
 {
-    public enum NetworkConnectivityLevel { None = 0, LocalAccess = 1, ConstrainedInternetAccess = 2, InternetAccess = 3 }
-
-    public static class NetworkInformation
-    {
-        public static ConnectionProfile GetInternetConnectionProfile() => new ConnectionProfile();
-    }
-
-    public sealed class ConnectionProfile
-    {
-        internal ConnectionProfile() { }
-        public NetworkConnectivityLevel GetNetworkConnectivityLevel() => NetworkConnectivityLevel.InternetAccess;
-    }
+    /// <summary>The app's files name this namespace (using directives) but call nothing in it.</summary>
+    public static class NetworkInformation { }
 }

@@ -21,7 +21,6 @@ namespace Windows.Data.Xml.Dom
 
     public sealed class XmlDocument : IXmlNode
     {
-        public XmlDocument() : this(new X.XmlDocument()) { }
         internal XmlDocument(X.XmlDocument document) { Node = document; }
         internal X.XmlDocument Node { get; }
 

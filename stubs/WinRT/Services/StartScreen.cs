@@ -28,7 +28,6 @@ namespace Windows.UI.StartScreen
         static readonly object Gate = new object();
         static string FilePath => Host.DataPath("secondarytiles.json");
 
-        public SecondaryTile() { }
         public SecondaryTile(string tileId) { TileId = tileId; }
 
         public SecondaryTile(string tileId, string displayName, string arguments, Uri square150x150Logo, TileSize desiredSize)
