@@ -100,7 +100,6 @@ namespace WinRT.Host
         static void Report(Exception ex)
         {
             if (ex is System.Reflection.TargetInvocationException tie && tie.InnerException != null) ex = tie.InnerException;
-            if (Application.Current != null && Application.Current.RaiseUnhandled(ex)) return;
             Host.Print($"unhandled: {ex.GetType().Name}: {ex.Message}");
             if (Environment.GetEnvironmentVariable("SHELL_TRACE") == "1") Host.Print(ex.StackTrace);
         }

@@ -16,7 +16,6 @@ using WinRT.Host;
 namespace Windows.UI.Popups
 {
     public enum Placement { Default = 0, Above = 1, Below = 2, Left = 3, Right = 4 }
-    public enum MessageDialogOptions { None = 0, AcceptUserInputAfterDelay = 1 }
     public delegate void UICommandInvokedHandler(IUICommand command);
 
     public interface IUICommand
@@ -28,9 +27,7 @@ namespace Windows.UI.Popups
 
     public sealed class UICommand : IUICommand
     {
-        public UICommand() { }
         public UICommand(string label) { Label = label; }
-        public UICommand(string label, UICommandInvokedHandler action) { Label = label; Invoked = action; }
         public UICommand(string label, UICommandInvokedHandler action, object commandId) { Label = label; Invoked = action; Id = commandId; }
         public string Label { get; set; }
         public UICommandInvokedHandler Invoked { get; set; }
@@ -47,8 +44,6 @@ namespace Windows.UI.Popups
         public string Title { get; set; }
         public IList<IUICommand> Commands { get; } = new List<IUICommand>();
         public uint DefaultCommandIndex { get; set; }
-        public uint CancelCommandIndex { get; set; } = uint.MaxValue;
-        public MessageDialogOptions Options { get; set; }
 
         public IAsyncOperation<IUICommand> ShowAsync()
         {
@@ -127,7 +122,6 @@ namespace Windows.ApplicationModel.Search
     public sealed class SearchPaneQuerySubmittedEventArgs
     {
         public string QueryText { get; internal set; }
-        public string Language { get; internal set; } = "en-US";
     }
 
     /// <summary>The search charm: `search text` submits a query to the running app.</summary>
@@ -135,16 +129,11 @@ namespace Windows.ApplicationModel.Search
     {
         static readonly SearchPane _current = new SearchPane();
         public static SearchPane GetForCurrentView() => _current;
-        public string PlaceholderText { get; set; }
-        public string QueryText { get; private set; } = "";
-        public bool ShowOnKeyboardInput { get; set; }
         public event TypedEventHandler<SearchPane, SearchPaneQuerySubmittedEventArgs> QuerySubmitted;
         public void Show() => Host.Print("search pane open");
-        public void Show(string query) { QueryText = query; Host.Print("search pane open: " + query); }
 
         internal void Submit(string query)
         {
-            QueryText = query;
             if (QuerySubmitted != null) QuerySubmitted(this, new SearchPaneQuerySubmittedEventArgs { QueryText = query });
             else Windows.UI.Xaml.Application.Current.SearchActivated(query);
         }
@@ -156,24 +145,18 @@ namespace Windows.ApplicationModel.DataTransfer
     public sealed class DataPackagePropertySet
     {
         public string Title { get; set; }
-        public string Description { get; set; }
     }
 
     public sealed class DataPackage
     {
         public DataPackagePropertySet Properties { get; } = new DataPackagePropertySet();
         internal Uri Link;
-        internal string Text;
         public void SetWebLink(Uri value) => Link = value;
-        public void SetUri(Uri value) => Link = value;
-        public void SetText(string value) => Text = value;
     }
 
     public sealed class DataRequest
     {
-        internal string Failure;
         public DataPackage Data { get; set; } = new DataPackage();
-        public void FailWithDisplayText(string value) => Failure = value;
     }
 
     public sealed class DataRequestedEventArgs { public DataRequest Request { get; } = new DataRequest(); }
@@ -192,8 +175,7 @@ namespace Windows.ApplicationModel.DataTransfer
             if (DataRequested == null) { Host.Print("share: nothing to share"); return; }
             DataRequested(this, args);
             var r = args.Request;
-            Host.Print(r.Failure != null ? $"share: failed \"{r.Failure}\""
-                : $"share: title=\"{r.Data.Properties.Title}\" link={r.Data.Link} text=\"{r.Data.Text}\"");
+            Host.Print($"share: title=\"{r.Data.Properties.Title}\" link={r.Data.Link}");
         }
     }
 }
@@ -201,35 +183,22 @@ namespace Windows.ApplicationModel.DataTransfer
 namespace Windows.ApplicationModel
 {
     public sealed class SuspendingDeferral { public void Complete() { } }
-    public sealed class SuspendingOperation { public SuspendingDeferral GetDeferral() => new SuspendingDeferral(); public DateTimeOffset Deadline => DateTimeOffset.Now.AddSeconds(5); }
+    public sealed class SuspendingOperation { public SuspendingDeferral GetDeferral() => new SuspendingDeferral(); }
     public sealed class SuspendingEventArgs { public SuspendingOperation SuspendingOperation { get; } = new SuspendingOperation(); }
 }
 
 namespace Windows.ApplicationModel.Activation
 {
-    public enum ActivationKind { Launch = 0, Search = 1 }
-    public enum ApplicationExecutionState { NotRunning = 0, Running = 1, Suspended = 2, Terminated = 3, ClosedByUser = 4 }
-
-    public interface IActivatedEventArgs
-    {
-        ActivationKind Kind { get; }
-        ApplicationExecutionState PreviousExecutionState { get; }
-    }
+    public interface IActivatedEventArgs { }
 
     public sealed class LaunchActivatedEventArgs : IActivatedEventArgs
     {
         public string Arguments { get; internal set; } = "";
-        public string TileId { get; internal set; } = "App";
-        public ActivationKind Kind => ActivationKind.Launch;
-        public ApplicationExecutionState PreviousExecutionState { get; internal set; }
     }
 
     public sealed class SearchActivatedEventArgs : IActivatedEventArgs
     {
         public string QueryText { get; internal set; } = "";
-        public string Language { get; internal set; } = "en-US";
-        public ActivationKind Kind => ActivationKind.Search;
-        public ApplicationExecutionState PreviousExecutionState { get; internal set; } = ApplicationExecutionState.Running;
     }
 }
 
@@ -242,7 +211,6 @@ namespace Windows.UI.Core
     public sealed class CoreDispatcher
     {
         internal static readonly CoreDispatcher Instance = new CoreDispatcher();
-        public bool HasThreadAccess => WinRT.Host.Shell.OnUIThread;
         public IAsyncAction RunAsync(CoreDispatcherPriority priority, DispatchedHandler agileCallback)
         {
             var done = new TaskCompletionSource<bool>();
@@ -256,13 +224,10 @@ namespace Windows.UI.Core
     public sealed class CoreWindow
     {
         public CoreDispatcher Dispatcher => CoreDispatcher.Instance;
-        public static CoreWindow GetForCurrentThread() => Windows.UI.Xaml.Window.Current?.CoreWindow;
-        public Rect Bounds => Windows.UI.Xaml.Window.Current.Bounds;
     }
 
-    public sealed class VisibilityChangedEventArgs { public bool Visible { get; internal set; } public bool Handled { get; set; } }
-    public sealed class WindowSizeChangedEventArgs { public Size Size { get; internal set; } public bool Handled { get; set; } }
-    public sealed class WindowActivatedEventArgs { public bool Handled { get; set; } }
+    public sealed class VisibilityChangedEventArgs { }
+    public sealed class WindowSizeChangedEventArgs { }
 }
 
 namespace Windows.ApplicationModel.Core
@@ -282,8 +247,6 @@ namespace Windows.ApplicationModel.Core
 
 namespace Windows.UI.ViewManagement
 {
-    public enum ApplicationViewOrientation { Landscape = 0, Portrait = 1 }
-
     public sealed class ApplicationView
     {
         static readonly ApplicationView _current = new ApplicationView();
@@ -291,7 +254,6 @@ namespace Windows.UI.ViewManagement
         public bool IsFullScreen => true;
         public bool AdjacentToLeftDisplayEdge => false;
         public bool AdjacentToRightDisplayEdge => false;
-        public ApplicationViewOrientation Orientation => ApplicationViewOrientation.Landscape;
     }
 }
 
@@ -302,7 +264,6 @@ namespace Windows.ApplicationModel.Resources
     {
         static Dictionary<string, string> _strings;
         public static ResourceLoader GetForCurrentView() => new ResourceLoader();
-        public static ResourceLoader GetForViewIndependentUse() => new ResourceLoader();
         public string GetString(string resource) => Strings.TryGetValue(resource.Replace('/', '.'), out var s) ? s : "";
 
         static Dictionary<string, string> Strings

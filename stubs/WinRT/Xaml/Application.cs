@@ -18,13 +18,6 @@ namespace Windows.UI.Xaml
     public delegate void ApplicationInitializationCallback(ApplicationInitializationCallbackParams p);
     public sealed class ApplicationInitializationCallbackParams { }
     public delegate void SuspendingEventHandler(object sender, SuspendingEventArgs e);
-    public delegate void UnhandledExceptionEventHandler(object sender, UnhandledExceptionEventArgs e);
-    public sealed class UnhandledExceptionEventArgs
-    {
-        public Exception Exception { get; internal set; }
-        public string Message => Exception?.Message;
-        public bool Handled { get; set; }
-    }
 
     public class Application
     {
@@ -34,30 +27,18 @@ namespace Windows.UI.Xaml
         public ResourceDictionary Resources { get; set; } = new ResourceDictionary();
         public ApplicationTheme RequestedTheme { get; set; }
         public event SuspendingEventHandler Suspending;
-        public event EventHandler<object> Resuming;
-        public event UnhandledExceptionEventHandler UnhandledException;
 
         protected virtual void OnLaunched(LaunchActivatedEventArgs args) { }
         protected virtual void OnSearchActivated(SearchActivatedEventArgs args) { }
-        protected virtual void OnActivated(IActivatedEventArgs args) { }
         protected virtual void OnWindowCreated(WindowCreatedEventArgs args) { }
 
         internal void Launch(string arguments)
         {
-            OnWindowCreated(new WindowCreatedEventArgs { Window = Window.Current });
+            OnWindowCreated(new WindowCreatedEventArgs());
             OnLaunched(new LaunchActivatedEventArgs { Arguments = arguments });
         }
 
         internal void SearchActivated(string query) => OnSearchActivated(new SearchActivatedEventArgs { QueryText = query });
-
-        internal bool RaiseUnhandled(Exception ex)
-        {
-            var args = new UnhandledExceptionEventArgs { Exception = ex };
-            UnhandledException?.Invoke(this, args);
-            return args.Handled;
-        }
-
-        internal void Suspend() => Suspending?.Invoke(this, new SuspendingEventArgs());
 
         /// <summary>Starts the app: the UI thread, the window, the app object, OnLaunched, then the shell on standard input.</summary>
         public static void Start(ApplicationInitializationCallback callback) => Shell.Run(callback);
@@ -72,7 +53,7 @@ namespace Windows.UI.Xaml
         }
     }
 
-    public sealed class WindowCreatedEventArgs { public Window Window { get; internal set; } }
+    public sealed class WindowCreatedEventArgs { }
 
     public sealed class Window
     {
@@ -81,8 +62,6 @@ namespace Windows.UI.Xaml
         public static Window Current { get; internal set; }
         public Rect Bounds { get; } = new Rect(0, 0, 1366, 768);
         public CoreWindow CoreWindow { get; } = new CoreWindow();
-        public CoreDispatcher Dispatcher => CoreDispatcher.Instance;
-        public bool Visible { get; internal set; } = true;
 
         /// <summary>The root of what is on the screen; the live tree starts here.</summary>
         public UIElement Content
@@ -99,25 +78,16 @@ namespace Windows.UI.Xaml
         public void Activate() { }
         public event WindowSizeChangedEventHandler SizeChanged;
         public event WindowVisibilityChangedEventHandler VisibilityChanged;
-        public event WindowActivatedEventHandler Activated;
-
-        internal void RaiseVisibilityChanged(bool visible)
-        {
-            Visible = visible;
-            VisibilityChanged?.Invoke(this, new VisibilityChangedEventArgs { Visible = visible });
-        }
     }
 
     public delegate void WindowSizeChangedEventHandler(object sender, WindowSizeChangedEventArgs e);
     public delegate void WindowVisibilityChangedEventHandler(object sender, VisibilityChangedEventArgs e);
-    public delegate void WindowActivatedEventHandler(object sender, WindowActivatedEventArgs e);
 
     public class ResourceDictionary : IDictionary<object, object>
     {
         readonly Dictionary<object, object> _items = new Dictionary<object, object>();
         public IList<ResourceDictionary> MergedDictionaries { get; } = new List<ResourceDictionary>();
         public IDictionary<object, object> ThemeDictionaries { get; } = new Dictionary<object, object>();
-        public Uri Source { get; set; }
 
         public object this[object key]
         {
@@ -198,7 +168,6 @@ namespace Windows.UI.Xaml
     {
         global::System.Threading.Timer _timer;
         public TimeSpan Interval { get; set; }
-        public bool IsEnabled => _timer != null;
         public event EventHandler<object> Tick;
 
         public void Start()
@@ -221,8 +190,6 @@ namespace Windows.UI.Xaml.Controls
     public class DataTemplateSelector
     {
         public DataTemplate SelectTemplate(object item, DependencyObject container) => SelectTemplateCore(item, container);
-        public DataTemplate SelectTemplate(object item) => SelectTemplateCore(item);
-        protected virtual DataTemplate SelectTemplateCore(object item, DependencyObject container) => SelectTemplateCore(item);
-        protected virtual DataTemplate SelectTemplateCore(object item) => null;
+        protected virtual DataTemplate SelectTemplateCore(object item, DependencyObject container) => null;
     }
 }
