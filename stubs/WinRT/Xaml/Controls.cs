@@ -17,10 +17,8 @@ namespace Windows.UI.Xaml.Controls
     public enum Orientation { Vertical, Horizontal }
     public enum ScrollBarVisibility { Disabled, Auto, Hidden, Visible }
     public enum ScrollMode { Disabled, Enabled, Auto }
-    public enum ZoomMode { Disabled, Enabled }
     public enum ListViewSelectionMode { None, Single, Multiple, Extended }
     public enum Symbol { Pin = 57665, UnPin = 57750, Accept = 57611, Cancel = 57610, Delete = 57607, Refresh = 57623 }
-    public enum AppBarClosedDisplayMode { Compact, Minimal }
 
     /// <summary>A list of child elements that hangs each one under its owner.</summary>
     public class UIElementCollection : Collection<UIElement>
@@ -31,33 +29,19 @@ namespace Windows.UI.Xaml.Controls
         protected override void SetItem(int index, UIElement item) { _owner.Release(this[index]); base.SetItem(index, item); _owner.Adopt(item); }
         protected override void RemoveItem(int index) { _owner.Release(this[index]); base.RemoveItem(index); }
         protected override void ClearItems() { foreach (var c in this) _owner.Release(c); base.ClearItems(); }
-        public void Move(uint oldIndex, uint newIndex) { var item = this[(int)oldIndex]; Items.RemoveAt((int)oldIndex); Items.Insert((int)newIndex, item); }
     }
 
     public class Control : FrameworkElement
     {
         public Brush Background { get; set; }
         public Brush Foreground { get; set; }
-        public Brush BorderBrush { get; set; }
         public Thickness BorderThickness { get; set; }
         public Thickness Padding { get; set; }
         public FontFamily FontFamily { get; set; }
         public double FontSize { get; set; } = 14;
         public Windows.UI.Text.FontWeight FontWeight { get; set; }
-        public HorizontalAlignment HorizontalContentAlignment { get; set; }
-        public VerticalAlignment VerticalContentAlignment { get; set; }
         public bool IsEnabled { get; set; } = true;
-        public bool IsTabStop { get; set; } = true;
-        public ControlTemplate Template { get; set; }
-        public FocusState FocusState { get; internal set; }
-        public bool Focus(FocusState value) { Shell.Focus(this); return true; }
-        public event DependencyPropertyChangedEventHandler IsEnabledChanged;
     }
-
-    public enum FocusState { Unfocused, Pointer, Keyboard, Programmatic }
-    public delegate void DependencyPropertyChangedEventHandler(object sender, DependencyPropertyChangedEventArgs e);
-    public sealed class DependencyPropertyChangedEventArgs { public object NewValue { get; internal set; } public object OldValue { get; internal set; } }
-    public sealed class ControlTemplate : FrameworkTemplate { public Type TargetType { get; set; } }
 
     [ContentProperty(Name = nameof(Content))]
     public class ContentControl : Control
@@ -71,12 +55,8 @@ namespace Windows.UI.Xaml.Controls
                 if (_content is UIElement old) Release(old);
                 _content = value;
                 if (value is UIElement el) Adopt(el);
-                OnContentChanged();
             }
         }
-        public DataTemplate ContentTemplate { get; set; }
-        public Windows.UI.Xaml.Media.Animation.TransitionCollection ContentTransitions { get; set; }
-        internal virtual void OnContentChanged() { }
         internal override IEnumerable<UIElement> VisualChildren() { if (_content is UIElement el) yield return el; }
     }
 
@@ -98,7 +78,6 @@ namespace Windows.UI.Xaml.Controls
         public Panel() { Children = new UIElementCollection(this); }
         public UIElementCollection Children { get; }
         public Brush Background { get; set; }
-        public Windows.UI.Xaml.Media.Animation.TransitionCollection ChildrenTransitions { get; set; }
         internal override IEnumerable<UIElement> VisualChildren() => Children;
     }
 
@@ -107,9 +86,7 @@ namespace Windows.UI.Xaml.Controls
         public RowDefinitionCollection RowDefinitions { get; } = new RowDefinitionCollection();
         public ColumnDefinitionCollection ColumnDefinitions { get; } = new ColumnDefinitionCollection();
         public static void SetRow(FrameworkElement element, int value) => element.SetValue(DependencyProperty.Named("Grid.Row"), value);
-        public static int GetRow(FrameworkElement element) => element.GetValue(DependencyProperty.Named("Grid.Row")) as int? ?? 0;
         public static void SetColumn(FrameworkElement element, int value) => element.SetValue(DependencyProperty.Named("Grid.Column"), value);
-        public static int GetColumn(FrameworkElement element) => element.GetValue(DependencyProperty.Named("Grid.Column")) as int? ?? 0;
         public static void SetRowSpan(FrameworkElement element, int value) => element.SetValue(DependencyProperty.Named("Grid.RowSpan"), value);
         public static void SetColumnSpan(FrameworkElement element, int value) => element.SetValue(DependencyProperty.Named("Grid.ColumnSpan"), value);
     }
@@ -120,17 +97,12 @@ namespace Windows.UI.Xaml.Controls
     public sealed class ColumnDefinitionCollection : List<ColumnDefinition> { }
 
     public class StackPanel : Panel { public Orientation Orientation { get; set; } }
-    public sealed class VariableSizedWrapGrid : Panel { public Orientation Orientation { get; set; } public double ItemWidth { get; set; } public double ItemHeight { get; set; } }
-    public sealed class WrapGrid : Panel { public Orientation Orientation { get; set; } }
+    public sealed class VariableSizedWrapGrid : Panel { public Orientation Orientation { get; set; } }
 
     public class Canvas : Panel
     {
         public static DependencyProperty LeftProperty { get; } = DependencyProperty.Named("Canvas.Left");
         public static DependencyProperty TopProperty { get; } = DependencyProperty.Named("Canvas.Top");
-        public static DependencyProperty ZIndexProperty { get; } = DependencyProperty.Named("Canvas.ZIndex");
-        public static void SetLeft(UIElement element, double length) => element.SetValue(LeftProperty, length);
-        public static void SetTop(UIElement element, double length) => element.SetValue(TopProperty, length);
-        public static void SetZIndex(UIElement element, int value) => element.SetValue(ZIndexProperty, value);
     }
 
     [ContentProperty(Name = nameof(Child))]
@@ -142,7 +114,6 @@ namespace Windows.UI.Xaml.Controls
         public Brush BorderBrush { get; set; }
         public Thickness BorderThickness { get; set; }
         public Thickness Padding { get; set; }
-        public CornerRadius CornerRadius { get; set; }
         internal override IEnumerable<UIElement> VisualChildren() { if (_child != null) yield return _child; }
     }
 
@@ -151,7 +122,6 @@ namespace Windows.UI.Xaml.Controls
     {
         UIElement _child;
         public UIElement Child { get => _child; set { Release(_child); _child = value; Adopt(value); } }
-        public Stretch Stretch { get; set; }
         internal override IEnumerable<UIElement> VisualChildren() { if (_child != null) yield return _child; }
     }
 
@@ -161,20 +131,8 @@ namespace Windows.UI.Xaml.Controls
         public ScrollBarVisibility VerticalScrollBarVisibility { get; set; }
         public ScrollMode HorizontalScrollMode { get; set; }
         public ScrollMode VerticalScrollMode { get; set; }
-        public ZoomMode ZoomMode { get; set; }
         public double VerticalOffset { get; private set; }
-        public double HorizontalOffset { get; private set; }
-        public double ScrollableHeight => 0;
-        public void ScrollToVerticalOffset(double offset) { VerticalOffset = offset; ViewChanged?.Invoke(this, null); }
-        public void ScrollToHorizontalOffset(double offset) { HorizontalOffset = offset; ViewChanged?.Invoke(this, null); }
-        public bool ChangeView(double? horizontalOffset, double? verticalOffset, float? zoomFactor)
-        {
-            if (horizontalOffset.HasValue) HorizontalOffset = horizontalOffset.Value;
-            if (verticalOffset.HasValue) VerticalOffset = verticalOffset.Value;
-            ViewChanged?.Invoke(this, null);
-            return true;
-        }
-        public event EventHandler<object> ViewChanged;
+        public void ScrollToVerticalOffset(double offset) { VerticalOffset = offset; }
     }
 
     [ContentProperty(Name = nameof(Inlines))]
@@ -190,15 +148,10 @@ namespace Windows.UI.Xaml.Controls
         public FontFamily FontFamily { get; set; }
         public double FontSize { get; set; } = 14;
         public Windows.UI.Text.FontWeight FontWeight { get; set; }
-        public Windows.UI.Text.FontStyle FontStyle { get; set; }
         public Brush Foreground { get; set; }
         public TextAlignment TextAlignment { get; set; }
         public TextTrimming TextTrimming { get; set; }
         public TextWrapping TextWrapping { get; set; }
-        public double LineHeight { get; set; }
-        public int MaxLines { get; set; }
-        public Thickness Padding { get; set; }
-        public bool IsTextSelectionEnabled { get; set; }
     }
 
     public delegate void TextChangedEventHandler(object sender, TextChangedEventArgs e);
@@ -216,23 +169,13 @@ namespace Windows.UI.Xaml.Controls
                 if (MaxLength > 0 && v.Length > MaxLength) v = v.Substring(0, MaxLength);
                 if (v == _text) return;
                 _text = v;
-                TextChanged?.Invoke(this, new TextChangedEventArgs { OriginalSource = this });
+                TextChanged?.Invoke(this, new TextChangedEventArgs());
             }
         }
         public int MaxLength { get; set; }
-        public bool IsReadOnly { get; set; }
-        public bool AcceptsReturn { get; set; }
         public TextWrapping TextWrapping { get; set; }
         public string PlaceholderText { get; set; }
-        public object Header { get; set; }
-        public bool IsSpellCheckEnabled { get; set; }
-        public bool IsTextPredictionEnabled { get; set; }
-        public TextAlignment TextAlignment { get; set; }
         public InputScope InputScope { get; set; }
-        public int SelectionStart { get; set; }
-        public int SelectionLength { get; set; }
-        public void Select(int start, int length) { SelectionStart = start; SelectionLength = length; }
-        public void SelectAll() { }
         public event TextChangedEventHandler TextChanged;
     }
 
@@ -242,40 +185,33 @@ namespace Windows.UI.Xaml.Controls
         public string Password
         {
             get => _password;
-            set { _password = value ?? ""; PasswordChanged?.Invoke(this, new RoutedEventArgs { OriginalSource = this }); }
+            set { _password = value ?? ""; }
         }
         public string PlaceholderText { get; set; }
-        public object Header { get; set; }
-        public int MaxLength { get; set; }
-        public event RoutedEventHandler PasswordChanged;
     }
 
     public sealed class ToggleSwitch : Control
     {
         bool _isOn;
         public object Header { get; set; }
-        public object OnContent { get; set; }
-        public object OffContent { get; set; }
         public bool IsOn
         {
             get => _isOn;
-            set { if (_isOn == value) return; _isOn = value; Toggled?.Invoke(this, new RoutedEventArgs { OriginalSource = this }); }
+            set { if (_isOn == value) return; _isOn = value; Toggled?.Invoke(this, new RoutedEventArgs()); }
         }
         public event RoutedEventHandler Toggled;
     }
 
     public sealed class ProgressRing : Control { public bool IsActive { get; set; } }
-    public class ProgressBar : RangeBase { public bool IsIndeterminate { get; set; } public bool ShowError { get; set; } public bool ShowPaused { get; set; } }
+    public class ProgressBar : RangeBase { public bool IsIndeterminate { get; set; } }
 
     public sealed class Image : FrameworkElement
     {
         public ImageSource Source { get; set; }
         public Stretch Stretch { get; set; } = Stretch.Uniform;
-        public event ExceptionRoutedEventHandler ImageFailed;
-        public event RoutedEventHandler ImageOpened;
     }
 
-    public class Button : ButtonBase { public Windows.UI.Xaml.Controls.Primitives.FlyoutBase Flyout { get; set; } }
+    public class Button : ButtonBase { }
 
     public class HyperlinkButton : ButtonBase
     {
@@ -287,21 +223,18 @@ namespace Windows.UI.Xaml.Controls
         }
     }
 
-    public interface ICommandBarElement { bool IsCompact { get; set; } }
+    public interface ICommandBarElement { }
 
     public class AppBarButton : Button, ICommandBarElement
     {
         public string Label { get; set; }
         public IconElement Icon { get; set; }
-        public bool IsCompact { get; set; }
     }
 
-    public class IconElement : FrameworkElement { public Brush Foreground { get; set; } }
+    public class IconElement : FrameworkElement { }
     public sealed class SymbolIcon : IconElement
     {
-        public SymbolIcon() { }
-        public SymbolIcon(Symbol symbol) { Symbol = symbol; }
-        public Symbol Symbol { get; set; }
+        public SymbolIcon(Symbol symbol) { }
     }
 
     [ContentProperty(Name = nameof(Content))]
@@ -313,15 +246,12 @@ namespace Windows.UI.Xaml.Controls
             get => _content;
             set { if (_content is UIElement old) Release(old); _content = value; if (value is UIElement el) Adopt(el); }
         }
-        public DataTemplate ContentTemplate { get; set; }
         internal override IEnumerable<UIElement> VisualChildren() { if (_content is UIElement el) yield return el; }
     }
 
     public class AppBar : ContentControl
     {
         bool _isOpen;
-        public bool IsSticky { get; set; }
-        public AppBarClosedDisplayMode ClosedDisplayMode { get; set; }
         public bool IsOpen
         {
             get => _isOpen;
@@ -330,11 +260,10 @@ namespace Windows.UI.Xaml.Controls
                 if (_isOpen == value) return;
                 _isOpen = value;
                 if (value) Shell.Opened(this); else Shell.Closed(this);
-                (value ? Opened : Closed)?.Invoke(this, null);
+                if (value) Opened?.Invoke(this, null);
             }
         }
         public event EventHandler<object> Opened;
-        public event EventHandler<object> Closed;
     }
 
     [ContentProperty(Name = nameof(PrimaryCommands))]
@@ -382,17 +311,10 @@ namespace Windows.UI.Xaml.Controls
     {
         readonly Dictionary<Type, Page> _cache = new Dictionary<Type, Page>();
         public IList<PageStackEntry> BackStack { get; } = new List<PageStackEntry>();
-        public IList<PageStackEntry> ForwardStack { get; } = new List<PageStackEntry>();
         public bool CanGoBack => BackStack.Count > 0;
-        public bool CanGoForward => ForwardStack.Count > 0;
         public int BackStackDepth => BackStack.Count;
         public Type CurrentSourcePageType { get; private set; }
-        public Type SourcePageType => CurrentSourcePageType;
         internal object CurrentParameter { get; private set; }
-        public int CacheSize { get; set; } = 10;
-        public event NavigatedEventHandler Navigated;
-        public event NavigatingCancelEventHandler Navigating;
-        public event NavigationFailedEventHandler NavigationFailed;
 
         public bool Navigate(Type sourcePageType) => Navigate(sourcePageType, null);
 
@@ -405,18 +327,10 @@ namespace Windows.UI.Xaml.Controls
             Go(entry.SourcePageType, entry.Parameter, NavigationMode.Back);
         }
 
-        public void GoForward()
-        {
-            if (!CanGoForward) return;
-            var entry = ForwardStack[ForwardStack.Count - 1];
-            Go(entry.SourcePageType, entry.Parameter, NavigationMode.Forward);
-        }
-
         bool Go(Type type, object parameter, NavigationMode mode)
         {
             var old = Content as Page;
-            var navigating = new NavigatingCancelEventArgs { SourcePageType = type, Parameter = parameter, NavigationMode = mode };
-            Navigating?.Invoke(this, navigating);
+            var navigating = new NavigatingCancelEventArgs { NavigationMode = mode };
             old?.OnNavigatingFrom(navigating);
             if (navigating.Cancel) return false;
 
@@ -431,26 +345,20 @@ namespace Windows.UI.Xaml.Controls
             if (CurrentSourcePageType != null)
             {
                 var current = new PageStackEntry(CurrentSourcePageType, CurrentParameter, null);
-                if (mode == NavigationMode.New) { BackStack.Add(current); ForwardStack.Clear(); }
-                else if (mode == NavigationMode.Back) { BackStack.RemoveAt(BackStack.Count - 1); ForwardStack.Add(current); }
-                else { ForwardStack.RemoveAt(ForwardStack.Count - 1); BackStack.Add(current); }
+                if (mode == NavigationMode.New) BackStack.Add(current);
+                else BackStack.RemoveAt(BackStack.Count - 1);
             }
             if (old != null && old.NavigationCacheMode == NavigationCacheMode.Disabled) _cache.Remove(old.GetType());
 
-            var args = new NavigationEventArgs { Content = page, Parameter = parameter, NavigationMode = mode, SourcePageType = type };
+            var args = new NavigationEventArgs { Parameter = parameter, NavigationMode = mode, SourcePageType = type };
             CurrentSourcePageType = type;
             CurrentParameter = parameter;
             old?.OnNavigatedFrom(args);
             Content = page;
             page.OnNavigatedTo(args);
-            Navigated?.Invoke(this, args);
             return true;
         }
     }
-
-    public delegate void NavigatedEventHandler(object sender, NavigationEventArgs e);
-    public delegate void NavigatingCancelEventHandler(object sender, NavigatingCancelEventArgs e);
-    public delegate void NavigationFailedEventHandler(object sender, NavigationFailedEventArgs e);
 
     public sealed class MediaElement : FrameworkElement
     {
@@ -462,21 +370,9 @@ namespace Windows.UI.Xaml.Controls
         }
         public bool AutoPlay { get; set; } = true;
         public bool IsLooping { get; set; }
-        public bool IsMuted { get; set; }
-        public double Volume { get; set; } = 0.5;
         public Stretch Stretch { get; set; }
-        public TimeSpan Position { get; set; }
         public MediaElementState CurrentState { get; private set; }
-        public AudioCategory AudioCategory { get; set; }
-        internal object StreamSource;
-        public void Play() { if (_source != null || StreamSource != null) CurrentState = MediaElementState.Playing; }
-        public void Pause() { if (CurrentState == MediaElementState.Playing) CurrentState = MediaElementState.Paused; }
-        public void Stop() { CurrentState = MediaElementState.Stopped; }
-        public void SetSource(Windows.Storage.Streams.IRandomAccessStream stream, string mimeType) { StreamSource = stream; CurrentState = AutoPlay ? MediaElementState.Playing : MediaElementState.Stopped; }
-        public void SetMediaStreamSource(Windows.Media.Core.IMediaSource source) { StreamSource = source; CurrentState = AutoPlay ? MediaElementState.Playing : MediaElementState.Stopped; }
-        public event RoutedEventHandler MediaOpened;
-        public event RoutedEventHandler MediaEnded;
-        public event ExceptionRoutedEventHandler MediaFailed;
+        public void SetMediaStreamSource(Windows.Media.Core.IMediaSource source) { CurrentState = AutoPlay ? MediaElementState.Playing : MediaElementState.Stopped; }
     }
 
     public sealed class Pivot : ItemsControl
@@ -486,11 +382,6 @@ namespace Windows.UI.Xaml.Controls
         {
             get => Selection.SelectedIndex;
             set => Selection.SelectedIndex = value;
-        }
-        public object SelectedItem
-        {
-            get => Selection.SelectedItem;
-            set => Selection.SelectedItem = value;
         }
         public event SelectionChangedEventHandler SelectionChanged;
         internal readonly SelectionModel Selection;
@@ -507,7 +398,6 @@ namespace Windows.UI.Xaml.Controls
 namespace Windows.UI.Xaml.Controls.Primitives
 {
     public enum EdgeTransitionLocation { Left = 0, Top = 1, Right = 2, Bottom = 3 }
-    public enum FlyoutPlacementMode { Top, Bottom, Left, Right, Full }
 
     public class ButtonBase : ContentControl
     {
@@ -516,7 +406,7 @@ namespace Windows.UI.Xaml.Controls.Primitives
         public global::System.Windows.Input.ICommand Command { get; set; }
         internal virtual void OnClick()
         {
-            Click?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
+            Click?.Invoke(this, new RoutedEventArgs());
             if (Command != null && Command.CanExecute(CommandParameter)) Command.Execute(CommandParameter);
         }
     }
@@ -526,22 +416,14 @@ namespace Windows.UI.Xaml.Controls.Primitives
         double _value;
         public double Minimum { get; set; }
         public double Maximum { get; set; } = 100;
-        public double SmallChange { get; set; }
-        public double LargeChange { get; set; }
         public double Value
         {
             get => _value;
-            set { var old = _value; _value = value; if (old != value) ValueChanged?.Invoke(this, new RangeBaseValueChangedEventArgs { OldValue = old, NewValue = value }); }
+            set => _value = value;
         }
-        public event RangeBaseValueChangedEventHandler ValueChanged;
     }
 
-    public delegate void RangeBaseValueChangedEventHandler(object sender, RangeBaseValueChangedEventArgs e);
-    public sealed class RangeBaseValueChangedEventArgs : RoutedEventArgs { public double OldValue { get; internal set; } public double NewValue { get; internal set; } }
-
     public class SelectorItem : ContentControl { public bool IsSelected { get; set; } }
-
-    public class FlyoutBase : DependencyObject { }
 
     [ContentProperty(Name = nameof(Child))]
     public sealed class Popup : FrameworkElement
@@ -554,8 +436,6 @@ namespace Windows.UI.Xaml.Controls.Primitives
             set { Release(_child); _child = value; Adopt(value); }
         }
         public bool IsLightDismissEnabled { get; set; }
-        public double HorizontalOffset { get; set; }
-        public double VerticalOffset { get; set; }
         public Windows.UI.Xaml.Media.Animation.TransitionCollection ChildTransitions { get; set; }
 
         /// <summary>Opening puts the child on the screen (and into the live tree); closing takes it off.</summary>

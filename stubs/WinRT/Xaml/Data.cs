@@ -11,7 +11,6 @@ using WinRT.Host;
 
 namespace Windows.UI.Xaml.Data
 {
-    public enum BindingMode { OneWay = 1, OneTime = 2, TwoWay = 3 }
     public enum RelativeSourceMode { None, TemplatedParent, Self }
 
     public interface IValueConverter
@@ -36,7 +35,6 @@ namespace Windows.UI.Xaml.Data
     public class Binding : BindingBase
     {
         public PropertyPath Path { get; set; }
-        public BindingMode Mode { get; set; } = BindingMode.OneWay;
         public IValueConverter Converter { get; set; }
         public object ConverterParameter { get; set; }
         public string ConverterLanguage { get; set; }

@@ -15,7 +15,6 @@ using WinRT.Host;
 namespace Windows.UI.Xaml.Controls
 {
     public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
-    public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
     public class SelectionChangedEventArgs : RoutedEventArgs
     {
@@ -23,8 +22,6 @@ namespace Windows.UI.Xaml.Controls
         public IList<object> AddedItems { get; }
         public IList<object> RemovedItems { get; }
     }
-
-    public sealed class ItemClickEventArgs : RoutedEventArgs { public object ClickedItem { get; internal set; } }
 
     public sealed class ItemCollection : ObservableCollection<object> { }
 
@@ -47,9 +44,6 @@ namespace Windows.UI.Xaml.Controls
         public ItemCollection Items { get; } = new ItemCollection();
         public DataTemplate ItemTemplate { get => _itemTemplate; set { _itemTemplate = value; Rebuild(true); } }
         public DataTemplateSelector ItemTemplateSelector { get => _selector; set { _selector = value; Rebuild(true); } }
-        public ItemsPanelTemplate ItemsPanel { get; set; }
-        public Style ItemContainerStyle { get; set; }
-        public Windows.UI.Xaml.Media.Animation.TransitionCollection ItemContainerTransitions { get; set; }
 
         public object ItemsSource
         {
@@ -125,8 +119,6 @@ namespace Windows.UI.Xaml.Controls
         internal override void OnLiveChanged() { if (IsLive) AskForMoreOnce(); }
     }
 
-    public sealed class ItemsPanelTemplate : FrameworkTemplate { }
-
     /// <summary>Selected index and item of a selector, raising SelectionChanged on every change.</summary>
     internal sealed class SelectionModel
     {
@@ -142,12 +134,6 @@ namespace Windows.UI.Xaml.Controls
             set => Set(value >= 0 && value < _owner.ItemList.Count ? _owner.ItemList[value] : null, value);
         }
 
-        public object SelectedItem
-        {
-            get => _item;
-            set => Set(value, value == null ? -1 : _owner.ItemList.IndexOf(value));
-        }
-
         void Set(object item, int index)
         {
             if (item == null) index = -1;
@@ -157,7 +143,7 @@ namespace Windows.UI.Xaml.Controls
             _item = item;
             _index = index;
             for (int i = 0; i < _owner.Containers.Count; i++) if (_owner.Containers[i] is SelectorItem si) si.IsSelected = i == index;
-            _raise(new SelectionChangedEventArgs(removed, added) { OriginalSource = _owner });
+            _raise(new SelectionChangedEventArgs(removed, added));
         }
     }
 
@@ -169,24 +155,13 @@ namespace Windows.UI.Xaml.Controls
         internal override IEnumerable<UIElement> VisualChildren() => base.VisualChildren().Prepend(_scrollViewer);
         public ListViewSelectionMode SelectionMode { get; set; } = ListViewSelectionMode.Single;
         public bool IsItemClickEnabled { get; set; }
-        public bool IsSwipeEnabled { get; set; }
-        public object Header { get; set; }
-        public object Footer { get; set; }
-        public IList<object> SelectedItems => SelectedItem == null ? new List<object>() : new List<object> { SelectedItem };
-        public event ItemClickEventHandler ItemClick;
         public void ScrollIntoView(object item) { }
-        public void ScrollIntoView(object item, ScrollIntoViewAlignment alignment) { }
-        internal void RaiseItemClick(object item) => ItemClick?.Invoke(this, new ItemClickEventArgs { ClickedItem = item, OriginalSource = this });
     }
-
-    public enum ScrollIntoViewAlignment { Default, Leading }
 
     public class ListView : ListViewBase { internal override ContentControl CreateContainer() => new ListViewItem(); }
     public class GridView : ListViewBase { internal override ContentControl CreateContainer() => new GridViewItem(); }
     public class ListViewItem : SelectorItem { }
     public class GridViewItem : SelectorItem { }
-    public class ListBox : Selector { }
-    public class ListBoxItem : SelectorItem { }
 }
 
 namespace Windows.UI.Xaml.Controls.Primitives
@@ -196,8 +171,6 @@ namespace Windows.UI.Xaml.Controls.Primitives
         internal readonly SelectionModel Selection;
         public Selector() { Selection = new SelectionModel(this, e => SelectionChanged?.Invoke(this, e)); }
         public int SelectedIndex { get => Selection.SelectedIndex; set => Selection.SelectedIndex = value; }
-        public object SelectedItem { get => Selection.SelectedItem; set => Selection.SelectedItem = value; }
-        public object SelectedValue => SelectedItem;
         public event SelectionChangedEventHandler SelectionChanged;
     }
 }

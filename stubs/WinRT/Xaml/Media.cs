@@ -29,39 +29,30 @@ namespace Windows.UI
     {
         public static Color White => Color.FromArgb(255, 255, 255, 255);
         public static Color Black => Color.FromArgb(255, 0, 0, 0);
-        public static Color Transparent => Color.FromArgb(0, 255, 255, 255);
-        public static Color Red => Color.FromArgb(255, 255, 0, 0);
-        public static Color Gray => Color.FromArgb(255, 128, 128, 128);
     }
 }
 
 namespace Windows.UI.Text
 {
     public struct FontWeight { public ushort Weight; }
-    public enum FontStyle { Normal, Oblique, Italic }
 
     public static class FontWeights
     {
-        public static FontWeight Normal => new FontWeight { Weight = 400 };
         public static FontWeight SemiBold => new FontWeight { Weight = 600 };
         public static FontWeight Bold => new FontWeight { Weight = 700 };
-        public static FontWeight Light => new FontWeight { Weight = 300 };
-        public static FontWeight SemiLight => new FontWeight { Weight = 350 };
     }
 }
 
 namespace Windows.UI.Xaml.Media
 {
     public enum Stretch { None, Fill, Uniform, UniformToFill }
-    public enum AlignmentX { Left, Center, Right }
-    public enum AlignmentY { Top, Center, Bottom }
     public enum MediaElementState { Closed = 0, Opening = 1, Buffering = 2, Playing = 3, Paused = 4, Stopped = 5 }
     public enum AudioCategory { Other, ForegroundOnlyMedia, BackgroundCapableMedia, Communications, Alerts, SoundEffects, GameEffects, GameMedia }
     public enum AudioDeviceType { Console, Multimedia, Communications }
     public enum Stereo3DVideoPackingMode { None, SideBySide, TopBottom }
     public enum Stereo3DVideoRenderMode { Mono, Stereo }
 
-    public class Brush : DependencyObject { public double Opacity { get; set; } = 1; }
+    public class Brush : DependencyObject { }
 
     public sealed class SolidColorBrush : Brush
     {
@@ -74,8 +65,6 @@ namespace Windows.UI.Xaml.Media
     public class TileBrush : Brush
     {
         public Stretch Stretch { get; set; } = Stretch.Fill;
-        public AlignmentX AlignmentX { get; set; }
-        public AlignmentY AlignmentY { get; set; }
     }
 
     public sealed class ImageBrush : TileBrush { public ImageSource ImageSource { get; set; } }
@@ -95,14 +84,11 @@ namespace Windows.UI.Xaml.Media
 
     public class Transform : GeneralTransform { }
     public sealed class MatrixTransform : Transform { }
-    public sealed class RotateTransform : Transform { public double Angle { get; set; } public double CenterX { get; set; } public double CenterY { get; set; } }
+    public sealed class RotateTransform : Transform { public double Angle { get; set; } }
     public sealed class TranslateTransform : Transform { public double X { get; set; } public double Y { get; set; } }
-    public sealed class ScaleTransform : Transform { public double ScaleX { get; set; } = 1; public double ScaleY { get; set; } = 1; }
-    public sealed class CompositeTransform : Transform { public double TranslateX { get; set; } public double TranslateY { get; set; } public double Rotation { get; set; } }
 
     public static class VisualTreeHelper
     {
-        public static DependencyObject GetParent(DependencyObject reference) => (reference as UIElement)?.VisualParent;
         public static int GetChildrenCount(DependencyObject reference) => (reference as UIElement)?.VisualChildren().Count() ?? 0;
         public static DependencyObject GetChild(DependencyObject reference, int childIndex) => ((UIElement)reference).VisualChildren().ElementAt(childIndex);
     }
@@ -110,8 +96,6 @@ namespace Windows.UI.Xaml.Media
 
 namespace Windows.UI.Xaml.Media.Imaging
 {
-    public enum BitmapCreateOptions { None = 0, IgnoreImageCache = 8 }
-
     public class BitmapSource : ImageSource
     {
         public int PixelWidth { get; protected set; }
@@ -133,11 +117,6 @@ namespace Windows.UI.Xaml.Media.Imaging
         public BitmapImage() { }
         public BitmapImage(Uri uriSource) { UriSource = uriSource; }
         public Uri UriSource { get; set; }
-        public BitmapCreateOptions CreateOptions { get; set; }
-        public int DecodePixelWidth { get; set; }
-        public int DecodePixelHeight { get; set; }
-        public event RoutedEventHandler ImageOpened;
-        public event ExceptionRoutedEventHandler ImageFailed;
         public override string ToString() => UriSource?.ToString() ?? (Bytes != null ? $"({Bytes.Length} bytes)" : "");
     }
 
@@ -145,7 +124,6 @@ namespace Windows.UI.Xaml.Media.Imaging
     {
         public WriteableBitmap(int pixelWidth, int pixelHeight) { PixelWidth = pixelWidth; PixelHeight = pixelHeight; PixelBuffer = new Windows.Storage.Streams.Buffer(new byte[pixelWidth * pixelHeight * 4]); }
         public IBuffer PixelBuffer { get; }
-        public void Invalidate() { }
         public override string ToString() => $"(bitmap {PixelWidth}x{PixelHeight})";
     }
 
@@ -168,7 +146,6 @@ namespace Windows.UI.Xaml.Media.Imaging
     public class SurfaceImageSource : ImageSource
     {
         public SurfaceImageSource(int pixelWidth, int pixelHeight) { PixelWidth = pixelWidth; PixelHeight = pixelHeight; }
-        public SurfaceImageSource(int pixelWidth, int pixelHeight, bool isOpaque) : this(pixelWidth, pixelHeight) { }
         internal int PixelWidth { get; }
         internal int PixelHeight { get; }
         public override string ToString() => $"(surface {PixelWidth}x{PixelHeight})";
@@ -179,16 +156,11 @@ namespace Windows.UI.Xaml.Media.Animation
 {
     public class Transition : DependencyObject { }
     public sealed class PaneThemeTransition : Transition { public Windows.UI.Xaml.Controls.Primitives.EdgeTransitionLocation Edge { get; set; } }
-    public sealed class EntranceThemeTransition : Transition { }
     public sealed class TransitionCollection : List<Transition> { }
 
     public class Timeline : DependencyObject
     {
         public Duration Duration { get; set; }
-        public TimeSpan? BeginTime { get; set; }
-        public bool AutoReverse { get; set; }
-        public event EventHandler<object> Completed;
-        internal void RaiseCompleted() => Completed?.Invoke(this, null);
         internal string TargetName;
         internal string TargetProperty;
     }
@@ -197,9 +169,7 @@ namespace Windows.UI.Xaml.Media.Animation
 
     public sealed class DoubleAnimation : Timeline
     {
-        public double? From { get; set; }
         public double? To { get; set; }
-        public bool EnableDependentAnimation { get; set; }
     }
 
     /// <summary>Plays at once: each animation sets its end value on its target.</summary>
@@ -210,7 +180,6 @@ namespace Windows.UI.Xaml.Media.Animation
         public TimelineCollection Children { get; } = new TimelineCollection();
         public static void SetTargetName(Timeline element, string name) => element.TargetName = name;
         public static void SetTargetProperty(Timeline element, string path) => element.TargetProperty = path;
-        public static void SetTarget(Timeline timeline, DependencyObject target) => timeline.TargetName = null;
 
         public void Begin()
         {
@@ -224,13 +193,7 @@ namespace Windows.UI.Xaml.Media.Animation
                     target = target.GetType().GetProperty(path[i])?.GetValue(target) ?? target;
                 target?.GetType().GetProperty(path[path.Length - 1])?.SetValue(target, anim.To.Value);
             }
-            Completed_();
         }
-
-        void Completed_() { foreach (var c in Children) c.RaiseCompleted(); RaiseCompleted(); }
-        public void Stop() { }
-        public void Pause() { }
-        public void Resume() { }
     }
 }
 
@@ -245,13 +208,8 @@ namespace Windows.UI.Xaml.Shapes
     }
 
     public sealed class Ellipse : Shape { }
-    public sealed class Rectangle : Shape { public double RadiusX { get; set; } public double RadiusY { get; set; } }
-    public class Path : Shape { public Geometry Data { get; set; } }
-}
-
-namespace Windows.UI.Xaml.Media
-{
-    public class Geometry : DependencyObject { }
+    public sealed class Rectangle : Shape { }
+    public class Path : Shape { }
 }
 
 namespace Windows.UI.Xaml.Documents
@@ -259,13 +217,9 @@ namespace Windows.UI.Xaml.Documents
     public class TextElement : DependencyObject
     {
         public Windows.UI.Text.FontWeight FontWeight { get; set; }
-        public double FontSize { get; set; }
-        public Brush Foreground { get; set; }
-        public FontFamily FontFamily { get; set; }
     }
 
     public class Inline : TextElement { }
-    public sealed class LineBreak : Inline { }
 
     [ContentProperty(Name = nameof(Text))]
     public sealed class Run : Inline
@@ -283,26 +237,15 @@ namespace Windows.UI.Xaml.Navigation
 
     public sealed class NavigationEventArgs
     {
-        public object Content { get; internal set; }
         public object Parameter { get; internal set; }
         public NavigationMode NavigationMode { get; internal set; }
         public Type SourcePageType { get; internal set; }
-        public Uri Uri { get; set; }
     }
 
     public sealed class NavigatingCancelEventArgs
     {
         public bool Cancel { get; set; }
         public NavigationMode NavigationMode { get; internal set; }
-        public Type SourcePageType { get; internal set; }
-        public object Parameter { get; internal set; }
-    }
-
-    public sealed class NavigationFailedEventArgs
-    {
-        public Exception Exception { get; internal set; }
-        public bool Handled { get; set; }
-        public Type SourcePageType { get; internal set; }
     }
 
     public sealed class PageStackEntry
@@ -316,7 +259,6 @@ namespace Windows.UI.Xaml.Navigation
 namespace Windows.UI.Xaml.Input
 {
     public delegate void TappedEventHandler(object sender, TappedRoutedEventArgs e);
-    public delegate void DoubleTappedEventHandler(object sender, DoubleTappedRoutedEventArgs e);
     public delegate void KeyEventHandler(object sender, KeyRoutedEventArgs e);
     public delegate void PointerEventHandler(object sender, PointerRoutedEventArgs e);
 
@@ -325,8 +267,6 @@ namespace Windows.UI.Xaml.Input
         public bool Handled { get; set; }
         public Point GetPosition(UIElement relativeTo) => new Point(0, 0);
     }
-
-    public sealed class DoubleTappedRoutedEventArgs : RoutedEventArgs { public bool Handled { get; set; } }
 
     public sealed class KeyRoutedEventArgs : RoutedEventArgs
     {
@@ -337,7 +277,6 @@ namespace Windows.UI.Xaml.Input
     public sealed class Pointer
     {
         public uint PointerId { get; internal set; }
-        public Windows.Devices.Input.PointerDeviceType PointerDeviceType { get; internal set; }
     }
 
     public sealed class PointerRoutedEventArgs : RoutedEventArgs
@@ -358,14 +297,7 @@ namespace Windows.UI.Input
     public sealed class PointerPoint
     {
         public uint PointerId { get; internal set; }
-        public Point Position { get; internal set; }
-        public bool IsInContact { get; internal set; } = true;
     }
-}
-
-namespace Windows.Devices.Input
-{
-    public enum PointerDeviceType { Touch = 0, Pen = 1, Mouse = 2 }
 }
 
 namespace Windows.System

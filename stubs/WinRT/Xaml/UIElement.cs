@@ -20,7 +20,6 @@ namespace Windows.UI.Xaml
     public enum TextWrapping { NoWrap, Wrap, WrapWholeWords }
     public enum TextTrimming { None, CharacterEllipsis, WordEllipsis }
     public enum ApplicationTheme { Light = 0, Dark = 1 }
-    public enum ElementTheme { Default, Light, Dark }
     public enum GridUnitType { Auto, Pixel, Star }
 
     public struct Thickness
@@ -31,15 +30,6 @@ namespace Windows.UI.Xaml
         public double Top { get; set; }
         public double Right { get; set; }
         public double Bottom { get; set; }
-    }
-
-    public struct CornerRadius
-    {
-        public CornerRadius(double uniform) { TopLeft = TopRight = BottomRight = BottomLeft = uniform; }
-        public double TopLeft { get; set; }
-        public double TopRight { get; set; }
-        public double BottomRight { get; set; }
-        public double BottomLeft { get; set; }
     }
 
     public struct GridLength
@@ -71,15 +61,6 @@ namespace Windows.UI.Xaml
                 return dp;
             }
         }
-        public static DependencyProperty Register(string name, Type propertyType, Type ownerType, PropertyMetadata typeMetadata) => Named(ownerType.Name + "." + name);
-        public static DependencyProperty RegisterAttached(string name, Type propertyType, Type ownerType, PropertyMetadata defaultMetadata) => Named(ownerType.Name + "." + name);
-        public static object UnsetValue { get; } = new object();
-    }
-
-    public class PropertyMetadata
-    {
-        public PropertyMetadata(object defaultValue) { DefaultValue = defaultValue; }
-        public object DefaultValue { get; }
     }
 
     public class DependencyObject
@@ -100,22 +81,11 @@ namespace Windows.UI.Xaml
             if (prop != null) return prop.GetValue(this);
             return _values.TryGetValue(dp, out var v) ? v : null;
         }
-
-        public void ClearValue(DependencyProperty dp) => _values.Remove(dp);
-
-        public Windows.UI.Core.CoreDispatcher Dispatcher => Windows.UI.Core.CoreDispatcher.Instance;
     }
 
-    public class RoutedEventArgs
-    {
-        public object OriginalSource { get; internal set; }
-    }
+    public class RoutedEventArgs { }
 
     public delegate void RoutedEventHandler(object sender, RoutedEventArgs e);
-    public delegate void ExceptionRoutedEventHandler(object sender, ExceptionRoutedEventArgs e);
-    public class ExceptionRoutedEventArgs : RoutedEventArgs { public string ErrorMessage { get; internal set; } }
-    public delegate void SizeChangedEventHandler(object sender, SizeChangedEventArgs e);
-    public class SizeChangedEventArgs : RoutedEventArgs { public Size NewSize { get; internal set; } }
 
     public class UIElement : DependencyObject
     {
@@ -128,20 +98,14 @@ namespace Windows.UI.Xaml
         public bool IsHitTestVisible { get; set; } = true;
         public Transform RenderTransform { get; set; }
         public Point RenderTransformOrigin { get; set; }
-        public Windows.UI.Xaml.Media.Animation.TransitionCollection Transitions { get; set; }
-        public Size DesiredSize => new Size(0, 0);
 
         public event TappedEventHandler Tapped;
-        public event DoubleTappedEventHandler DoubleTapped;
         public event KeyEventHandler KeyUp;
-        public event KeyEventHandler KeyDown;
         public event PointerEventHandler PointerPressed;
         public event PointerEventHandler PointerReleased;
         public event PointerEventHandler PointerCanceled;
         public event PointerEventHandler PointerCaptureLost;
         public event PointerEventHandler PointerExited;
-        public event PointerEventHandler PointerEntered;
-        public event PointerEventHandler PointerMoved;
         public event RoutedEventHandler GotFocus;
         public event RoutedEventHandler LostFocus;
 
@@ -158,9 +122,6 @@ namespace Windows.UI.Xaml
 
         public GeneralTransform TransformToVisual(UIElement visual) => new MatrixTransform();
         public void UpdateLayout() { }
-        public void Measure(Size availableSize) { }
-        public bool CapturePointer(Pointer value) => true;
-        public void ReleasePointerCapture(Pointer value) { }
 
         /// <summary>Makes <paramref name="child"/> hang under this element and joins it to the live tree.</summary>
         internal void Adopt(UIElement child)
@@ -193,26 +154,21 @@ namespace Windows.UI.Xaml
         // Routed events bubble from the element up its parents until one marks them handled.
         internal static void RaiseTapped(UIElement source, TappedRoutedEventArgs e)
         {
-            e.OriginalSource = source;
             for (var el = source; el != null && !e.Handled; el = el.VisualParent) el.Tapped?.Invoke(el, e);
         }
 
         internal static void RaiseKeyUp(UIElement source, KeyRoutedEventArgs e)
         {
-            e.OriginalSource = source;
-            for (var el = source; el != null && !e.Handled; el = el.VisualParent) { el.KeyDown?.Invoke(el, e); }
-            e.Handled = false;
             for (var el = source; el != null && !e.Handled; el = el.VisualParent) el.KeyUp?.Invoke(el, e);
         }
 
         internal static void RaisePointer(UIElement source, PointerRoutedEventArgs e, bool pressed)
         {
-            e.OriginalSource = source;
             for (var el = source; el != null && !e.Handled; el = el.VisualParent)
                 (pressed ? el.PointerPressed : el.PointerReleased)?.Invoke(el, e);
         }
 
-        internal void RaiseFocus(bool got) => (got ? GotFocus : LostFocus)?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
+        internal void RaiseFocus(bool got) => (got ? GotFocus : LostFocus)?.Invoke(this, new RoutedEventArgs());
     }
 
     public class FrameworkElement : UIElement
@@ -223,20 +179,13 @@ namespace Windows.UI.Xaml
         internal Dictionary<string, object> NameScope;   // the names of the XAML file (or template content) this element came from
 
         public string Name { get; set; }
-        public object Tag { get; set; }
         public double Width { get; set; } = double.NaN;
         public double Height { get; set; } = double.NaN;
-        public double MinWidth { get; set; }
-        public double MinHeight { get; set; }
-        public double MaxWidth { get; set; } = double.PositiveInfinity;
-        public double MaxHeight { get; set; } = double.PositiveInfinity;
         public double ActualWidth => double.IsNaN(Width) ? Window.Current?.Bounds.Width ?? 0 : Width;
         public double ActualHeight => double.IsNaN(Height) ? Window.Current?.Bounds.Height ?? 0 : Height;
         public Thickness Margin { get; set; }
         public HorizontalAlignment HorizontalAlignment { get; set; } = HorizontalAlignment.Stretch;
         public VerticalAlignment VerticalAlignment { get; set; } = VerticalAlignment.Stretch;
-        public ElementTheme RequestedTheme { get; set; }
-        public FlowDirection FlowDirection { get; set; }
         public ResourceDictionary Resources { get; set; } = new ResourceDictionary();
         public DependencyObject Parent => VisualParent;
 
@@ -255,19 +204,16 @@ namespace Windows.UI.Xaml
                 _dataContext = value;
                 _hasDataContext = true;
                 BindingExpression.RefreshTree(this);
-                DataContextChanged?.Invoke(this, new DataContextChangedEventArgs { NewValue = value });
             }
         }
 
         public event RoutedEventHandler Loaded;
         public event RoutedEventHandler Unloaded;
-        public event SizeChangedEventHandler SizeChanged;
         public event EventHandler<object> LayoutUpdated;
-        public event Windows.Foundation.TypedEventHandler<FrameworkElement, DataContextChangedEventArgs> DataContextChanged;
 
         internal void RaiseLoaded(bool loaded)
         {
-            (loaded ? Loaded : Unloaded)?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
+            (loaded ? Loaded : Unloaded)?.Invoke(this, new RoutedEventArgs());
             if (loaded) LayoutUpdated?.Invoke(this, null);
         }
 
@@ -278,19 +224,5 @@ namespace Windows.UI.Xaml
                 if ((el as FrameworkElement)?.NameScope is { } scope && scope.TryGetValue(name, out var found)) return found;
             return null;
         }
-
-        public void SetBinding(DependencyProperty dp, BindingBase binding)
-        {
-            Bindings.Add(new BindingExpression(this, this, dp.Name, (Binding)binding));
-            BindingExpression.Refresh(this);
-        }
-    }
-
-    public enum FlowDirection { LeftToRight, RightToLeft }
-
-    public sealed class DataContextChangedEventArgs
-    {
-        public object NewValue { get; internal set; }
-        public bool Handled { get; set; }
     }
 }

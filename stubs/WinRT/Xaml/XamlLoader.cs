@@ -27,27 +27,12 @@ namespace Windows.UI.Xaml.Markup
     public interface IXamlType
     {
         bool IsConstructible { get; }
-        Type UnderlyingType { get; }
-        string FullName { get; }
     }
-
-    public interface IXamlMember { string Name { get; } }
 
     public interface IXamlMetadataProvider
     {
         IXamlType GetXamlType(Type type);
         IXamlType GetXamlType(string fullName);
-    }
-
-    /// <summary>Builds objects from XAML text, as the app's markup and templates need.</summary>
-    public static class XamlReader
-    {
-        public static object Load(string xaml)
-        {
-            var root = XElement.Parse(xaml, LoadOptions.SetLineInfo);
-            var ctx = new XamlLoader.Context(null);
-            return XamlLoader.Create(root, ctx);
-        }
     }
 
     internal static class XamlLoader
@@ -253,7 +238,6 @@ namespace Windows.UI.Xaml.Markup
             var b = new Binding();
             var path = ext.Positional.FirstOrDefault() ?? ext.Get("Path");
             if (path != null) b.Path = new PropertyPath(path);
-            if (ext.Get("Mode") is string mode) b.Mode = Enum.Parse<BindingMode>(mode);
             if (ext.Get("ElementName") is string elementName) b.ElementName = elementName;
             if (ext.Get("ConverterParameter") is string parameter) b.ConverterParameter = parameter;
             if (ext.Get("Converter") is string converter) b.Converter = (IValueConverter)Evaluate(MarkupExtension.Parse(converter), e, ctx);
@@ -455,7 +439,6 @@ namespace Windows.UI.Xaml.Markup
                 result = n.Length == 1 ? new Thickness(n[0]) : n.Length == 2 ? new Thickness(n[0], n[1], n[0], n[1]) : new Thickness(n[0], n[1], n[2], n[3]);
                 return true;
             }
-            if (type == typeof(CornerRadius)) { result = new CornerRadius(Numbers(s)[0]); return true; }
             if (type == typeof(Point)) { var n = Numbers(s); result = new Point(n[0], n[1]); return true; }
             if (type == typeof(GridLength))
             {
