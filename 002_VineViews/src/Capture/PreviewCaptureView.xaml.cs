@@ -32,8 +32,7 @@ namespace Vine.Views.Capture
                 var file = await StorageFile.GetFileFromPathAsync(clip.VideoFilePath);
                 composition.Clips.Add(clip.ToMediaClip(await MediaClip.CreateFromFileAsync(file)));
             }
-            var folder = await ApplicationData.Current.LocalFolder.CreateFolderAsync("Recording", CreationCollisionOption.OpenIfExists);
-            var preview = await folder.CreateFileAsync("preview.mp4", CreationCollisionOption.ReplaceExisting);
+            var preview = await vine.PreviewFile();
             await composition.RenderToFileAsync(preview);
             Player.Source = new Uri(preview.Path);
         }

@@ -57,6 +57,14 @@ namespace Vine.Models
         }
 
         /// <summary>
+        /// The file the whole vine is rendered into for its preview; each preview replaces the last.
+        /// </summary>
+        public Task<StorageFile> PreviewFile()
+        {
+            return NewFile("preview.mp4", CreationCollisionOption.ReplaceExisting);
+        }
+
+        /// <summary>
         /// Keeps the vine as a draft, replacing the draft it was saved as before.
         /// </summary>
         public async Task SaveToDrafts()
@@ -117,10 +125,10 @@ namespace Vine.Models
             }
         }
 
-        private static async Task<StorageFile> NewFile(string name)
+        private static async Task<StorageFile> NewFile(string name, CreationCollisionOption option = CreationCollisionOption.GenerateUniqueName)
         {
             var folder = await ApplicationData.Current.LocalFolder.CreateFolderAsync("Recording", CreationCollisionOption.OpenIfExists);
-            return await folder.CreateFileAsync(name, CreationCollisionOption.GenerateUniqueName);
+            return await folder.CreateFileAsync(name, option);
         }
     }
 }
