@@ -36,8 +36,6 @@ namespace Vine
         {
             try
             {
-                // The serializer only runs when the file already exists; on a first save the file
-                // is only created and nothing is written.
                 if (await DoesFileExistAsync(filename) == true)
                 {
                     // Perform this operation on a background thread
@@ -45,8 +43,10 @@ namespace Vine
                 }
                 else
                 {
-                    // Sets the public file property, not the local used by SaveAsync.
+                    // Sets the public file property, not the local used by SaveAsync; the user is
+                    // then written as on any other save.
                     file = await ApplicationData.Current.LocalFolder.CreateFileAsync(filename, CreationCollisionOption.ReplaceExisting);
+                    await ThreadPool.RunAsync((sender) => { SaveAsync<T>().Wait(); });
                 }
             }
             catch (Exception)
@@ -104,13 +104,14 @@ namespace Vine
                 // T is passed as an extra known type so derived or nested values of that type can
                 // be serialized inside AuthUser.
                 var serializer = new XmlSerializer(typeof(AuthUser), new Type[] { typeof(T) });
-                serializer.Serialize(outStream.AsStreamForWrite(), _data);
-
-                stream.Dispose(); // Dispose the file
-                // The flush and dispose of outStream come after the underlying stream is already
-                // disposed; any exception here is swallowed by the catch.
+                // The .NET view of the output stream buffers what it is given, so it is flushed
+                // into outStream, and outStream into the file, before the file is disposed.
+                var writeStream = outStream.AsStreamForWrite();
+                serializer.Serialize(writeStream, _data);
+                writeStream.Flush();
                 await outStream.FlushAsync();
                 outStream.Dispose();
+                stream.Dispose(); // Dispose the file
             }
             catch
             {

@@ -58,7 +58,7 @@ namespace Vine
             set
             {
                 _FeedList = value;
-                OnPropertyChanged("postId");
+                OnPropertyChanged("FeedList");
             }
         }
 
@@ -399,6 +399,7 @@ namespace Vine
                     {
                         var success = await Windows.System.Launcher.LaunchUriAsync(new Uri("http://apps.microsoft.com/windows/en-us/app/primetube/939f9513-a8fc-4c0a-81b5-898e16a9970d"));
                     }
+                    this.lstFeedF.SelectedIndex = -1;
 
                 }
             }
@@ -500,8 +501,9 @@ namespace Vine
                     this.btnPinF.Visibility = Visibility.Visible;
                     this.btnUnpinF.Visibility = Visibility.Collapsed;
                 }
+                // The record goes only with the tile; a cancelled flyout keeps both.
                 var dataToProcess = PinnedUserHelper.Data.Where(x => x.userId == CurrentUser.userId).FirstOrDefault();
-                if (dataToProcess != null)
+                if (true == success && dataToProcess != null)
                 {
                     PinnedUserHelper.Data.Remove(dataToProcess);
                     await PinnedUserHelper.Save<PinnedUserData>();
@@ -579,6 +581,8 @@ namespace Vine
                 }
                 this.btnPinF.IsHitTestVisible = true;
                 this.progressPin.IsActive = false;
+                // A cancelled flyout pins nothing, so no record is kept.
+                if (isPinned != true) return;
 
                 // This is a snapshot of the profile kept for pinned authors. An existing record
                 // with the same userId is replaced, so each author has at most one record.

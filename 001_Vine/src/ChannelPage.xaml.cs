@@ -56,7 +56,7 @@ namespace Vine
             set
             {
                 _FeedList = value;
-                OnPropertyChanged("postId");
+                OnPropertyChanged("FeedList");
             }
             get
             {
@@ -290,6 +290,7 @@ namespace Vine
                     {
                         await Windows.System.Launcher.LaunchUriAsync(new Uri("http://apps.microsoft.com/windows/en-us/app/primetube/939f9513-a8fc-4c0a-81b5-898e16a9970d", UriKind.Absolute));
                     }
+                    lstFeedF.SelectedIndex = -1;
 
                 }
             }
@@ -356,6 +357,8 @@ namespace Vine
                 ChannelsListPopup.SetValue(Canvas.TopProperty, 0);
                 ChannelsListPopup.IsOpen = true;
                 // Closing the popup undoes the ShowHideGrid call made below.
+                // The popup is kept, so its handler is taken off before it is added again.
+                ChannelsListPopup.Closed -= ChannelsListPopup_Closed;
                 ChannelsListPopup.Closed += ChannelsListPopup_Closed;
 
 

@@ -118,6 +118,8 @@ namespace Vine
                     // before the tap.
                     if (res.StatusCode == System.Net.HttpStatusCode.OK)
                     {
+                        // A second visit fetches the list again, so the first one's users go.
+                        TwitterUserList.Clear();
                         string results = await res.Content.ReadAsStringAsync();
                         // The response text is turned back into UTF-8 bytes because
                         // DataContractJsonSerializer reads from a stream, not from a string.
@@ -212,6 +214,7 @@ namespace Vine
                                     }
                                     SendContactObject scobj = new SendContactObject();
                                     scobj.name = con.name;
+                                    scobj.email = emailAddress;
                                     scobj.phoneNumber = "";
                                     SendContacts.Add(scobj);
                                 }

@@ -44,7 +44,7 @@ namespace Vine
             set
             {
                 _FollowingList = value;
-                this.OnPropertyChanged("userId");
+                this.OnPropertyChanged("FollowingList");
             }
         }
 
@@ -55,7 +55,7 @@ namespace Vine
             set
             {
                 _FollowersList = value;
-                this.OnPropertyChanged("userId");
+                this.OnPropertyChanged("FollowersList");
             }
         }
 

@@ -39,11 +39,16 @@ namespace Vine
     }
 
     /// <summary>
-    /// Name and phone number for one contact entry.
+    /// Name, e-mail address and phone number for one contact entry.
     /// </summary>
     public class SendContactObject
     {
         public string name
+        {
+            get;
+            set;
+        }
+        public string email
         {
             get;
             set;

@@ -160,7 +160,7 @@ namespace Vine
             set
             {
                 this._TimeLineList = value;
-                this.OnPropertyChanged("postId");
+                this.OnPropertyChanged("TimeLineList");
             }
         }
 
@@ -274,7 +274,7 @@ namespace Vine
             set
             {
                 this._PopularList = value;
-                this.OnPropertyChanged("postId");
+                this.OnPropertyChanged("PopularList");
             }
         }
 
@@ -344,6 +344,7 @@ namespace Vine
                     {
                         await Launcher.LaunchUriAsync(new Uri("http://apps.microsoft.com/windows/en-us/app/primetube/939f9513-a8fc-4c0a-81b5-898e16a9970d", UriKind.Absolute));
                     }
+                    lstTimeLine.SelectedIndex = -1;
                 }
             }
             catch (Exception)
@@ -371,6 +372,7 @@ namespace Vine
                     {
                         await Launcher.LaunchUriAsync(new Uri("http://apps.microsoft.com/windows/en-us/app/primetube/939f9513-a8fc-4c0a-81b5-898e16a9970d", UriKind.Absolute));
                     }
+                    lstPopular.SelectedIndex = -1;
                 }
             }
             catch (Exception)
@@ -470,6 +472,8 @@ namespace Vine
                 ChannelsListPopup.SetValue(Canvas.LeftProperty, SettingsPane.Edge == SettingsEdgeLocation.Right ? (Window.Current.Bounds.Width - 346) : 0);
                 ChannelsListPopup.SetValue(Canvas.TopProperty, 0);
                 ChannelsListPopup.IsOpen = true;
+                // The popup is kept, so its handler is taken off before it is added again.
+                ChannelsListPopup.Closed -= ChannelsListPopup_Closed;
                 ChannelsListPopup.Closed += ChannelsListPopup_Closed;
                 ShowHideGrid();
             }

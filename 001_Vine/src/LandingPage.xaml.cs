@@ -280,12 +280,14 @@ namespace Vine
         }
 
         /// <summary>
-        /// The shared title and link come from the post currently in the viewer.
+        /// The shared title and link come from the post currently in the viewer; with no post
+        /// open there is nothing to share.
         /// </summary>
         private void ShareLinkHandler(DataTransferManager sender, DataRequestedEventArgs e)
         {
             DataRequest request = e.Request;
             MediaDataItem M = this.DisplayPopup.DataContext as MediaDataItem;
+            if (M == null) return;
             DataPackage requestData = request.Data;
             requestData.Properties.Title = "Vine post by " + M.username;
             requestData.SetWebLink(new Uri(M.shareUrl));
@@ -888,7 +890,7 @@ namespace Vine
                 this.DisplayPopup.DataContext = null;
                 this.txtComment.Text = "";
                 this.HideGrid.Visibility = Visibility.Collapsed;
-                this.CommentsList.Clear();
+                if (this.CommentsList != null) this.CommentsList.Clear();
                 this.lstComments.ItemsSource = null;
                 this.SMFPlay.Visibility = Visibility.Collapsed;
                 this.SMFPlay.Source = null;
@@ -1394,9 +1396,10 @@ namespace Vine
                     {
                         this.btnRePosted.Visibility = Visibility.Visible;
                         this.btnRePost.Visibility = Visibility.Collapsed;
-                        // The repost id is kept on the matching item in ScrollCollection because
-                        // DeleteRepost needs it to undo the repost later.
-                        this.ScrollCollection.Where(x => x.postId == M.postId).FirstOrDefault().myRepostId = ResData.data.repostId;
+                        // The repost id is kept on the matching item in ScrollCollection, or on the
+                        // post itself when it was opened alone, because DeleteRepost needs it to
+                        // undo the repost later.
+                        (this.ScrollCollection?.Where(x => x.postId == M.postId).FirstOrDefault() ?? M).myRepostId = ResData.data.repostId;
                         this.BackRepost(M, ResData.data.repostId);
                     }
                 }
@@ -1428,7 +1431,7 @@ namespace Vine
                     this.btnRePost.Visibility = Visibility.Visible;
                     // Resetting to 0 is what CheckRepost reads as not reposted the next time this
                     // item is opened.
-                    this.ScrollCollection.Where(x => x.postId == M.postId).FirstOrDefault().myRepostId = 0;
+                    (this.ScrollCollection?.Where(x => x.postId == M.postId).FirstOrDefault() ?? M).myRepostId = 0;
                     this.BackRepost(M, 0);
                 }
                 else
@@ -1457,8 +1460,9 @@ namespace Vine
                 StorageFile sf = await flSavedVideos.CreateFileAsync(M.username + "-" + M.postId + ".mp4", CreationCollisionOption.ReplaceExisting);
                 BackgroundDownloader objBackgroundDownloader = new BackgroundDownloader();
                 // The download is awaited to completion, and the Saved state is shown only after
-                // it finishes.
-                await objBackgroundDownloader.CreateDownload(new Uri(M.videoUrl), sf).StartAsync();
+                // it finishes; a failed one leaves no file for GetSaved to find.
+                try { await objBackgroundDownloader.CreateDownload(new Uri(M.videoUrl), sf).StartAsync(); }
+                catch { await sf.DeleteAsync(); throw; }
                 this.btnSave.Visibility = Visibility.Collapsed;
                 this.btnSaved.Visibility = Visibility.Visible;
                 this.progressLike.IsActive = false;
@@ -1499,14 +1503,14 @@ namespace Vine
                 var Return = await LUM.UnlikeVideo(M.postId);
                 if (!Return)
                 {
-                    this.ScrollCollection.Where(x => x.postId == M.postId).FirstOrDefault().liked = 1;
+                    (this.ScrollCollection?.Where(x => x.postId == M.postId).FirstOrDefault() ?? M).liked = 1;
                     this.BackLike(M, true);
                     this.btnLike.Visibility = Visibility.Collapsed;
                     this.btnDislike.Visibility = Visibility.Visible;
                 }
                 else
                 {
-                    this.ScrollCollection.Where(x => x.postId == M.postId).FirstOrDefault().liked = 0;
+                    (this.ScrollCollection?.Where(x => x.postId == M.postId).FirstOrDefault() ?? M).liked = 0;
                     this.BackLike(M, false);
                     this.btnLike.Visibility = Visibility.Visible;
                     this.btnDislike.Visibility = Visibility.Collapsed;
@@ -1530,14 +1534,14 @@ namespace Vine
                 var Return = await LUM.LikeVideo(ReturnMD.postId);
                 if (!Return)
                 {
-                    this.ScrollCollection.Where(x => x.postId == ReturnMD.postId).FirstOrDefault().liked = 0;
+                    (this.ScrollCollection?.Where(x => x.postId == ReturnMD.postId).FirstOrDefault() ?? ReturnMD).liked = 0;
                     this.BackLike(ReturnMD, false);
                     this.btnDislike.Visibility = Visibility.Collapsed;
                     this.btnLike.Visibility = Visibility.Visible;
                 }
                 else
                 {
-                    this.ScrollCollection.Where(x => x.postId == ReturnMD.postId).FirstOrDefault().liked = 1;
+                    (this.ScrollCollection?.Where(x => x.postId == ReturnMD.postId).FirstOrDefault() ?? ReturnMD).liked = 1;
                     this.BackLike(ReturnMD, true);
                     this.btnDislike.Visibility = Visibility.Visible;
                     this.btnLike.Visibility = Visibility.Collapsed;

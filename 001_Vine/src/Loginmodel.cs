@@ -186,7 +186,7 @@ namespace Vine
                 request.Headers.Add("X-Vine-Client", "android/1.4.4");
                 request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("*/*"));
                 request.Headers.AcceptEncoding.Add(new StringWithQualityHeaderValue("identity"));
-                string body = "username=" + name +"&twitterId=" + id + "&twitterOauthSecret=" + WebUtility.UrlEncode(Secret) + "&twitterOauthToken=" + WebUtility.UrlEncode(Token) + "&authenticate=true";
+                string body = "username=" + WebUtility.UrlEncode(name) +"&twitterId=" + id + "&twitterOauthSecret=" + WebUtility.UrlEncode(Secret) + "&twitterOauthToken=" + WebUtility.UrlEncode(Token) + "&authenticate=true";
                 var content = new StringContent(body, Encoding.UTF8, "application/x-www-form-urlencoded");
                 content.Headers.ContentType = new MediaTypeHeaderValue("application/x-www-form-urlencoded");
                 request.Content = content;

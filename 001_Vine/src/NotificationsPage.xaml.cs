@@ -59,10 +59,8 @@ namespace Vine
                     {
                         foreach (var record in rootObject.data.records)
                         {
-                            // Both lookups take the first matching entity, or null. The type 1-3
-                            // branches read user.title without a null check, so a record with no
-                            // "user" entity throws. The catch then leaves the list partly filled
-                            // and unbound.
+                            // Both lookups take the first matching entity, or null; a record with
+                            // no "user" entity shows no user name.
                             var user = record.entities.Where(x => x.type == "user").FirstOrDefault();
                             var post = record.entities.Where(x => x.type == "post").FirstOrDefault();
                             
@@ -84,7 +82,7 @@ namespace Vine
                             // final_* display fields are never set here.
                             if (record.notificationTypeId == 1 )
                             {
-                                record.final_user = user.title;
+                                record.final_user = user == null ? string.Empty : user.title;
                                 record.final_main_text = " is now following you!";
                                 record.final_comment_text = "";
                                 // DateTime.Parse uses the current culture and throws on an
@@ -93,23 +91,23 @@ namespace Vine
                             }
                             if (record.notificationTypeId == 2)
                             {
-                                record.final_user = user.title;
+                                record.final_user = user == null ? string.Empty : user.title;
                                 record.final_main_text = " liked your post!";
                                 record.final_comment_text = "";
                                 record.final_time = MDM.GetDate(DateTime.Parse(record.created));
                             }
                             if (record.notificationTypeId == 3)
                             {
-                                record.final_user = user.title;
+                                record.final_user = user == null ? string.Empty : user.title;
                                 record.final_main_text = " commented on your post: ";
                                 record.final_time = MDM.GetDate(DateTime.Parse(record.created));
                                 
                                 int indexA = record.body.IndexOf("post<:>:");
                                 // Takes everything after the marker to the end of the body. For
                                 // example, if the body is "x post<:>:nice", indexA is 2 and the
-                                // text is "nice". When the marker is absent, indexA is -1 and the
-                                // start becomes 7, so the first seven characters are dropped.
-                                string codeString = record.body.Substring(indexA + 8, record.body.Length - (indexA + 8));
+                                // text is "nice". When the marker is absent, the whole body is the
+                                // text.
+                                string codeString = indexA < 0 ? record.body : record.body.Substring(indexA + 8, record.body.Length - (indexA + 8));
 
                                 record.final_comment_text = codeString;
                                 

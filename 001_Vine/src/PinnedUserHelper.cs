@@ -40,9 +40,9 @@ namespace Vine
                 }
                 else
                 {
-                    // When the file is missing, this call only creates an empty file. The list is
-                    // written on a later Save.
+                    // When the file is missing, it is created and the list written to it.
                     file = await ApplicationData.Current.LocalFolder.CreateFileAsync(filename, CreationCollisionOption.ReplaceExisting);
+                    await ThreadPool.RunAsync((sender) => PinnedUserHelper.SaveAsync<T>().Wait());
                 }
             }
             catch (Exception ex)
@@ -115,10 +115,13 @@ namespace Vine
                 // collection can be written. Restore must use the same T to read them back.
                 XmlSerializer serializer = new XmlSerializer(typeof(ObservableCollection<PinnedUserData>), new Type[1] { typeof(T) });
 
-                serializer.Serialize(outStream.AsStreamForWrite(), PinnedUserHelper._data);
-                stream.Dispose();
+                // The buffered .NET view and outStream are flushed before the file is disposed.
+                var writeStream = outStream.AsStreamForWrite();
+                serializer.Serialize(writeStream, PinnedUserHelper._data);
+                writeStream.Flush();
                 await outStream.FlushAsync();
                 outStream.Dispose();
+                stream.Dispose();
             }
             catch (Exception ex)
             {

@@ -50,7 +50,7 @@ namespace Vine
             set
             {
                 _FeedList = value;
-                this.OnPropertyChanged("postId");
+                this.OnPropertyChanged("FeedList");
             }
         }
 
@@ -227,6 +227,7 @@ namespace Vine
                     {                        
                        await Launcher.LaunchUriAsync(new Uri("http://apps.microsoft.com/windows/en-us/app/norvaza/939f9513-a8fc-4c0a-81b5-898e16a9970d", UriKind.Absolute));
                     }
+                    lstFeedF.SelectedIndex = -1;
                 }
             }
             catch (Exception) { }

@@ -28,6 +28,7 @@ using Windows.UI.Popups;
 using Vine.Models;
 using Windows.ApplicationModel;
 using Windows.System;
+using System.Threading.Tasks;
 using System.Net;
 
 namespace Vine
@@ -55,7 +56,7 @@ namespace Vine
         public IncrementalSource<Flickr, MediaDataItem> FeedList
         {
             get { return _FeedList; }
-            set { _FeedList = value; OnPropertyChanged("postId"); }
+            set { _FeedList = value; OnPropertyChanged("FeedList"); }
         }
         #endregion
 
@@ -268,6 +269,7 @@ namespace Vine
                     {
                         await Windows.System.Launcher.LaunchUriAsync(new Uri("http://apps.microsoft.com/windows/en-us/app/primetube/939f9513-a8fc-4c0a-81b5-898e16a9970d"));
                     }
+                    lstFeedF.SelectedIndex = -1;
                 }
             }
             catch (Exception er)
@@ -389,6 +391,7 @@ namespace Vine
                     IRandomAccessStream fileStream = await SelectedFile.OpenAsync(Windows.Storage.FileAccessMode.Read);
                     BitmapImage Bm = new BitmapImage();
                     await Bm.SetSourceAsync(fileStream);
+                    fileStream.Dispose();
                     ImageBrush iBrush = new ImageBrush();
                     iBrush.ImageSource = Bm;
                     ImgChangedPic.Background = iBrush;
@@ -422,6 +425,8 @@ namespace Vine
                     await reader.LoadAsync((uint)fileStream.Size);
                     byte[] bytes = new byte[fileStream.Size];
                     reader.ReadBytes(bytes);
+                    reader.Dispose();
+                    fileStream.Dispose();
                     var content = new ByteArrayContent(bytes, 0, bytes.Length);
                     content.Headers.Add("Content-Type", "image/jpeg");
                     request.Content = content;
@@ -439,7 +444,7 @@ namespace Vine
                             // Changing the avatar takes two requests: the JPEG bytes go to the
                             // media host first, then SetPicture points the user record at the
                             // returned key.
-                            SetPicture(imgKey);
+                            await SetPicture(imgKey);
                         }
 
                     }
@@ -463,7 +468,7 @@ namespace Vine
 
 
 
-        async void SetPicture(string Url)
+        async Task SetPicture(string Url)
         {
             try
             {

@@ -34,6 +34,8 @@ namespace Vine
         public static SearchPage Current;
         StorageHelper SH = new StorageHelper();
         String SearchTerm = string.Empty;
+        // Counts the searches started, so a reply to an older one is dropped.
+        int SearchCount;
         MediaDataModel MDM = new MediaDataModel();
         SearchModel SM = new SearchModel();
 
@@ -70,6 +72,7 @@ namespace Vine
                 // Every '#' is stripped, so "#cats" and "cats" send the same term to both
                 // searches, and tag results get their '#' added back for display.
                 SearchTerm = SearchText.Replace("#","");
+                SearchCount++;
                 // Both searches are async void and run concurrently; each owns its own list,
                 // progress ring and empty-state panel, so their completion order does not matter.
                 SearchUsers();
@@ -98,7 +101,9 @@ namespace Vine
                 // while the new query is in flight.
                 UserList.Clear();
                 lstAuthorF.ItemsSource = null;
+                int search = SearchCount;
                 var response = await SM.SearchUsers(SearchTerm);
+                if (search != SearchCount) return;
                 // A non-OK status is not an error here: the list stays empty and the "no users"
                 // panel is shown.
                 if (response.StatusCode == System.Net.HttpStatusCode.OK)
@@ -147,7 +152,9 @@ namespace Vine
                 TagList.Clear();
                 lstTagF.ItemsSource = null;
 
+                int search = SearchCount;
                 var response = await SM.SearchTags(SearchTerm);
+                if (search != SearchCount) return;
                 if(response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     string PlayBackValue = await response.Content.ReadAsStringAsync();

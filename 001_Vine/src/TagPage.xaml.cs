@@ -33,7 +33,7 @@ namespace Vine
 			set
 			{
 				this._FeedList = value;
-				this.OnPropertyChanged("postId");
+				this.OnPropertyChanged("FeedList");
 			}
 		}
 		private IncrementalSource<Flickr, MediaDataItem> _FeedList;
@@ -202,6 +202,7 @@ namespace Vine
 					{
 						await Launcher.LaunchUriAsync(new Uri("http://apps.microsoft.com/windows/en-us/app/primetube/939f9513-a8fc-4c0a-81b5-898e16a9970d"));
 					}
+					lstFeedF.SelectedIndex = -1;
 				}
 			}
 			catch (System.Exception ex)

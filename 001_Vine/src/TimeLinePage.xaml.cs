@@ -50,7 +50,7 @@ namespace Vine
             set
             {
                 _FeedList = value;
-                OnPropertyChanged("postId");
+                OnPropertyChanged("FeedList");
             }
         }
 
@@ -198,6 +198,7 @@ namespace Vine
                         var success = await Launcher.LaunchUriAsync(
                             new Uri("http://apps.microsoft.com/windows/en-us/app/primetube/939f9513-a8fc-4c0a-81b5-898e16a9970d"));
                     }
+                    lstFeedF.SelectedIndex = -1;
                 }
             }
             catch (Exception ex)

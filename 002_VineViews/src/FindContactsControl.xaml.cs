@@ -25,7 +25,7 @@ namespace Vine.Views
         private bool _isBusy;
         private bool _placeholderVisibility;
         private List<VineContactModel> _contactsList;
-        private readonly ScrollViewer _scrollViewer;
+        private ScrollViewer _scrollViewer;
         private bool _hasError;
         private bool _isEmpty;
 
@@ -62,7 +62,7 @@ namespace Vine.Views
         public double PageStateScrollOffset { get; set; }
         public double ScrollOffset
         {
-            get { return _scrollViewer.VerticalOffset; }
+            get { return _scrollViewer == null ? 0 : _scrollViewer.VerticalOffset; }
         }
         public bool IsFinishedLoading { get; set; }
 
@@ -101,9 +101,9 @@ namespace Vine.Views
             InitializeComponent();
             Items = new ObservableCollection<VineUserModel>();
             PlaceholderVisibility = true;
-            // The scroll viewer is looked up once here; ScrollOffset and the restore in OnActivate
-            // both depend on it.
-            _scrollViewer = ListOfContacts.GetFirstLogicalChildByType<ScrollViewer>(true);
+            // The scroll viewer belongs to the list's template, so it is looked up once the control
+            // is loaded; until then ScrollOffset is 0. The restore in OnActivate waits for layout.
+            Loaded += (sender, e) => _scrollViewer = ListOfContacts.GetFirstLogicalChildByType<ScrollViewer>(true);
         }
 
         private async void Refresh_Click(object sender, RoutedEventArgs e)
@@ -144,31 +144,39 @@ namespace Vine.Views
             IsBusy = true;
             ConnectToContactsButton.IsEnabled = false;
             PlaceholderVisibility = false;
-            var store = await ContactManager.RequestStoreAsync();
-            var contacts = await store.FindContactsAsync();
-            var contactsList = ConvertContactsForVine(contacts);
-            _contactsList = contactsList;
-
-            // The whole converted list is sent, including entries that have only a name.
-            var result2 = await App.Api.GetUserContacts(ApplicationSettings.Current.VineSession.UserId, _contactsList);
-
-            if (!result2.HasError)
+            try
             {
-                // Items are replaced only on success; after an error the earlier results stay
-                // shown.
-                Items.Repopulate(result2.Model.Data);
-                IsFinishedLoading = true;
-                // The button stays visible when nothing matched, so the user can try again.
-                if (result2.Model.Data.Any())
-                {
-                    ConnectToContactsButton.Visibility = Visibility.Collapsed;                   
-                }
-            }
+                var store = await ContactManager.RequestStoreAsync();
+                var contacts = await store.FindContactsAsync();
+                var contactsList = ConvertContactsForVine(contacts);
+                _contactsList = contactsList;
 
-            HasError = result2.HasError;
-            // Empty is reported only for a successful call with no matches, never together with an
-            // error.
-            IsEmpty = !HasError && !Items.Any();
+                // The whole converted list is sent, including entries that have only a name.
+                var result2 = await App.Api.GetUserContacts(ApplicationSettings.Current.VineSession.UserId, _contactsList);
+
+                if (!result2.HasError)
+                {
+                    // Items are replaced only on success; after an error the earlier results stay
+                    // shown.
+                    Items.Repopulate(result2.Model.Data);
+                    IsFinishedLoading = true;
+                    // The button stays visible when nothing matched, so the user can try again.
+                    if (result2.Model.Data.Any())
+                    {
+                        ConnectToContactsButton.Visibility = Visibility.Collapsed;                   
+                    }
+                }
+
+                HasError = result2.HasError;
+                // Empty is reported only for a successful call with no matches, never together with an
+                // error.
+                IsEmpty = !HasError && !Items.Any();
+            }
+            catch (Exception)
+            {
+                // The contact store refused or failed; the button is enabled again for a retry.
+                HasError = true;
+            }
             IsBusy = false;
             ConnectToContactsButton.IsEnabled = true;
         }

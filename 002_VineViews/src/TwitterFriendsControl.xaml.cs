@@ -22,7 +22,7 @@ namespace Vine.Views
         private bool _isEmpty;
         private bool _hasError;
 
-        private readonly ScrollViewer _scrollViewer;
+        private ScrollViewer _scrollViewer;
 
         #endregion
 
@@ -64,7 +64,7 @@ namespace Vine.Views
 
         public double ScrollOffset
         {
-            get { return _scrollViewer.VerticalOffset; }
+            get { return _scrollViewer == null ? 0 : _scrollViewer.VerticalOffset; }
         }
 
         #endregion
@@ -119,7 +119,9 @@ namespace Vine.Views
 
             Items = new ObservableCollection<VineUserModel>();
 
-            _scrollViewer = ListOfTwitterFriends.GetFirstLogicalChildByType<ScrollViewer>(true);
+            // The scroll viewer belongs to the list's template, so it is looked up once the control
+            // is loaded.
+            Loaded += (sender, e) => _scrollViewer = ListOfTwitterFriends.GetFirstLogicalChildByType<ScrollViewer>(true);
         }
 
         #endregion
@@ -203,6 +205,7 @@ namespace Vine.Views
             // is shown instead.
             IsEmpty = !HasError && !Items.Any();
             IsBusy = false;
+            ConnectToTwitterButton.IsEnabled = true;
         }
 
         #endregion

@@ -169,6 +169,7 @@ public class FeedTests
     {
         await using var service = new Service();
         using var app = Home(service);
+        Assert.DoesNotContain("unhandled", app.Do("share"));
         app.Do("select lstTimeLine 0");
         var shared = app.Do("share");
         Assert.Matches("share: title=\"Vine post by Dave Diaz\" link=" + service.Url + "v/\\d+", shared);

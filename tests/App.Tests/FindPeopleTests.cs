@@ -55,7 +55,7 @@ public class FindPeopleTests
     }
 
     [Fact]
-    public async Task DecliningConsentSendsNothingAndTheNextTapAsksAgain()
+    public async Task DecliningConsentOrAFailingContactStoreLeavesTheButtonForAnotherTry()
     {
         await using var service = new Service();
         using var app = new AppRun(service, WithContacts());
@@ -71,6 +71,15 @@ public class FindPeopleTests
 
         app.Do("tap ConnectToContactsButton");
         Assert.Contains("Dialog \"Address book\"", app.Show());
+
+        var contacts = Path.Combine(app.AppData, "contacts.json");
+        var book = File.ReadAllText(contacts);
+        File.WriteAllText(contacts, "[{");
+        app.Do("answer 1");
+        Assert.Contains("Button #ConnectToContactsButton (", app.Show());
+        File.WriteAllText(contacts, book);
+        app.Do("tap ConnectToContactsButton");
+        Assert.Equal(2, Users(app.Show()));
     }
 
     [Fact]

@@ -179,6 +179,8 @@ public class PeopleTests
         screen = app.Show();
         Assert.Contains("Popup #DisplayPopup", screen);
         Assert.Contains("TextBlock \"The laser wins\"", screen);
+        app.Do("tap btnLike");
+        Assert.Contains("#btnDislike", app.Show());
     }
 
     [Fact]
@@ -269,7 +271,7 @@ public class PeopleTests
         using var alice = service.As("alice@example.com", "alice123");
         using var app = new AppRun(service);
         File.WriteAllText(Path.Combine(app.AppData, "contacts.json"),
-            """[{"name":"Frank Fox","email":"","phone":""},{"name":"Carol Chen","email":"","phone":""},{"name":"Nobody","email":"no@example.com","phone":""}]""");
+            """[{"name":"Frank Fox","email":"","phone":""},{"name":"Carol Chen","email":"","phone":""},{"name":"Nobody","email":"no@example.com","phone":""},{"name":"E.","email":"erin@example.com","phone":""}]""");
         app.Do("tap btnTwitter");
         app.Do("type txtTwitterUser alice_tw");
         app.Do("type txtTwitterPassword tweet123");
@@ -281,6 +283,7 @@ public class PeopleTests
         var screen = app.Show();
         Assert.Contains("TextBlock \"Frank Fox\"", screen);
         Assert.Contains("TextBlock \"Carol Chen\"", screen);
+        Assert.Contains("TextBlock \"Erin", screen);
         Assert.DoesNotContain("Nobody", screen);
         Assert.Contains("TopicPlus", screen);
         app.Do("tap " + Item(screen, "lstContacts", "Frank Fox") + "/ContactUserGrid_Tapped");
@@ -288,8 +291,10 @@ public class PeopleTests
         Assert.DoesNotContain("TopicPlus", app.Show());
         app.Do("tap btnBackF");
         app.Do("tap spTwitter");
+        app.Do("tap btnBackF");
+        app.Do("tap spTwitter");
         screen = app.Show();
-        Assert.Contains("TextBlock \"Bob Baker\"", screen);
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(screen, "TextBlock \"Bob Baker\""));
         Assert.Contains("TextBlock \"Dave Diaz\"", screen);
         app.Do("tap " + Item(screen, "lstTwitter", "Bob Baker") + "/UserGrid_Tapped");
         Assert.DoesNotContain(1002, Following(alice, 1001));

@@ -111,7 +111,7 @@ namespace Vine.Models
         {
             try
             {
-                var span = new TimeSpan(DateTime.UtcNow.Ticks - dt.Ticks);
+                var span = new TimeSpan(DateTime.UtcNow.Ticks - dt.Ticks).Duration();
                 var seconds = Math.Abs(span.TotalSeconds);
 
                 if (seconds < 0)
@@ -175,7 +175,7 @@ namespace Vine.Models
         {
             try
             {
-                var span = new TimeSpan(DateTime.UtcNow.Ticks - dt.Ticks);
+                var span = new TimeSpan(DateTime.UtcNow.Ticks - dt.Ticks).Duration();
                 var seconds = Math.Abs(span.TotalSeconds);
 
                 if (seconds < 0)
@@ -222,7 +222,7 @@ namespace Vine.Models
                 }
 
                 var years = Convert.ToInt32(Math.Floor((double)span.Days / 365));
-                return years <= 1 ? "1 y" : years + " Y";
+                return years <= 1 ? "1 y" : years + " y";
             }
             catch (Exception ex)
             {

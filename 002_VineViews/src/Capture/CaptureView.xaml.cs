@@ -529,8 +529,9 @@ namespace Vine.Views.Capture
                     _previewTimer.Tick -= PreviewTimerOnTick;
                     _previewTimer.Stop();
                     // Stopping the recording must come before Dispose, so the file is finalised
-                    // before the capture object goes away.
-                    await MediaCapture.StopRecordAsync();
+                    // before the capture object goes away. A failed stop still keeps the session's
+                    // clips below.
+                    try { await MediaCapture.StopRecordAsync(); } catch { }
                     VideoPreviewControl.Source = null;
                     MediaCapture.Dispose();
                 }
@@ -611,7 +612,9 @@ namespace Vine.Views.Capture
             }
             catch
             {
-                // ignore
+                // A camera that opened but did not start recording is released here, since the
+                // cleanup releases only a recording one.
+                if (!IsRecording && MediaCapture != null) MediaCapture.Dispose();
             }
             ExitCriticalSection();
         }
@@ -975,10 +978,13 @@ namespace Vine.Views.Capture
         {
             App.RootFrame.Navigate(typeof(ImportView));
 
-            // Update the tutorial
-            ButtonTutorialState = ButtonsTutorialEnum.Undo;
-            ApplicationSettings.Current.ButtonsTutorialState = (int)ButtonTutorialState;
-            UpdateTutorialButtons();
+            // Update the tutorial, only from its first step, so a later step is not reset
+            if (ButtonTutorialState == ButtonsTutorialEnum.CameraRoll)
+            {
+                ButtonTutorialState = ButtonsTutorialEnum.Undo;
+                ApplicationSettings.Current.ButtonsTutorialState = (int)ButtonTutorialState;
+                UpdateTutorialButtons();
+            }
         }
 
         private async void btnUndo_Click(object sender, RoutedEventArgs e)

@@ -26,7 +26,7 @@ namespace Vine.Common
 
         public int IntRange(int startInclusive, int endInclusive)
         {
-            return _rand.Next(startInclusive, endInclusive);
+            return _rand.Next(startInclusive, endInclusive + 1);
         }
     }
 }
