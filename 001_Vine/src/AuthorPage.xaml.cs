@@ -69,7 +69,7 @@ namespace Vine
         private FollowUnFollowModel FUM = new FollowUnFollowModel();
         private UserInfoData CurrentUser = new UserInfoData();
         private SolidColorBrush GrayBrush = new SolidColorBrush(Color.FromArgb(255, 228, 228, 228));
-        private ProjectDataTemplateSelector TemplateSelectore = new ProjectDataTemplateSelector();
+        private ProjectDataTemplateSelector TemplateSelector = new ProjectDataTemplateSelector();
 
         /// <summary>
         /// Items whose postId is "AD1" to "AD4" are ad slots and take their templates from
@@ -223,15 +223,14 @@ namespace Vine
             try
             {
                 // GET User INFO
-                var v = await UIM.GetUserInfo(CurrentUser.userId);
-                if (v.StatusCode == System.Net.HttpStatusCode.OK)
+                var response = await UIM.GetUserInfo(CurrentUser.userId);
+                if (response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
-                    var x0 = await v.Content.ReadAsStringAsync();
+                    var json = await response.Content.ReadAsStringAsync();
 
-                    var x1 = x0.ToString();
                     // DataContractJsonSerializer reads from a stream, so the string is turned back
                     // into UTF-8 bytes.
-                    byte[] bytes = Encoding.UTF8.GetBytes(x1);
+                    byte[] bytes = Encoding.UTF8.GetBytes(json);
                     MemoryStream stream = new MemoryStream(bytes);
                     DataContractJsonSerializer ds = new DataContractJsonSerializer(typeof(UserInfoRootObject));
                     UserInfoRootObject obj = (UserInfoRootObject)ds.ReadObject(stream);
@@ -338,13 +337,13 @@ namespace Vine
             try
             {
                 this.progressFeedF.IsActive = true;
-                var v = App.ApiUrl + "timelines/users/" + CurrentUser.userId;
+                var url = App.ApiUrl + "timelines/users/" + CurrentUser.userId;
                 if (FeedList != null)
                 {
                     FeedList.Clear();
                 }
-                this.lstFeedF.ItemTemplateSelector = TemplateSelectore;
-                FeedList = new IncrementalSource<Flickr, MediaDataItem>(v);
+                this.lstFeedF.ItemTemplateSelector = TemplateSelector;
+                FeedList = new IncrementalSource<Flickr, MediaDataItem>(url);
                 // The count of 1 is only a request, and how many items are added is up to
                 // IncrementalSource.
                 await FeedList.LoadMoreItemsAsync(1);
@@ -393,11 +392,11 @@ namespace Vine
                     }
                     else if (U.postId == "AD1" || U.postId == "AD3")
                     {
-                        var success = await Windows.System.Launcher.LaunchUriAsync(new Uri("http://apps.microsoft.com/windows/en-us/app/35c7c95e-9e6c-49d8-9bcb-effce15c0bcb"));
+                        await Windows.System.Launcher.LaunchUriAsync(new Uri("http://apps.microsoft.com/windows/en-us/app/35c7c95e-9e6c-49d8-9bcb-effce15c0bcb"));
                     }
                     else if (U.postId == "AD2" || U.postId == "AD4")
                     {
-                        var success = await Windows.System.Launcher.LaunchUriAsync(new Uri("http://apps.microsoft.com/windows/en-us/app/primetube/939f9513-a8fc-4c0a-81b5-898e16a9970d"));
+                        await Windows.System.Launcher.LaunchUriAsync(new Uri("http://apps.microsoft.com/windows/en-us/app/primetube/939f9513-a8fc-4c0a-81b5-898e16a9970d"));
                     }
                     this.lstFeedF.SelectedIndex = -1;
 
@@ -488,11 +487,10 @@ namespace Vine
                 // paths.
                 this.btnUnpinF.IsHitTestVisible = false;
                 SecondaryTile secondaryTile = new SecondaryTile(tileId);
-                var element = btnUnpinF as FrameworkElement;
                 // TransformToVisual(null) gives coordinates relative to the window root. The rect
                 // is therefore the button's on-screen bounds, which the confirmation flyout is
                 // placed above.
-                var generalTransform = element.TransformToVisual(null);
+                var generalTransform = btnUnpinF.TransformToVisual(null);
                 var point = generalTransform.TransformPoint(new Point());
                 var rect = new Rect(point, new Size(btnUnpinF.ActualWidth, btnUnpinF.ActualHeight));
                 var success = await secondaryTile.RequestDeleteForSelectionAsync(rect, Placement.Above);
@@ -525,15 +523,14 @@ namespace Vine
                 this.progressPin.IsActive = true;
                 this.btnPinF.IsHitTestVisible = false;
                 var imageName = "IGA-" + CurrentUser.userId;
-                var v = await GetImage((imageName) + ".jpg", new Uri(CurrentUser.avatarUrl));
+                await GetImage((imageName) + ".jpg", new Uri(CurrentUser.avatarUrl));
                 SecondaryTile tile = new SecondaryTile(imageName,
                                                         CurrentUser.username,
                                                         imageName,
                                                         new Uri("ms-appdata:///local/" + (imageName) + ".jpg"),
                                                         TileSize.Square150x150);
                 tile.VisualElements.Wide310x150Logo = new Uri("ms-appdata:///local/" + (imageName) + ".jpg");
-                var element = btnPinF as FrameworkElement;
-                var generalTransform = element.TransformToVisual(null);
+                var generalTransform = btnPinF.TransformToVisual(null);
                 var point = generalTransform.TransformPoint(new Point());
                 var rect = new Rect(point, new Size(btnPinF.ActualWidth, btnPinF.ActualHeight));
 
@@ -562,9 +559,9 @@ namespace Vine
                     var templateImageAttributes = template.GetElementsByTagName("image");
                     for (var i = 0; i < templateImageAttributes.Length; i++)
                     {
-                        var TileIamge = (XmlElement)templateImageAttributes[i];
+                        var tileImage = (XmlElement)templateImageAttributes[i];
                         string url = this.CurrentUser.avatarUrl;
-                        TileIamge.SetAttribute("src", url);
+                        tileImage.SetAttribute("src", url);
                     }
 
                     // The template has a single binding element, and branding is set on it so the

@@ -85,9 +85,9 @@ namespace Vine
         #endregion
 
        
-        #region TemplateSelectore
+        #region TemplateSelector
 
-        private ChannelPage.ProjectDataTemplateSelector TemplateSelectore = new ChannelPage.ProjectDataTemplateSelector();
+        private ChannelPage.ProjectDataTemplateSelector TemplateSelector = new ChannelPage.ProjectDataTemplateSelector();
 
         #endregion
 
@@ -196,7 +196,7 @@ namespace Vine
                     this.FeedList.Clear();
                 }
 
-                lstFeedF.ItemTemplateSelector = TemplateSelectore;
+                lstFeedF.ItemTemplateSelector = TemplateSelector;
 
                 this.FeedList = new IncrementalSource<Flickr, MediaDataItem>(param);
 
@@ -344,14 +344,14 @@ namespace Vine
                            EdgeTransitionLocation.Right :
                            EdgeTransitionLocation.Left
                 });
-                var test = new ChannelsList();
-                test.Width = 346;
-                test.Height = Window.Current.Bounds.Height;
-                ChannelsListPopup.Child = test;
+                var channelsList = new ChannelsList();
+                channelsList.Width = 346;
+                channelsList.Height = Window.Current.Bounds.Height;
+                ChannelsListPopup.Child = channelsList;
 
                 // The panel opens on the same side as the settings pane. With a 1366 wide window
                 // on the right edge, Left is 1366 - 346 = 1020.
-                ChannelsListPopup.SetValue(Canvas.LeftProperty, SettingsPane.Edge == SettingsEdgeLocation.Right ? (object)(Window.Current.Bounds.Width - 346) : (object)0d);
+                ChannelsListPopup.SetValue(Canvas.LeftProperty, SettingsPane.Edge == SettingsEdgeLocation.Right ? (Window.Current.Bounds.Width - 346) : 0d);
 
 
                 ChannelsListPopup.SetValue(Canvas.TopProperty, 0);

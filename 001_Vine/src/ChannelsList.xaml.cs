@@ -66,8 +66,8 @@ namespace Vine
                 // The Title, Image and colour set here repeat the tile's Text, Source and
                 // Background in ChannelsList.xaml. Keep both places in sync when editing a
                 // channel.
-                cc.Title = (string)"Comedy";
-                cc.Image = (string)"ms-appx:///Images/Comedy.png";
+                cc.Title = "Comedy";
+                cc.Image = "ms-appx:///Images/Comedy.png";
                 // FromArgb(255, 240, 82, 129) is the tile's #FFF05281: 240 = F0, 82 = 52, 129 = 81
                 // in hex.
                 cc.ColorBrush = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 240, 82, 129));
@@ -94,8 +94,8 @@ namespace Vine
             try
             {
                 ChannelClass cc = new ChannelClass();
-                cc.Title = (string)"Arts & Experimental";
-                cc.Image = (string)"ms-appx:///Images/Arts.png";
+                cc.Title = "Arts & Experimental";
+                cc.Image = "ms-appx:///Images/Arts.png";
                 cc.ColorBrush = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 255, 186, 77));
                 cc.ChannelId = 2;
 
@@ -114,8 +114,8 @@ namespace Vine
             try
             {
                 ChannelClass cc = new ChannelClass();
-                cc.Title = (string)"Scary";
-                cc.Image = (string)"ms-appx:///Images/Scary.png";
+                cc.Title = "Scary";
+                cc.Image = "ms-appx:///Images/Scary.png";
                 cc.ColorBrush = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 64, 64, 61));
                 // The only id in this list above 14; it is listed third but is not 3.
                 cc.ChannelId = 16;
@@ -135,8 +135,8 @@ namespace Vine
             try
             {
                 ChannelClass cc = new ChannelClass();
-                cc.Title = (string)"Cats";
-                cc.Image = (string)"ms-appx:///Images/Cats.png";
+                cc.Title = "Cats";
+                cc.Image = "ms-appx:///Images/Cats.png";
                 cc.ColorBrush = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 65, 130, 208));
                 cc.ChannelId = 3;
 
@@ -155,8 +155,8 @@ namespace Vine
             try
             {
                 ChannelClass cc = new ChannelClass();
-                cc.Title = (string)"Dogs";
-                cc.Image = (string)"ms-appx:///Images/Dogs.png";
+                cc.Title = "Dogs";
+                cc.Image = "ms-appx:///Images/Dogs.png";
                 cc.ColorBrush = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 119, 89, 178));
                 cc.ChannelId = 4;
 
@@ -175,8 +175,8 @@ namespace Vine
             try
             {
                 ChannelClass cc = new ChannelClass();
-                cc.Title = (string)"Family";
-                cc.Image = (string)"ms-appx:///Images/Family.png";
+                cc.Title = "Family";
+                cc.Image = "ms-appx:///Images/Family.png";
                 cc.ColorBrush = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 139, 184, 202));
                 cc.ChannelId = 7;
 
@@ -195,8 +195,8 @@ namespace Vine
             try
             {
                 ChannelClass cc = new ChannelClass();
-                cc.Title = (string)"Beauty & Fashion";
-                cc.Image = (string)"ms-appx:///Images/Beauty.png";
+                cc.Title = "Beauty & Fashion";
+                cc.Image = "ms-appx:///Images/Beauty.png";
                 cc.ColorBrush = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 254, 152, 166));
                 cc.ChannelId = 12;
 
@@ -215,8 +215,8 @@ namespace Vine
             try
             {
                 ChannelClass cc = new ChannelClass();
-                cc.Title = (string)"Food";
-                cc.Image = (string)"ms-appx:///Images/Food.png";
+                cc.Title = "Food";
+                cc.Image = "ms-appx:///Images/Food.png";
                 cc.ColorBrush = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 246, 78, 93));
                 cc.ChannelId = 10;
 
@@ -235,8 +235,8 @@ namespace Vine
             try
             {
                 ChannelClass cc = new ChannelClass();
-                cc.Title = (string)"Health & Fitness";
-                cc.Image = (string)"ms-appx:///Images/Health.png";
+                cc.Title = "Health & Fitness";
+                cc.Image = "ms-appx:///Images/Health.png";
                 cc.ColorBrush = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 107, 196, 234));
                 cc.ChannelId = 13;
 
@@ -255,8 +255,8 @@ namespace Vine
             try
             {
                 ChannelClass cc = new ChannelClass();
-                cc.Title = (string)"Nature";
-                cc.Image = (string)"ms-appx:///Images/Nature.png";
+                cc.Title = "Nature";
+                cc.Image = "ms-appx:///Images/Nature.png";
                 cc.ColorBrush = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 255, 111, 73));
                 cc.ChannelId = 5;
 
@@ -275,8 +275,8 @@ namespace Vine
             try
             {
                 ChannelClass cc = new ChannelClass();
-                cc.Title = (string)"Music";
-                cc.Image = (string)"ms-appx:///Images/Music.png";
+                cc.Title = "Music";
+                cc.Image = "ms-appx:///Images/Music.png";
                 cc.ColorBrush = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 72, 197, 181));
                 cc.ChannelId = 11;
 
@@ -295,8 +295,8 @@ namespace Vine
             try
             {
                 ChannelClass cc = new ChannelClass();
-                cc.Title = (string)"News & Politics";
-                cc.Image = (string)"ms-appx:///Images/News.png";
+                cc.Title = "News & Politics";
+                cc.Image = "ms-appx:///Images/News.png";
                 cc.ColorBrush = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 255, 153, 81));
                 cc.ChannelId = 14;
 
@@ -315,10 +315,10 @@ namespace Vine
             try
             {
                 ChannelClass cc = new ChannelClass();
-                cc.Title = (string)"Special FX";
+                cc.Title = "Special FX";
                 // This file name contains a space, and the XAML tile uses the same path. Renaming
                 // the asset means changing both.
-                cc.Image = (string)"ms-appx:///Images/Special FX.png";
+                cc.Image = "ms-appx:///Images/Special FX.png";
                 // FromArgb(255, 81, 94, 140) corresponds to #FF515E8C in the XAML: 81 = 51, 94 =
                 // 5E, 140 = 8C.
                 cc.ColorBrush = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 81, 94, 140));
@@ -339,8 +339,8 @@ namespace Vine
             try
             {
                 ChannelClass cc = new ChannelClass();
-                cc.Title = (string)"Sports";
-                cc.Image = (string)"ms-appx:///Images/Sports.png";
+                cc.Title = "Sports";
+                cc.Image = "ms-appx:///Images/Sports.png";
                 cc.ColorBrush = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 91, 182, 93));
                 cc.ChannelId = 9;
 
@@ -359,8 +359,8 @@ namespace Vine
             try
             {
                 ChannelClass cc = new ChannelClass();
-                cc.Title = (string)"Urban";
-                cc.Image = (string)"ms-appx:///Images/Urban.png";
+                cc.Title = "Urban";
+                cc.Image = "ms-appx:///Images/Urban.png";
                 cc.ColorBrush = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 211, 86, 178));
                 cc.ChannelId = 6;
 

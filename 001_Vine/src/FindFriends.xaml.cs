@@ -97,7 +97,7 @@ namespace Vine
                 // In the mailto URI, %0d%0a encodes a line break, which puts the profile link and
                 // the store search on lines of their own. The signed-in user's id is inserted
                 // directly into the link.
-                bool retVal = await Windows.System.Launcher.LaunchUriAsync(new Uri("mailto:?subject=Follow me on Vine&body=Follow me on Vine: %0d%0avine://user/" + AuthUserHelper.Data.userId + "%0d%0a %0d%0a___ %0d%0aDon't have Vine? Get it from Windows Store: %0d%0ams-windows-store:SEARCH?Query=PrimeVine"));
+                await Windows.System.Launcher.LaunchUriAsync(new Uri("mailto:?subject=Follow me on Vine&body=Follow me on Vine: %0d%0avine://user/" + AuthUserHelper.Data.userId + "%0d%0a %0d%0a___ %0d%0aDon't have Vine? Get it from Windows Store: %0d%0ams-windows-store:SEARCH?Query=PrimeVine"));
             }
             catch (Exception)
             {
@@ -200,14 +200,13 @@ namespace Vine
                             LiveOperationResult opResult = await lc.GetAsync("me/contacts");
                             // The result is read dynamically, so a missing member such as data,
                             // emails or name throws at runtime and lands in the catch below.
-                            dynamic contacts = (IDictionary<string, object>)opResult.Result;
+                            dynamic contacts = opResult.Result;
 
                             if (contacts != null)
                             {
                                 foreach (dynamic con in contacts.data)
                                 {
                                     string emailAddress = string.Empty;
-                                    string phoneNumber = string.Empty;
                                     if (con.emails.preferred != null)
                                     {
                                         emailAddress = con.emails.preferred;
@@ -223,8 +222,8 @@ namespace Vine
                             if (SendContacts.Count > 0)
                             {
                                 MemoryStream ms2 = new MemoryStream();
-                                var seriallzer = new DataContractJsonSerializer(typeof(List<SendContactObject>));
-                                seriallzer.WriteObject(ms2, SendContacts);
+                                var serializer = new DataContractJsonSerializer(typeof(List<SendContactObject>));
+                                serializer.WriteObject(ms2, SendContacts);
                                 // WriteObject leaves the stream at its end, so it must be rewound
                                 // before reading, or the text read would be empty.
                                 ms2.Position = 0;

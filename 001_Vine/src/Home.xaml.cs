@@ -34,7 +34,7 @@ namespace Vine
         private Popup ChannelsListPopup = new Popup();
         MediaDataModel MDM = new MediaDataModel();
         UserInfoModel UIM = new UserInfoModel();
-        private ProjectDataTemplateSelector TemplateSelectore = new ProjectDataTemplateSelector();
+        private ProjectDataTemplateSelector TemplateSelector = new ProjectDataTemplateSelector();
         public static Home Current;
 
         public Home()
@@ -107,7 +107,6 @@ namespace Vine
             try
             {
                 string isAppBarMessage;
-                bool showDialog = true;
                 // Any non-empty stored value counts as already shown, so the app bar hint appears
                 // only while the key is missing.
                 isAppBarMessage = SH.GetKeyValue<string>("ISAPPBAR");
@@ -235,7 +234,7 @@ namespace Vine
                 }
                 // The selector is assigned before ItemsSource so that the first realized items
                 // already get the ad or video template.
-                lstTimeLine.ItemTemplateSelector = TemplateSelectore;
+                lstTimeLine.ItemTemplateSelector = TemplateSelector;
                 TimeLineList = new IncrementalSource<Flickr, MediaDataItem>(url);
                 await TimeLineList.LoadMoreItemsAsync(1);
                 // Clearing ItemsSource first makes the GridView drop its old items before either
@@ -288,7 +287,7 @@ namespace Vine
                 {
                     PopularList.Clear();
                 }
-                lstPopular.ItemTemplateSelector = TemplateSelectore;
+                lstPopular.ItemTemplateSelector = TemplateSelector;
                 PopularList = new IncrementalSource<Flickr, MediaDataItem>(url);
                 await PopularList.LoadMoreItemsAsync(1);
                 lstPopular.ItemsSource = null;

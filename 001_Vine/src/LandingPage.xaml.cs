@@ -127,7 +127,7 @@ namespace Vine
             set
             {
                 this._CommentsList = value;
-                this.OnPropertyChanged("commentId");
+                this.OnPropertyChanged("CommentsList");
             }
         }
 
@@ -309,8 +309,7 @@ namespace Vine
                 catch (Exception ex)
                 { }
 
-                var storageFolder = await KnownFolders.VideosLibrary.GetFolderAsync("Vine");
-                StorageFolder _Folder = storageFolder;
+                StorageFolder _Folder = await KnownFolders.VideosLibrary.GetFolderAsync("Vine");
                 try
                 {
                     await _Folder.CreateFolderAsync("SavedVideos");
@@ -490,12 +489,12 @@ namespace Vine
             UICommandInvokedHandler changePasswordCommand = new UICommandInvokedHandler(this.changePasswordCommand);
 
             SettingsCommand DefaultsSettingsCommand = new SettingsCommand("DefaultsId", "Configure", DefaultsCommand);
-            SettingsCommand LocationSettingsCommand = new SettingsCommand("PolicyId", "Privacy policy", policyCommand);
+            SettingsCommand PolicySettingsCommand = new SettingsCommand("PolicyId", "Privacy policy", policyCommand);
             SettingsCommand Logout = new SettingsCommand("LogoutId", "Sign out", LogoutCommand);
             SettingsCommand changePassword = new SettingsCommand("PasswordId", "Reset password", changePasswordCommand);
 
             eventArgs.Request.ApplicationCommands.Add(DefaultsSettingsCommand);
-            eventArgs.Request.ApplicationCommands.Add(LocationSettingsCommand);
+            eventArgs.Request.ApplicationCommands.Add(PolicySettingsCommand);
             eventArgs.Request.ApplicationCommands.Add(Logout);
             // Reset password is offered only when account_type is "VINE"; other accounts see three
             // entries.
@@ -514,14 +513,14 @@ namespace Vine
         {
             try
             {
-                PasswordVault foo = new PasswordVault();
+                PasswordVault vault = new PasswordVault();
                 try
                 {
                     // The resource name is built from the signed-in email, so this lookup has to
                     // run before email is cleared below. The inner catch also absorbs the
                     // exception that FindAllByResource throws when nothing is stored.
-                    var savedCredentials = foo.FindAllByResource("Vine-" + AuthUserHelper.Data.email).FirstOrDefault();
-                    foo.Remove(savedCredentials);
+                    var savedCredentials = vault.FindAllByResource("Vine-" + AuthUserHelper.Data.email).FirstOrDefault();
+                    vault.Remove(savedCredentials);
                 }
                 catch (Exception ex)
                 { }
@@ -673,15 +672,15 @@ namespace Vine
                             {
                                 var dlgSuccess = new MessageDialog("Your password has been successfully reset. Please check your email.", "Vine");
                                 dlgSuccess.Commands.Add(new UICommand("Ok", null, 1));
-                                var resultSuccess = await dlgSuccess.ShowAsync();
+                                await dlgSuccess.ShowAsync();
                             }
                             else
                             {
-                                var dlgSuccess = new MessageDialog("Unable to reset your password at this time. Please try again later.", "Vine");
-                                dlgSuccess.Commands.Add(new UICommand("Ok", null, 1));
-                                var resultSuccess = await dlgSuccess.ShowAsync();
+                                var dlgFailure = new MessageDialog("Unable to reset your password at this time. Please try again later.", "Vine");
+                                dlgFailure.Commands.Add(new UICommand("Ok", null, 1));
+                                var resultFailure = await dlgFailure.ShowAsync();
 
-                                var Commands = resultSuccess as UICommand;
+                                var Commands = resultFailure as UICommand;
                                 if (Commands != null)
                                 {
                                     if ((int)Commands.Id == 1)
@@ -844,8 +843,7 @@ namespace Vine
                 if (response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     var content = await response.Content.ReadAsStringAsync();
-                    var data = content;
-                    var ByteArray = Encoding.UTF8.GetBytes(data);
+                    var ByteArray = Encoding.UTF8.GetBytes(content);
                     var MS = new System.IO.MemoryStream(ByteArray);
                     var serializer = new System.Runtime.Serialization.Json.DataContractJsonSerializer(typeof(MediaDataRootObject));
                     var returnData = (MediaDataRootObject)serializer.ReadObject(MS);
@@ -1155,7 +1153,7 @@ namespace Vine
 
                 try
                 {
-                    StorageFile sf = await flSavedVideos.GetFileAsync(M.username + "-" + M.postId + ".mp4");
+                    await flSavedVideos.GetFileAsync(M.username + "-" + M.postId + ".mp4");
                     this.btnSave.Visibility = Visibility.Collapsed;
                     this.btnSaved.Visibility = Visibility.Visible;
                 }
@@ -1267,12 +1265,12 @@ namespace Vine
         {
             try
             {
-                var MDI = (sender as HyperlinkButton).DataContext as CommentRecord;
+                var Cr = (sender as HyperlinkButton).DataContext as CommentRecord;
                 UserInfoData U = new UserInfoData
                 {
-                    avatarUrl = MDI.avatarUrl,
-                    userId = Convert.ToInt64(MDI.userId),
-                    username = MDI.username,
+                    avatarUrl = Cr.avatarUrl,
+                    userId = Convert.ToInt64(Cr.userId),
+                    username = Cr.username,
                 };
 
                 // Closing the popup first runs DisplayPopup_Closed, so playback and viewer state
@@ -1386,8 +1384,7 @@ namespace Vine
                 if (response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     var content = await response.Content.ReadAsStringAsync();
-                    var data = content;
-                    var ByteArray = Encoding.UTF8.GetBytes(data);
+                    var ByteArray = Encoding.UTF8.GetBytes(content);
                     var MS = new System.IO.MemoryStream(ByteArray);
                     var serializer = new System.Runtime.Serialization.Json.DataContractJsonSerializer(typeof(RepostRootObject));
                     var ResData = (RepostRootObject)serializer.ReadObject(MS);

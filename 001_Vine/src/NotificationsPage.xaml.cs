@@ -107,9 +107,7 @@ namespace Vine
                                 // example, if the body is "x post<:>:nice", indexA is 2 and the
                                 // text is "nice". When the marker is absent, the whole body is the
                                 // text.
-                                string codeString = indexA < 0 ? record.body : record.body.Substring(indexA + 8, record.body.Length - (indexA + 8));
-
-                                record.final_comment_text = codeString;
+                                record.final_comment_text = indexA < 0 ? record.body : record.body.Substring(indexA + 8, record.body.Length - (indexA + 8));
                                 
                             }
                             // Records are added to the existing collection, so each Loaded event
@@ -184,8 +182,8 @@ namespace Vine
             {
                 // Wired to the thumbnail Border, so sender is expected to be a Border whose
                 // DataContext is the record.
-                var img = sender as Border;
-                NotificationsRecord record = img.DataContext as NotificationsRecord;
+                var border = sender as Border;
+                NotificationsRecord record = border.DataContext as NotificationsRecord;
 
                 LandingPage.Current.ShowActivityPicture(record.postId);
 

@@ -61,7 +61,7 @@ namespace Vine
         MediaDataModel MDM = new MediaDataModel();
 
 
-        ProjectDataTemplateSelector TemplateSelectore = new ProjectDataTemplateSelector();
+        ProjectDataTemplateSelector TemplateSelector = new ProjectDataTemplateSelector();
 
         public class ProjectDataTemplateSelector : DataTemplateSelector
         {
@@ -132,13 +132,12 @@ namespace Vine
             try
             {
                 progressFeedF.IsActive = true;
-                MediaDataRootObject check = new MediaDataRootObject();
                 string path = App.ApiUrl + "timelines/popular";
                 if (FeedList != null)
                     FeedList.Clear();
 
                 // Set before ItemsSource so the first tiles already get the right template.
-                lstFeedF.ItemTemplateSelector = TemplateSelectore;
+                lstFeedF.ItemTemplateSelector = TemplateSelector;
                 FeedList = new IncrementalSource<Flickr, MediaDataItem>(path);
                 // Awaited before binding, so the count checked below reflects loaded items.
                 await FeedList.LoadMoreItemsAsync(1);

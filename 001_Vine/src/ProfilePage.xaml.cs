@@ -72,7 +72,7 @@ namespace Vine
         SolidColorBrush GrayBrush = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 228, 228, 228));
 
       
-        ProjectDataTemplateSelector TemplateSelectore = new ProjectDataTemplateSelector();
+        ProjectDataTemplateSelector TemplateSelector = new ProjectDataTemplateSelector();
 
         public ProfilePage()
         {
@@ -207,7 +207,7 @@ namespace Vine
                     FeedList.Clear();
                 }
 
-                lstFeedF.ItemTemplateSelector = TemplateSelectore;
+                lstFeedF.ItemTemplateSelector = TemplateSelector;
                 // Each load builds a new incremental source for the user's timeline and loads its
                 // first page before the grid is bound to it.
                 FeedList = new IncrementalSource<Flickr, MediaDataItem>(url);
@@ -617,8 +617,8 @@ namespace Vine
             {
                 // A true result here means the public switch succeeded and sets @private to 0. A
                 // false result keeps the account private.
-                bool isPrivate = await UIM.SetAccountPublic();
-                if (isPrivate)
+                bool isPublic = await UIM.SetAccountPublic();
+                if (isPublic)
                 {
                     AuthUserHelper.Data.@private = 0;
                     btnMakePublic.Visibility = Visibility.Collapsed;

@@ -108,8 +108,8 @@ namespace Vine
                 // panel is shown.
                 if (response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
-                    string PlayBackValue = await response.Content.ReadAsStringAsync();
-                    byte[] byteArray = System.Text.Encoding.UTF8.GetBytes(PlayBackValue);
+                    string json = await response.Content.ReadAsStringAsync();
+                    byte[] byteArray = System.Text.Encoding.UTF8.GetBytes(json);
                     MemoryStream stream = new MemoryStream(byteArray);
                     DataContractJsonSerializer ser = new DataContractJsonSerializer(typeof(SearchUserRootObject));
                     SearchUserRootObject ResObj = (SearchUserRootObject)ser.ReadObject(stream);
@@ -157,8 +157,8 @@ namespace Vine
                 if (search != SearchCount) return;
                 if(response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
-                    string PlayBackValue = await response.Content.ReadAsStringAsync();
-                    byte[] byteArray = System.Text.Encoding.UTF8.GetBytes(PlayBackValue);
+                    string json = await response.Content.ReadAsStringAsync();
+                    byte[] byteArray = System.Text.Encoding.UTF8.GetBytes(json);
                     MemoryStream stream = new MemoryStream(byteArray);
                     DataContractJsonSerializer ser = new DataContractJsonSerializer(typeof(TagRootObject));
                     TagRootObject ResObj = (TagRootObject)ser.ReadObject(stream);

@@ -41,7 +41,7 @@ namespace Vine
 		StorageHelper SH = new StorageHelper();
 		MediaDataModel MDM = new MediaDataModel();
 		string SearchTerm = string.Empty;
-		ProjectDataTemplateSelector TemplateSelectore = new ProjectDataTemplateSelector();
+		ProjectDataTemplateSelector TemplateSelector = new ProjectDataTemplateSelector();
 		public class ProjectDataTemplateSelector : DataTemplateSelector
 		{
 			protected override DataTemplate SelectTemplateCore(object item, DependencyObject container)
@@ -121,7 +121,6 @@ namespace Vine
 			{
 				progressFeedF.IsActive = true;
 				txtLocationName.Text = "#" + T.tag;
-				MediaDataRootObject mediaDataRootObject = new MediaDataRootObject();
 				// For tag "cats" this gives ".../timelines/tags/cats", and the header shows
 				// "#cats".
 				string postUrl = App.ApiUrl + "timelines/tags/" + T.tag;
@@ -130,12 +129,12 @@ namespace Vine
 					FeedList.Clear();
 				}
 
-				lstFeedF.ItemTemplateSelector = TemplateSelectore;
+				lstFeedF.ItemTemplateSelector = TemplateSelector;
 				FeedList = new IncrementalSource<Flickr, MediaDataItem>(postUrl);
 				// The first batch is awaited before subscribing, then the handler is run once by
 				// hand so the no-posts notice reflects that batch. The handler ignores its
 				// arguments, so null is accepted.
-				var abc = await FeedList.LoadMoreItemsAsync(1);
+				await FeedList.LoadMoreItemsAsync(1);
 				FeedList.CollectionChanged += FeedList_CollectionChanged;
 				FeedList_CollectionChanged(null, null);
 				lstFeedF.ItemsSource = FeedList;

@@ -20,7 +20,7 @@ namespace Vine
 
         private StorageHelper SH = new StorageHelper();
         private MediaDataModel MDM = new MediaDataModel();
-        private ProjectDataTemplateSelector TemplateSelectore = new ProjectDataTemplateSelector();
+        private ProjectDataTemplateSelector TemplateSelector = new ProjectDataTemplateSelector();
 
         public TimeLinePage()
         {
@@ -97,14 +97,13 @@ namespace Vine
             try
             {
                 progressFeedF.IsActive = true;
-                var edata = new MediaDataRootObject();
                 {
                     var url = App.ApiUrl + "timelines/graph";
                     if (FeedList != null)
                         FeedList.Clear();
                     // The selector is set before ItemsSource is assigned on the next steps, so the
                     // first items already get the right template.
-                    lstFeedF.ItemTemplateSelector = TemplateSelectore;
+                    lstFeedF.ItemTemplateSelector = TemplateSelector;
                     FeedList = new IncrementalSource<Flickr, MediaDataItem>(url);
                     // Loads the first page before the list is bound, so the empty-state check
                     // below sees real data.
@@ -178,7 +177,7 @@ namespace Vine
             {
                 if (e.AddedItems.Count > 0)
                 {
-                    MediaDataItem Data = (MediaDataItem)e.AddedItems.Cast<MediaDataItem>().FirstOrDefault();
+                    MediaDataItem Data = e.AddedItems.Cast<MediaDataItem>().FirstOrDefault();
                     // Posts with a userId open in the popup; the others are matched by postId as
                     // promotional tiles.
                     if (Data.userId != null)
@@ -190,12 +189,12 @@ namespace Vine
                     }
                     else if (Data.postId == "AD1" || Data.postId == "AD3")
                     {
-                        var success = await Launcher.LaunchUriAsync(
+                        await Launcher.LaunchUriAsync(
                             new Uri("http://apps.microsoft.com/windows/en-us/app/35c7c95e-9e6c-49d8-9bcb-effce15c0bcb"));
                     }
                     else if (Data.postId == "AD2" || Data.postId == "AD4")
                     {
-                        var success = await Launcher.LaunchUriAsync(
+                        await Launcher.LaunchUriAsync(
                             new Uri("http://apps.microsoft.com/windows/en-us/app/primetube/939f9513-a8fc-4c0a-81b5-898e16a9970d"));
                     }
                     lstFeedF.SelectedIndex = -1;
