@@ -148,26 +148,25 @@ namespace Vine.Views
             {
                 var store = await ContactManager.RequestStoreAsync();
                 var contacts = await store.FindContactsAsync();
-                var contactsList = ConvertContactsForVine(contacts);
-                _contactsList = contactsList;
+                _contactsList = ConvertContactsForVine(contacts);
 
                 // The whole converted list is sent, including entries that have only a name.
-                var result2 = await App.Api.GetUserContacts(ApplicationSettings.Current.VineSession.UserId, _contactsList);
+                var result = await App.Api.GetUserContacts(ApplicationSettings.Current.VineSession.UserId, _contactsList);
 
-                if (!result2.HasError)
+                if (!result.HasError)
                 {
                     // Items are replaced only on success; after an error the earlier results stay
                     // shown.
-                    Items.Repopulate(result2.Model.Data);
+                    Items.Repopulate(result.Model.Data);
                     IsFinishedLoading = true;
                     // The button stays visible when nothing matched, so the user can try again.
-                    if (result2.Model.Data.Any())
+                    if (result.Model.Data.Any())
                     {
                         ConnectToContactsButton.Visibility = Visibility.Collapsed;                   
                     }
                 }
 
-                HasError = result2.HasError;
+                HasError = result.HasError;
                 // Empty is reported only for a successful call with no matches, never together with an
                 // error.
                 IsEmpty = !HasError && !Items.Any();

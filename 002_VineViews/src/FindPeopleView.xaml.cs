@@ -82,7 +82,7 @@ namespace Vine.Views
             // and activates the new one.
             if(e.RemovedItems.Count > 0)
             {
-                DeactiveAllExcept(PivotPanel.SelectedIndex);
+                DeactivateAllExcept(PivotPanel.SelectedIndex);
 
                 await OnActivate(PivotPanel.SelectedIndex);
             }            
@@ -96,16 +96,16 @@ namespace Vine.Views
         {
             var color = new SolidColorBrush(Extensions.ColorHex("FFB9BCBD"));
 
-            MailImage.Fill = PivotPanel.SelectedIndex == 0 ? new SolidColorBrush(Extensions.ColorHex("FFD4A64A")) : color;
-            TwitterImage.Fill = PivotPanel.SelectedIndex == 1 ? (Brush)Application.Current.Resources["TwitterBlueBrush"] : color;
-            SearchImage.Fill = PivotPanel.SelectedIndex == 2 ? (Brush)Application.Current.Resources["VineGreenBrush"] : color;
+            MailImage.Fill = PivotPanel.SelectedIndex == (int)Pivots.Contacts ? new SolidColorBrush(Extensions.ColorHex("FFD4A64A")) : color;
+            TwitterImage.Fill = PivotPanel.SelectedIndex == (int)Pivots.Twitter ? (Brush)Application.Current.Resources["TwitterBlueBrush"] : color;
+            SearchImage.Fill = PivotPanel.SelectedIndex == (int)Pivots.Search ? (Brush)Application.Current.Resources["VineGreenBrush"] : color;
 
-            if(index == 0)
+            if(index == (int)Pivots.Contacts)
             {
                 await ContactsList.OnActivate();
             }
 
-            if (index == 1)
+            if (index == (int)Pivots.Twitter)
             {
                 await TwitterList.OnActivate();
             }
@@ -115,7 +115,7 @@ namespace Vine.Views
         /// Deactivates every list whose tab is not the one given; the search tab owns no list, so
         /// it is never deactivated.
         /// </summary>
-        private void DeactiveAllExcept(int index)
+        private void DeactivateAllExcept(int index)
         {
             if (index != (int)Pivots.Contacts)
             {

@@ -343,7 +343,7 @@ namespace Vine.Views.Capture
 
         private bool _nextClicked;
 
-        private bool _isfocusing;
+        private bool _isFocusing;
 
         private Windows.Storage.StorageFile _recordStorageFile;
 
@@ -401,8 +401,7 @@ namespace Vine.Views.Capture
             }
             if (VMParameters != null)
             {
-                var brush = ApplicationSettings.Current.User.ProfileBgBrush;
-                Progress.Foreground = brush;
+                Progress.Foreground = ApplicationSettings.Current.User.ProfileBgBrush;
                 ToUsername.Text = VMParameters.OtherUser.Username;
                 IsCameraHighlighted = _vineCapture == null || IsCameraHighlighted;
             }
@@ -420,8 +419,7 @@ namespace Vine.Views.Capture
             // Waits for teardown tasks queued by an earlier navigation, so the saved vine and the
             // camera are not read or opened while they are still being released.
             await TaskManager.CleanUpTasks.WaitForEmptyQueue();
-            var state = await ApplicationSettings.Current.GetRecordingActiveVine();
-            _state = state ?? _state;
+            _state = await ApplicationSettings.Current.GetRecordingActiveVine() ?? _state;
             // _state.Duration holds the clips already saved, so a restored capture longer than two
             // seconds shows Next at once.
             NextButtonVisibility = _state.Duration > MinCaptureLengthTicks ? Visibility.Visible : Visibility.Collapsed;
@@ -522,7 +520,7 @@ namespace Vine.Views.Capture
             {
                 // The value is taken before IsRecording is cleared, because clip bookkeeping below
                 // depends on whether recording was running.
-                var medcap = IsRecording;
+                var wasRecording = IsRecording;
                 if (IsRecording)
                 {
                     IsRecording = false;
@@ -542,7 +540,7 @@ namespace Vine.Views.Capture
                     await _lastCapturedFrameTask;
                     _lastCapturedFrameTask = null;
                 }
-                if (medcap)
+                if (wasRecording)
                 {
                     if (_endTimes.Count != _startTimes.Count && _ghosts.Count != _endTimes.Count)
                     {
@@ -553,10 +551,10 @@ namespace Vine.Views.Capture
                     // Each clip end is pushed 300 ms later and the next clip start is moved to
                     // match it. For example, ends of 1.0 s and 2.5 s become 1.3 s and 2.8 s, and
                     // the second clip then starts at 1.3 s.
-                    var ms = TimeSpan.FromMilliseconds(300).Ticks;
+                    var extraTicks = TimeSpan.FromMilliseconds(300).Ticks;
                     for (var i = 0; i < _endTimes.Count; i++)
                     {
-                        _endTimes[i] = _endTimes[i] + ms;
+                        _endTimes[i] = _endTimes[i] + extraTicks;
                         if ((i + 1) < _endTimes.Count)
                         {
                             _startTimes[i + 1] = _endTimes[i];
@@ -798,8 +796,7 @@ namespace Vine.Views.Capture
                 var rtb = new RenderTargetBitmap();
                 await rtb.RenderAsync(VideoPausedControl);
                 var pixelBuffer = await rtb.GetPixelsAsync();
-                var wb1 = new WriteableBitmap(1, 1);
-                var writeableBitmap = await wb1.FromPixelBuffer(pixelBuffer, rtb.PixelWidth, rtb.PixelHeight);
+                var writeableBitmap = await new WriteableBitmap(1, 1).FromPixelBuffer(pixelBuffer, rtb.PixelWidth, rtb.PixelHeight);
                 // The captured bitmap is turned by the preview rotation so that the ghost image
                 // lines up with what the user saw.
                 writeableBitmap = writeableBitmap.Rotate((int)VideoPreviewRotateTransform.Angle);
@@ -879,8 +876,8 @@ namespace Vine.Views.Capture
         private async void Viewport_Tapped(object sender, TappedRoutedEventArgs e)
         {
             // Taps that arrive while focusing is under way are ignored.
-            if (_isfocusing) return;
-            _isfocusing = true;
+            if (_isFocusing) return;
+            _isFocusing = true;
             if (IsFocusModeHighlighted)
             {
                 var frameworkElement = (FrameworkElement)sender;
@@ -896,7 +893,7 @@ namespace Vine.Views.Capture
                 await MediaCaptureHelper.BeginFocusAtPoint(MediaCapture, relative);
                 await animateEllipse;
             }
-            _isfocusing = false;
+            _isFocusing = false;
         }
 
         private async Task AnimateEllipse()

@@ -12,7 +12,7 @@ using Vine.Web;
 namespace Vine.Services
 {
     /// <summary>
-    /// The service calls of the phone views (App.Api). Each hands on to the call 001 already makes
+    /// The service calls of the phone views (App.Api). Each hands on to the call the app already makes
     /// in FollowUnFollowModel, which asks for the signed-in user (AuthUserHelper.Data), and reads
     /// the users out of its answer.
     /// </summary>
