@@ -81,7 +81,7 @@ namespace Vine
         {
             try
             {
-                StorageFile file = await ApplicationData.Current.LocalFolder.GetFileAsync(fileName);
+                await ApplicationData.Current.LocalFolder.GetFileAsync(fileName);
             }
             catch
             {

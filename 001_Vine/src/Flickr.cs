@@ -36,8 +36,7 @@ namespace Vine
             {
                 // Converts a zero-based index to the one-based page number sent to the server,
                 // e.g. 0 becomes 1.
-                var pageIndex = pagenumber + 1;
-                return pageIndex;
+                return pagenumber + 1;
             }catch (Exception ex)
             {
                 return 0;
@@ -80,8 +79,7 @@ namespace Vine
                 request.Headers.Add("vine-session-id", AuthUserHelper.Data.session_key);
 
                 var httpResponse = await httpClient.SendAsync(request);
-                var httpResponseBody = "";
-                httpResponseBody = await httpResponse.Content.ReadAsStringAsync();
+                var httpResponseBody = await httpResponse.Content.ReadAsStringAsync();
 
                 var data = Encoding.UTF8.GetBytes(httpResponseBody);
    
@@ -166,7 +164,7 @@ namespace Vine
                             // ends paging.
                             if (VideoTemp.Count >= 20)
                             {
-                                virtualCount = 1 * 1000;
+                                virtualCount = 1000;
                             }
                             else
                             {

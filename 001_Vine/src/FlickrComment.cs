@@ -54,7 +54,7 @@ namespace Vine
 			}
 		}
 
-		private ObservableCollection<CommentRecord> VideoTemp = new ObservableCollection<CommentRecord>();
+		private ObservableCollection<CommentRecord> items = new ObservableCollection<CommentRecord>();
 
 		private MediaDataModel MDM = new MediaDataModel();
 
@@ -62,15 +62,15 @@ namespace Vine
 		{
 			try
 			{
-				VideoTemp.Clear();
+				items.Clear();
 				int virtualcount = 0;
 				// One is subtracted and GetPageIndex adds it back, so the page sent equals
 				// pageIndex: 3 becomes GetPageIndex(2), which is 3.
-				var pageIndex2 = GetPageIndex(pageIndex - 1);
+				var page = GetPageIndex(pageIndex - 1);
 
 				HttpClient hc = new HttpClient();
 				// query must not already hold a query string, since "?page=" is appended to it.
-				HttpRequestMessage hrm = new HttpRequestMessage(HttpMethod.Get, new Uri(query + "?page=" + pageIndex2 + "&size=" + pageSize));
+				HttpRequestMessage hrm = new HttpRequestMessage(HttpMethod.Get, new Uri(query + "?page=" + page + "&size=" + pageSize));
 				hrm.Headers.Add("User-Agent", "winphone/1.0");
 				hrm.Headers.Add("X-Vine_Client", "winphone/1.0");
 				hrm.Headers.Add("vine-session-id", AuthUserHelper.Data.session_key);
@@ -82,19 +82,19 @@ namespace Vine
 				MemoryStream ms = new MemoryStream(data);
 				DataContractJsonSerializer jsonDeserializer = new DataContractJsonSerializer(typeof(CommentRootObject));
 
-				CommentRootObject Video = (CommentRootObject)jsonDeserializer.ReadObject(ms);
-				if (Video != null && Video.data != null && Video.data.records != null)
+				CommentRootObject root = (CommentRootObject)jsonDeserializer.ReadObject(ms);
+				if (root != null && root.data != null && root.data.records != null)
 				{
-					var ascending = Video.data.records.OrderBy(x => x.created);
+					var ascending = root.data.records.OrderBy(x => x.created);
 
-					foreach (var rec in Video.data.records)
+					foreach (var rec in root.data.records)
 					{
 						rec.created_time_display = MDM.GetCommentDate(DateTime.Parse(rec.created));
-						VideoTemp.Add(rec);
+						items.Add(rec);
 					}
 					// Twenty or more records report a virtual count of 1000 so the list asks for
 					// more; 19 or fewer report 0.
-					if (VideoTemp.Count >= 20)
+					if (items.Count >= 20)
 						virtualcount = 1000;
 					else
 						virtualcount = 0;
@@ -103,7 +103,7 @@ namespace Vine
 				{
 					virtualcount = 0;
 				}
-				return new FlickrCommentResponse(VideoTemp, virtualcount);
+				return new FlickrCommentResponse(items, virtualcount);
 			}
 			catch (Exception ex)
 			{

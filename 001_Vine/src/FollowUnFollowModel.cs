@@ -94,19 +94,19 @@ namespace Vine
         }
 
         /// <summary>
-        /// SC1 goes out as the "addressBook" form part and SC2 as "locale". Swapping the arguments
+        /// addressBook goes out as the "addressBook" form part and locale as "locale". Swapping the arguments
         /// swaps the fields.
         /// </summary>
-        public async Task<HttpResponseMessage> GetSuggestedContacts(StringContent SC1, StringContent SC2)
+        public async Task<HttpResponseMessage> GetSuggestedContacts(StringContent addressBook, StringContent locale)
         {
             HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Put, new Uri(App.ApiUrl + "users/" + AuthUserHelper.Data.userId + "/following/suggested/contacts"));
             request.Headers.Add("User-Agent", "winphone/1.0");
             request.Headers.Add("X-Vine_Client", "winphone/1.0");
             request.Headers.Add("vine-session-id", AuthUserHelper.Data.session_key);
-            // Fixed multipart boundary. It must not appear inside the SC1 or SC2 content.
+            // Fixed multipart boundary. It must not appear inside the addressBook or locale content.
             MultipartFormDataContent Content = new MultipartFormDataContent("--dcb0eaa4-860c-4bc3-b771-5ae721c3b3e0");
-            Content.Add(SC1, "addressBook");
-            Content.Add(SC2, "locale");
+            Content.Add(addressBook, "addressBook");
+            Content.Add(locale, "locale");
             request.Content = Content;
             HttpClient client = new HttpClient();
             try

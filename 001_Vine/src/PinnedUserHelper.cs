@@ -91,7 +91,7 @@ namespace Vine
             try
             {
                 // Any exception, not only file-not-found, is reported as a missing file.
-                StorageFile file = await ApplicationData.Current.LocalFolder.GetFileAsync(fileName);
+                await ApplicationData.Current.LocalFolder.GetFileAsync(fileName);
                 return true;
             }
             catch (Exception ex)

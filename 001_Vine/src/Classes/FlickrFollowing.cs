@@ -55,20 +55,20 @@ namespace Vine.Classes
 			}
 		}
 
-		private ObservableCollection<FollowRecord> VideoTemp = new ObservableCollection<FollowRecord>();
+		private ObservableCollection<FollowRecord> items = new ObservableCollection<FollowRecord>();
 
 		public async Task<IPagedResponse<FollowRecord>> GetPage(string query, int pageIndex, int pageSize)
 		{
 			try
 			{
-				VideoTemp.Clear();
+				items.Clear();
 				int virtualcount = 0;
 				// pageIndex - 1 is passed and GetPageIndex adds one back, so page 1 requests
 				// page=1.
-				var pageIndex2 = GetPageIndex(pageIndex - 1);
+				var page = GetPageIndex(pageIndex - 1);
 
 				HttpClient hc = new HttpClient();
-				HttpRequestMessage hrm = new HttpRequestMessage(HttpMethod.Get, new Uri(query + "?page=" + pageIndex2 + "&size=" + pageSize));
+				HttpRequestMessage hrm = new HttpRequestMessage(HttpMethod.Get, new Uri(query + "?page=" + page + "&size=" + pageSize));
 				hrm.Headers.Add("User-Agent", "winphone/1.0");
 				hrm.Headers.Add("X-Vine_Client", "winphone/1.0");
 				// AuthUserHelper.Data is read here, so it must be set before the first page is
@@ -82,17 +82,17 @@ namespace Vine.Classes
 				MemoryStream ms = new MemoryStream(data);
 				DataContractJsonSerializer jsonDeserializer = new DataContractJsonSerializer(typeof(FollowRootObject));
 
-				FollowRootObject Video = (FollowRootObject)jsonDeserializer.ReadObject(ms);
+				FollowRootObject root = (FollowRootObject)jsonDeserializer.ReadObject(ms);
 				// A missing body, data or records list gives an empty page with virtual count 0.
-				if (Video != null && Video.data != null && Video.data.records != null)
+				if (root != null && root.data != null && root.data.records != null)
 				{
-					foreach (var rec in Video.data.records)
+					foreach (var rec in root.data.records)
 					{
-						VideoTemp.Add(rec);
+						items.Add(rec);
 					}
 					// A page of 20 reports 1000 virtual items so loading continues; a shorter page
 					// ends it.
-					if (VideoTemp.Count >= 20)
+					if (items.Count >= 20)
 						virtualcount = 1000;
 					else
 						virtualcount = 0;
@@ -101,7 +101,7 @@ namespace Vine.Classes
 				{
 					virtualcount = 0;
 				}
-				return new FlickrFollowingResponse(VideoTemp, virtualcount);
+				return new FlickrFollowingResponse(items, virtualcount);
 			}
 			catch (Exception ex)
 			{

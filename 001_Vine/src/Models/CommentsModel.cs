@@ -49,8 +49,7 @@ namespace Vine.Models
             }
             catch (Exception)
             {
-                HttpResponseMessage error = new HttpResponseMessage(System.Net.HttpStatusCode.BadRequest); ;
-                return error;
+                return new HttpResponseMessage(System.Net.HttpStatusCode.BadRequest);
             }
         }
         

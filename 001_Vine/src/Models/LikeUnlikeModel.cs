@@ -16,7 +16,7 @@ namespace Vine.Models
 
             try
             {
-                var request = new HttpRequestMessage(HttpMethod.Post, "" + App.ApiUrl + "posts/" + PostId + "/likes");
+                var request = new HttpRequestMessage(HttpMethod.Post, App.ApiUrl + "posts/" + PostId + "/likes");
                 request.Headers.Add("User-Agent", "winphone/1.0");
                 request.Headers.Add("X-Vine_Client", "winphone/1.0");
                 // Reads the session key from AuthUserHelper.Data; if that is null, the exception
@@ -44,7 +44,7 @@ namespace Vine.Models
 
             try
             {
-                var request = new HttpRequestMessage(HttpMethod.Delete, "" + App.ApiUrl + "posts/" + postId + "/likes");
+                var request = new HttpRequestMessage(HttpMethod.Delete, App.ApiUrl + "posts/" + postId + "/likes");
                 request.Headers.Add("User-Agent", "winphone/1.0");
                 request.Headers.Add("X-Vine_Client", "winphone/1.0");
                 request.Headers.Add("vine-session-id", AuthUserHelper.Data.session_key);

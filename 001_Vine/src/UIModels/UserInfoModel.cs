@@ -34,9 +34,7 @@ namespace Vine.UIModels
                 // This reply is built locally when sending or header setup throws. A caller sees
                 // the same 400 status whether the server refused the request or the request never
                 // left the device.
-                var httpResponseMessage2 = new HttpResponseMessage(HttpStatusCode.BadRequest);
-
-                return httpResponseMessage2;
+                return new HttpResponseMessage(HttpStatusCode.BadRequest);
             }
         }
 
@@ -58,9 +56,7 @@ namespace Vine.UIModels
             }
             catch (Exception)
             {
-                var httpResponseMessage2 = new HttpResponseMessage(HttpStatusCode.BadRequest);
-
-                return httpResponseMessage2;
+                return new HttpResponseMessage(HttpStatusCode.BadRequest);
             }
         }
 
@@ -80,9 +76,7 @@ namespace Vine.UIModels
             }
             catch (Exception)
             {
-                var httpResponseMessage2 = new HttpResponseMessage(HttpStatusCode.BadRequest);
-
-                return httpResponseMessage2;
+                return new HttpResponseMessage(HttpStatusCode.BadRequest);
             }
         }
 
@@ -195,9 +189,7 @@ namespace Vine.UIModels
             }
             catch (Exception)
             {
-                var httpResponseMessage2 = new HttpResponseMessage(HttpStatusCode.BadRequest);
-
-                return httpResponseMessage2;
+                return new HttpResponseMessage(HttpStatusCode.BadRequest);
             }
         }
 
@@ -227,9 +219,7 @@ namespace Vine.UIModels
             }
             catch (Exception)
             {
-                var httpResponseMessage2 = new HttpResponseMessage(HttpStatusCode.BadRequest);
-
-                return httpResponseMessage2;
+                return new HttpResponseMessage(HttpStatusCode.BadRequest);
             }
         }
 
@@ -260,9 +250,7 @@ namespace Vine.UIModels
             }
             catch (Exception)
             {
-                var httpResponseMessage2 = new HttpResponseMessage(HttpStatusCode.BadRequest);
-
-                return httpResponseMessage2;
+                return new HttpResponseMessage(HttpStatusCode.BadRequest);
             }
         }
     }

@@ -250,8 +250,6 @@ namespace Vine.Vine_XamlTypeInfo {
         }
         private void set_176_MediaPlayer_PosterSource(object instance, object Value) {
             Microsoft.PlayerFramework.MediaPlayer that = ((Microsoft.PlayerFramework.MediaPlayer)(instance));
-            // The interface framework gets the player's own list by reference, so changes made
-            // through it show in the player.
             that.PosterSource = ((Windows.UI.Xaml.Media.ImageSource)(Value));
         }
         private object get_177_MediaPlayer_ActualStereo3DVideoPackingMode(object instance) {
@@ -637,10 +635,6 @@ namespace Vine.Vine_XamlTypeInfo {
             // an array, throws InvalidCastException.
             that.entities = ((System.Collections.Generic.List<object>)(Value));
         }
-        /// <summary>
-        /// location has only a getter here, so the interface framework can read it but not assign
-        /// it.
-        /// </summary>
         private object get_226_CommentRecord_location(object instance) {
             global::Vine.Models.CommentRecord that = ((global::Vine.Models.CommentRecord)(instance));
             return that.location;

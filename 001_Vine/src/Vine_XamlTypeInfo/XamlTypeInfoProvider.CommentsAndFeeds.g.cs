@@ -15,7 +15,7 @@ namespace Vine.Vine_XamlTypeInfo {
         
         private void set_227_CommentRecord_commentId(object instance, object Value) {
             global::Vine.Models.CommentRecord that = ((global::Vine.Models.CommentRecord)(instance));
-            that.commentId = ((object)(Value));
+            that.commentId = Value;
         }
         
         private object get_228_CommentRecord_postId(object instance) {
@@ -25,7 +25,7 @@ namespace Vine.Vine_XamlTypeInfo {
         
         private void set_228_CommentRecord_postId(object instance, object Value) {
             global::Vine.Models.CommentRecord that = ((global::Vine.Models.CommentRecord)(instance));
-            that.postId = ((object)(Value));
+            that.postId = Value;
         }
         
         private object get_229_CommentRecord_created_time_display(object instance) {

@@ -26,8 +26,8 @@ namespace Vine
                 var request = new HttpRequestMessage(HttpMethod.Post, App.ApiUrl + "users/authenticate");
                 request.Headers.Add("User-Agent", "winphone/1.0");
                 request.Headers.Add("X-Vine_Client", "winphone/1.0");
-                string body1 = "username=" + WebUtility.UrlEncode(email) + "&password=" + WebUtility.UrlEncode(password);
-                var content = new StringContent(body1, Encoding.UTF8, "application/x-www-form-urlencoded");
+                string body = "username=" + WebUtility.UrlEncode(email) + "&password=" + WebUtility.UrlEncode(password);
+                var content = new StringContent(body, Encoding.UTF8, "application/x-www-form-urlencoded");
                 // This replaces the content type set just above, so the header goes out without a
                 // charset parameter.
                 content.Headers.ContentType = new MediaTypeHeaderValue("application/x-www-form-urlencoded");
@@ -36,8 +36,8 @@ namespace Vine
                 // container is new on every call, so no cookies carry over between requests.
                 var handler = new HttpClientHandler() { AutomaticDecompression = DecompressionMethods.GZip, CookieContainer = new System.Net.CookieContainer() };
                 var client = new HttpClient(handler);
-                var resa = await client.SendAsync(request);
-                return resa;
+                var response = await client.SendAsync(request);
+                return response;
             }
             catch (Exception ex)
             {
@@ -61,14 +61,14 @@ namespace Vine
                 request.Headers.AcceptEncoding.Add(new StringWithQualityHeaderValue("identity"));
                 // The parameters are in sorted name order, matching how OAuth 1.0a orders them
                 // when signing.
-                string body1 = "x_auth_mode=client_auth&x_auth_password=" + Uri.EscapeDataString(password) + "&x_auth_username=" + Uri.EscapeDataString(username) + "&send_error_codes=true";
-                var content = new StringContent(body1, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded");
+                string body = "x_auth_mode=client_auth&x_auth_password=" + Uri.EscapeDataString(password) + "&x_auth_username=" + Uri.EscapeDataString(username) + "&send_error_codes=true";
+                var content = new StringContent(body, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded");
                 content.Headers.ContentType = new MediaTypeHeaderValue("application/x-www-form-urlencoded");
                 request.Content = content;
                 var client = new HttpClient();
-                var re = await client.SendAsync(request);
+                var response = await client.SendAsync(request);
 
-                return re;
+                return response;
             }
             catch (Exception e)
             {
@@ -99,9 +99,9 @@ namespace Vine
                 content.Headers.ContentType = new MediaTypeHeaderValue("application/x-www-form-urlencoded");
                 request.Content = content;
                 var client = new HttpClient();
-                var re = await client.SendAsync(request);
+                var response = await client.SendAsync(request);
 
-                return re;
+                return response;
             }
             catch (Exception e)
             {
@@ -121,8 +121,8 @@ namespace Vine
                 // NullReferenceException is caught below and the caller gets a 400.
                 request.Headers.Add("vine-session-id", AuthUserHelper.Data.session_key);
                 var client = new HttpClient();
-                var request1 = await client.SendAsync(request);
-                return request1;
+                var response = await client.SendAsync(request);
+                return response;
             }
             catch (Exception)
             {
@@ -139,8 +139,8 @@ namespace Vine
                 request.Headers.Add("User-Agent", "winphone/1.0");
                 request.Headers.Add("X-Vine_Client", "winphone/1.0");
                 var client = new HttpClient();
-                var request1 = await client.SendAsync(request);
-                return request1;
+                var response = await client.SendAsync(request);
+                return response;
             }
             catch (Exception)
             {
@@ -164,8 +164,8 @@ namespace Vine
                 content.Headers.ContentType = new MediaTypeHeaderValue("application/x-www-form-urlencoded");
                 request.Content = content;
                 var client = new HttpClient();
-                var request1 = await client.SendAsync(request);
-                return request1;         
+                var response = await client.SendAsync(request);
+                return response;         
             }
             catch (Exception)
             {
@@ -191,8 +191,8 @@ namespace Vine
                 content.Headers.ContentType = new MediaTypeHeaderValue("application/x-www-form-urlencoded");
                 request.Content = content;
                 var client = new HttpClient();
-                var request1 = await client.SendAsync(request);
-                return request1;
+                var response = await client.SendAsync(request);
+                return response;
             }
             catch (Exception)
             {
