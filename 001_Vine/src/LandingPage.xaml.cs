@@ -1374,6 +1374,14 @@ namespace Vine
             { }
         }
 
+        /// <summary>
+        /// The list's own item for the post, or the post itself when it was opened alone.
+        /// </summary>
+        private MediaDataItem ListItemOf(MediaDataItem post)
+        {
+            return this.ScrollCollection?.Where(x => x.postId == post.postId).FirstOrDefault() ?? post;
+        }
+
         private async void btnRePost_Tapped(object sender, TappedRoutedEventArgs e)
         {
             try
@@ -1396,7 +1404,7 @@ namespace Vine
                         // The repost id is kept on the matching item in ScrollCollection, or on the
                         // post itself when it was opened alone, because DeleteRepost needs it to
                         // undo the repost later.
-                        (this.ScrollCollection?.Where(x => x.postId == M.postId).FirstOrDefault() ?? M).myRepostId = ResData.data.repostId;
+                        this.ListItemOf(M).myRepostId = ResData.data.repostId;
                         this.BackRepost(M, ResData.data.repostId);
                     }
                 }
@@ -1428,7 +1436,7 @@ namespace Vine
                     this.btnRePost.Visibility = Visibility.Visible;
                     // Resetting to 0 is what CheckRepost reads as not reposted the next time this
                     // item is opened.
-                    (this.ScrollCollection?.Where(x => x.postId == M.postId).FirstOrDefault() ?? M).myRepostId = 0;
+                    this.ListItemOf(M).myRepostId = 0;
                     this.BackRepost(M, 0);
                 }
                 else
@@ -1500,14 +1508,14 @@ namespace Vine
                 var Return = await LUM.UnlikeVideo(M.postId);
                 if (!Return)
                 {
-                    (this.ScrollCollection?.Where(x => x.postId == M.postId).FirstOrDefault() ?? M).liked = 1;
+                    this.ListItemOf(M).liked = 1;
                     this.BackLike(M, true);
                     this.btnLike.Visibility = Visibility.Collapsed;
                     this.btnDislike.Visibility = Visibility.Visible;
                 }
                 else
                 {
-                    (this.ScrollCollection?.Where(x => x.postId == M.postId).FirstOrDefault() ?? M).liked = 0;
+                    this.ListItemOf(M).liked = 0;
                     this.BackLike(M, false);
                     this.btnLike.Visibility = Visibility.Visible;
                     this.btnDislike.Visibility = Visibility.Collapsed;
@@ -1531,14 +1539,14 @@ namespace Vine
                 var Return = await LUM.LikeVideo(ReturnMD.postId);
                 if (!Return)
                 {
-                    (this.ScrollCollection?.Where(x => x.postId == ReturnMD.postId).FirstOrDefault() ?? ReturnMD).liked = 0;
+                    this.ListItemOf(ReturnMD).liked = 0;
                     this.BackLike(ReturnMD, false);
                     this.btnDislike.Visibility = Visibility.Collapsed;
                     this.btnLike.Visibility = Visibility.Visible;
                 }
                 else
                 {
-                    (this.ScrollCollection?.Where(x => x.postId == ReturnMD.postId).FirstOrDefault() ?? ReturnMD).liked = 1;
+                    this.ListItemOf(ReturnMD).liked = 1;
                     this.BackLike(ReturnMD, true);
                     this.btnDislike.Visibility = Visibility.Visible;
                     this.btnLike.Visibility = Visibility.Collapsed;
